@@ -1,0 +1,35 @@
+using System.Linq;
+using System.Windows.Controls;
+using DALRIZO.DataStudio.Ribbon.ViewModels;
+
+namespace DALRIZO.DataStudio.Ribbon.Views.Dataset
+{
+    /// <summary>
+    /// Interaction logic for ParameterListingUserControl.xaml
+    /// </summary>
+    public partial class ParameterListingUserControl : UserControl
+    {
+        public ParameterListingUserControl()
+        {
+            InitializeComponent();
+        }
+
+        private void TreeViewMouseDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        {
+            var paramSeries = this.treeView.SelectedItem as CheckableParameterSeriesViewModel;
+            var inputDataset = this.DataContext as ParameterListingViewModelBase;
+
+            // Both casts must succeed; double-clicking a sensor node, or an unexpected
+            // DataContext, does nothing.
+            if (paramSeries != null && inputDataset != null)
+            {
+                // Clear every sensor first and check the clicked parameter last, so only it stays
+                // checked.
+                foreach (var param in inputDataset.Dataset.SelectMany(d => d.Sensors))
+                    param.IsChecked = false;
+
+                paramSeries.IsChecked = true;
+            }
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using System;
+using System.Runtime.Serialization;
+using System.Xml.Serialization;
+using DALRIZO.Realtime.RTDataTransferSchema;
+
+namespace DALRIZO.Realtime.ClientInterface.DataContracts
+{
+    [Serializable]
+    [DataContract(Name = "EntityBase", Namespace = "http://schemas.example/CollectorService")]
+    public abstract class EntityBase : IExtensibleDataObject
+    {
+        /// <summary>
+        /// Extension data is kept out of binary serialization, so unknown members survive only data
+        /// contract round trips.
+        /// </summary>
+        [NonSerialized]
+        private ExtensionDataObject m_ExtensionData;
+        [XmlIgnore]
+        public ExtensionDataObject ExtensionData
+        {
+            get { return m_ExtensionData; }
+            set { m_ExtensionData = value; }
+        }
+    }
+}

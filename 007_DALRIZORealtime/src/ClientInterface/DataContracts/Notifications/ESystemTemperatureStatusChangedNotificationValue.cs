@@ -1,0 +1,18 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace DALRIZO.Realtime.ClientInterface.DataContracts.Notifications
+{
+  /// <summary>
+  /// Keys naming the values carried by a SystemTemperatureStatusChanged notification.
+  /// </summary>
+  [Serializable]
+  [DataContract( Namespace = DALRIZOServiceContractAttribute.Namespace )]
+  public enum ESystemTemperatureStatusChangedNotificationValue
+  {
+    [EnumMember]
+    Status, 
+    [EnumMember]
+    Temperature
+  }
+}

@@ -1,0 +1,197 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using DALRIZO.Realtime.ClientInterface.Utilities;
+using DALRIZO.Realtime.RTOutSchema;
+using Parameter = DALRIZO.Realtime.ClientInterface.FormatConversion.Seaguard.Parameter;
+
+namespace DALRIZO.Realtime.ClientInterface.FormatConversion.Seaguard
+{
+	public class SensorReading
+	{
+		public int SensorXmlId { get; private set; }
+
+		public DateTime Timestamp { get; private set; }
+
+		public byte Status { get; private set; }
+
+		public IList<Parameter> Parameters { get; private set; }
+
+		public SensorXml SensorXml { get; private set; }
+
+		internal SensorReading()
+		{
+			Parameters = new List<Parameter>();
+		}
+
+		/// <summary>
+		/// Returns the number of bytes this reading will take when written, for example 4 + 8 + 1 =
+		/// 13 bytes before any parameters.
+		/// </summary>
+		internal int CreateFromRealTimeXml(SensorData sensorData, SensorXml sensorXml, DateTime timestamp)
+		{
+			SensorXml = sensorXml;
+			SensorXmlId = sensorXml.Id;
+			Timestamp = timestamp;
+			if (sensorData.StatusCodeSpecified)
+			{
+				Status = (byte)sensorData.StatusCode;
+			}
+
+			int inFileLenght = 0;
+			inFileLenght += sizeof(int);			// Node ID
+			inFileLenght += sizeof(double);			// TimeStamp
+			inFileLenght += sizeof(byte);			// Status
+
+
+			if (sensorData.Parameters == null || sensorData.Parameters.Point == null)
+			{
+				return inFileLenght;
+			}
+
+			foreach (var parameter in sensorData.Parameters.Point)
+			{
+				// The indexer is keyed by the point ID, which has to exist in the sensor
+				// description.
+				var paramInfo = SensorXml.ParameterInfoCollection[parameter.ID];
+				var p = new Parameter(paramInfo);
+				inFileLenght += p.CreateFromRealTimeXml(parameter);
+				Parameters.Add(p);
+
+				if (p.MissingValueErrorDetected)
+				{
+					// Any parameter with a missing value marks the whole reading with status 6.
+					Status = 6;
+				}
+			}
+
+			return inFileLenght;
+		}
+
+		internal void Read(BinaryReader reader, DdNodesFile ddNodesFile, int index)
+		{
+			SensorXmlId = reader.ReadInt32();
+			Timestamp = DateTime.FromOADate(reader.ReadDouble());
+			// Files older than storage version 2 have no status byte at either reading or
+			// parameter level.
+			var hostHasStatusField = ddNodesFile.StorageVersion >= 2;
+			if (hostHasStatusField)
+			{
+				Status = reader.ReadByte();
+			}
+
+			SensorXml = GetSensorXml(ddNodesFile.SensorXmlCollection, index);
+
+			var parameterLists = new Dictionary<int, List<Parameter>>();
+
+			var nextMissingParameterId = 0;
+			foreach (var paramInfo in SensorXml.ParameterInfoCollection)
+			{
+				if (!paramInfo.IsArray)
+				{
+					// Without stored indices, parameters are numbered in order, scalars first and
+					// then arrays, which is why the two loops are separate.
+					var index2 = !hostHasStatusField ? nextMissingParameterId++ : int.Parse(paramInfo.Index);
+					// For example index 40 gives 40 / 16 = 2, and group 2 % 17 = 2.
+					var paramterId = index2 / 16;
+					var byteGroup = paramterId % 17;
+
+					var p = new Parameter(paramInfo);
+
+					if (!parameterLists.ContainsKey(byteGroup))
+					{
+						parameterLists.Add(byteGroup, new List<Parameter>());
+					}
+
+					parameterLists[byteGroup].Add(p);
+					Parameters.Add(p);
+				}
+			}
+
+			foreach (var paramInfo in SensorXml.ParameterInfoCollection)
+			{
+				if (paramInfo.IsArray)
+				{
+					var index2 = !hostHasStatusField ? nextMissingParameterId++ : int.Parse(paramInfo.Index);
+					var paramterId = index2 / 16;
+					var byteGroup = paramterId % 17;
+
+					var p = new Parameter(paramInfo);
+
+					if (!parameterLists.ContainsKey(byteGroup))
+					{
+						parameterLists.Add(byteGroup, new List<Parameter>());
+					}
+
+					parameterLists[byteGroup].Add(p);
+					Parameters.Add(p);
+				}
+			}
+
+			// Groups are read in ascending order and each group in reverse insertion order; the
+			// binary layout depends on this order.
+			for (var i = 0; i < 17; i++)
+			{
+				if (parameterLists.ContainsKey(i))
+				{
+					var list = parameterLists[i];
+					list.Reverse();
+					foreach (var parameter in list)
+					{
+						parameter.Read(reader, hostHasStatusField);
+					}
+				}
+			}
+		}
+
+		private SensorXml GetSensorXml(SensorXmlCollection sensors, int index)
+		{
+			// Falls back to the position in the collection when the stored id is unknown.
+			return sensors.Contains(SensorXmlId) ? sensors[SensorXmlId] : sensors.ToArray()[index];
+		}
+
+		/// <summary>
+		/// Parameters must be ordered points first, then time series, to match the clone's layout.
+		/// </summary>
+		internal SensorData ConvertToRealTimeFormat()
+		{
+			var sensorData = SensorXml.GetSensorDataClone();
+			sensorData.StatusCode = Status;
+			var readIndex = 0;
+			for (var i = 0; i < sensorData.Parameters.Point.Count; i++)
+			{
+				sensorData.Parameters.Point[i].StatusCode = Parameters[readIndex].Status;
+				sensorData.Parameters.Point[i].Value = Parameters[readIndex].Serialize();
+				readIndex++;
+			}
+
+			for (var i = 0; i < sensorData.Parameters.TimeSeries.Count; i++)
+			{
+				sensorData.Parameters.TimeSeries[i].StatusCode = Parameters[readIndex].Status;
+				sensorData.Parameters.TimeSeries[i].Value = Parameters[readIndex].Serialize();
+				readIndex++;
+			}
+
+			return sensorData;
+		}
+
+		/// <summary>
+		/// The order of parameters written must match the order Read expects for the same storage
+		/// version.
+		/// </summary>
+		internal void Write(BinaryWriter writer, bool writeStatus)
+		{
+			writer.Write(SensorXmlId);
+			writer.Write(Timestamp.ToOADate());
+			if (writeStatus)
+			{
+				writer.Write(Status);
+			}
+			foreach (var p in Parameters)
+			{
+				p.Write(writer, writeStatus);
+			}
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace DALRIZO.Realtime.RTDeviceLayoutSchema
+{
+  /// <summary>
+  /// Line ending used to split incoming device messages.
+  /// </summary>
+  public enum EMessageDelimiter
+  {
+    CRLF,
+    CR,
+    LF
+  }
+}
