@@ -71,9 +71,9 @@ namespace DALRIZO.DataStudio.Data
         public bool TryGetTagId(EStatusLevel statusLevel,
             out long tagId)
         {
-            // A data gap maps to the All tag and every other level to IsGood; the method always
+            // The Error level maps to the All tag and every other level to IsGood; the method always
             // succeeds.
-            tagId = statusLevel == EStatusLevel.fDataGap
+            tagId = statusLevel == EStatusLevel.Error
                         ? (int) DataRecordTag.All
                         : (int) DataRecordTag.IsGood;
 

@@ -7,7 +7,7 @@ namespace DALRIZO.DataStudio.Infrastructure
         /// <summary>
         /// Case-sensitive parse; an unknown or null value throws instead of returning a default.
         /// </summary>
-        public static T FromString<T>(string value)
+        public static T FromString<T>(this string value)
         {
             return (T)Enum.Parse(typeof (T), value);
         }

@@ -156,7 +156,7 @@ namespace DALRIZO.DataStudio.Model
                                                   MaxDigits = (int)avgLen;
                                               }
                                           }
-                                          return this;
+                                          return (ParameterValues)this;
 
                                       }
                                       catch (Exception)

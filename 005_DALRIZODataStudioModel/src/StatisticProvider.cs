@@ -18,7 +18,7 @@ namespace DALRIZO.DataStudio.Model
         /// </summary>
         public IPointStatiticResult Calculate(IEnumerable<ParameterPointValue> values)
         {
-            return new PointStatiticResult(values.Select(p => p.Value).PopulationVariance());
+            return new PointStatiticResult(values.Select(p => p.Value).PopulationVariance(), null, null);
         }
     }
 

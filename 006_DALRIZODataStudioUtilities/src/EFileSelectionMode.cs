@@ -9,6 +9,6 @@ namespace DALRIZO.DataStudio.Utilities
         /// A single file is to be selected.
         /// </summary>
         File,
-        Directory
+        Folder
     }
 }

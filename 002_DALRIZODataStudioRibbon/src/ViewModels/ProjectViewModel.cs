@@ -646,7 +646,7 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
 
 
             }
-            else if (dataImporter.FileSelectionMode == EFileSelectionMode.Path)
+            else if (dataImporter.FileSelectionMode == EFileSelectionMode.Folder)
             {
                 // Starts in the last import folder, the same setting the file dialog uses.
                 var dialog = new FolderBrowserDialog { SelectedPath = initialDirectory };

@@ -1,3 +1,4 @@
+using System;
 using DALRIZO.DataStudio.Data.Project;
 using DALRIZO.DataStudio.Data.Project.Model;
 using DALRIZO.DataStudio.Utilities;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
-using DALRIZO.DataStudio.Data.Import;
 using DALRIZO.DataStudio.Infrastructure;
 using DALRIZO.Realtime.ClientInterface.FormatConversion.Rdcp600;
 using DALRIZO.Realtime.RTConfigSchema;

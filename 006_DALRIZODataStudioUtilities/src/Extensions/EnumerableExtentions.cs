@@ -164,7 +164,7 @@ namespace DALRIZO.DataStudio.Utilities.Extensions
         /// </summary>
         public static IEnumerable<Tuple<long, long>> GetContinuousSegments<T>(this IOrderedEnumerable<T> v, Func<T, long> getIndex)
         {
-            var q = new Queue<Tuple<long, long>>();
+            var q = new List<Tuple<long, long>>();
             var isStart = true;
             var lastItemIndex = -1L;
 
@@ -177,27 +177,25 @@ namespace DALRIZO.DataStudio.Utilities.Extensions
                     lastItemIndex = index;
                     // An end of -1 marks the segment still open until a gap or the end of input
                     // closes it.
-                    q.Enqueue(new Tuple<long, long>(index, -1L));
+                    q.Add(new Tuple<long, long>(index, -1L));
                 }
                 else
                 {
                     if (index != lastItemIndex + 1)
                     {
-                        // The open segment is always the only pending entry at the front, so
-                        // dequeuing and re-enqueueing it keeps segments in ascending order.
-                        var t = q.Dequeue();
-                        q.Enqueue(new Tuple<long, long>(t.Item1, lastItemIndex));
-                        q.Enqueue(new Tuple<long, long>(index, -1L));
+                        // The open segment is always the last entry, so closing it in place and
+                        // adding the next one keeps segments in ascending order.
+                        q[q.Count - 1] = new Tuple<long, long>(q[q.Count - 1].Item1, lastItemIndex);
+                        q.Add(new Tuple<long, long>(index, -1L));
                     }
                     lastItemIndex = index;
                 }
             }
 
             // Closes the last open segment; only the final segment can still carry -1 here.
-            if (q.Count > 0 && q.Peek().Item2 == -1)
+            if (q.Count > 0 && q[q.Count - 1].Item2 == -1)
             {
-                var t = q.Dequeue();
-                q.Enqueue(new Tuple<long, long>(t.Item1, lastItemIndex));
+                q[q.Count - 1] = new Tuple<long, long>(q[q.Count - 1].Item1, lastItemIndex);
             }
 
             return q;

@@ -502,7 +502,7 @@ namespace DALRIZO.Realtime.RTConfigSchema
                 {
                     new ConfigCategory() { ID = (int)EConfigType.FactoryMaintenance, Descr = "Factory Maintenance" },
                     new ConfigCategory() { ID = (int)EConfigType.UserMaintenance, Descr = "User Maintenance" },
-                    new ConfigCategory() { ID = (int)EConfigType.SytemConfig, Descr = "System Configuration" },
+                    new ConfigCategory() { ID = (int)EConfigType.SystemConfiguration, Descr = "System Configuration" },
                     new ConfigCategory() { ID = (int)EConfigType.DeploymentSettings, Descr = "Deployment Settings" },
                 };
 

@@ -9,7 +9,7 @@ namespace DALRIZO.Realtime.RTDataTransferSchema
   /// <summary>
   /// Exposes methods to serialize and deserialize objects of type RTDataTransferSchema.
   /// </summary>
-  [DataContract(Name = "EntityBase", Namespace = "http://schemas.example/RTDataTransferSchema")]
+  [DataContract(Name = "EntityBase", Namespace = "http://www.dalrizo.no/RTDataTransferSchema")]
   public abstract class EntityBase<T> : IExtensibleDataObject
   {
     /// <summary>
@@ -40,7 +40,7 @@ namespace DALRIZO.Realtime.RTDataTransferSchema
     {
       // Every entity of this schema serializes under the same namespace, which must match the
       // namespace in the DataContract attributes of the derived types.
-      return Serializer.Serialize(this, "http://schemas.example/RTDataTransferSchema");
+      return Serializer.Serialize(this, "http://www.dalrizo.no/RTDataTransferSchema");
     }
 
     /// <summary>
@@ -50,7 +50,7 @@ namespace DALRIZO.Realtime.RTDataTransferSchema
     /// <returns>The serialized object as string.</returns>
     public static string Serialize(T instance)
     {
-      return Serializer.Serialize(instance, "http://schemas.example/RTDataTransferSchema");
+      return Serializer.Serialize(instance, "http://www.dalrizo.no/RTDataTransferSchema");
     }
 
     /// <summary>

@@ -8,9 +8,9 @@ namespace DALRIZO.Realtime.RTDeviceLayoutSchema {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.233")]
     [System.SerializableAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://schemas.example/RTDeviceLayoutSchema")]
-    [System.Xml.Serialization.XmlRootAttribute(Namespace="http://schemas.example/RTDeviceLayoutSchema", IsNullable=false)]
-    [System.Runtime.Serialization.DataContract(Name="Communication", Namespace="http://schemas.example/RTDeviceLayoutSchema")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.dalrizo.no/RTDeviceLayoutSchema")]
+    [System.Xml.Serialization.XmlRootAttribute(Namespace="http://www.dalrizo.no/RTDeviceLayoutSchema", IsNullable=false)]
+    [System.Runtime.Serialization.DataContract(Name="Communication", Namespace="http://www.dalrizo.no/RTDeviceLayoutSchema")]
     public class Communication : EntityBase<Communication> {
         
         private System.Collections.Generic.List<DataProtocol> dataProtocolsField;

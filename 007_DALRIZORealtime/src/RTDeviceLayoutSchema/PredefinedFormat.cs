@@ -5,9 +5,9 @@ namespace DALRIZO.Realtime.RTDeviceLayoutSchema {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.233")]
     [System.SerializableAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://schemas.example/RTDeviceLayoutSchema")]
-    [System.Xml.Serialization.XmlRootAttribute(Namespace="http://schemas.example/RTDeviceLayoutSchema", IsNullable=false)]
-    [System.Runtime.Serialization.DataContract(Name="PredefinedFormat", Namespace="http://schemas.example/RTDeviceLayoutSchema")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.dalrizo.no/RTDeviceLayoutSchema")]
+    [System.Xml.Serialization.XmlRootAttribute(Namespace="http://www.dalrizo.no/RTDeviceLayoutSchema", IsNullable=false)]
+    [System.Runtime.Serialization.DataContract(Name="PredefinedFormat", Namespace="http://www.dalrizo.no/RTDeviceLayoutSchema")]
     public class PredefinedFormat : SerialDataFormat {
         
         private int numberOfChannelsField;

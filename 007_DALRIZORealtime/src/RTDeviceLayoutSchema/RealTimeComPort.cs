@@ -7,9 +7,9 @@
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.233")]
     [System.SerializableAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://schemas.example/RTDeviceLayoutSchema")]
-    [System.Xml.Serialization.XmlRootAttribute(Namespace="http://schemas.example/RTDeviceLayoutSchema", IsNullable=false)]
-    [System.Runtime.Serialization.DataContract(Name="RealTimeComPort", Namespace="http://schemas.example/RTDeviceLayoutSchema")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.dalrizo.no/RTDeviceLayoutSchema")]
+    [System.Xml.Serialization.XmlRootAttribute(Namespace="http://www.dalrizo.no/RTDeviceLayoutSchema", IsNullable=false)]
+    [System.Runtime.Serialization.DataContract(Name="RealTimeComPort", Namespace="http://www.dalrizo.no/RTDeviceLayoutSchema")]
     public class RealTimeComPort : EntityBase<RealTimeComPort> {
         
         private string descrField;

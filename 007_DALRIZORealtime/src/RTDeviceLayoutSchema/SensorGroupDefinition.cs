@@ -7,9 +7,9 @@ namespace DALRIZO.Realtime.RTDeviceLayoutSchema {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.233")]
     [System.SerializableAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.example/RTDeviceLayoutSchema")]
-    [System.Xml.Serialization.XmlRootAttribute("Digital", Namespace="http://schemas.example/RTDeviceLayoutSchema", IsNullable=false)]
-    [System.Runtime.Serialization.DataContract(Name="SensorGroupDefinition", Namespace="http://schemas.example/RTDeviceLayoutSchema")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.dalrizo.no/RTDeviceLayoutSchema")]
+    [System.Xml.Serialization.XmlRootAttribute("Digital", Namespace="http://www.dalrizo.no/RTDeviceLayoutSchema", IsNullable=false)]
+    [System.Runtime.Serialization.DataContract(Name="SensorGroupDefinition", Namespace="http://www.dalrizo.no/RTDeviceLayoutSchema")]
     public class SensorGroupDefinition : EntityBase<SensorGroupDefinition> {
         
         private System.Collections.Generic.List<Sensor> sensorsField;

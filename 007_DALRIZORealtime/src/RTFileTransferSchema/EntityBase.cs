@@ -39,7 +39,7 @@ namespace DALRIZO.Realtime.RTFileTransferSchema
     {
       // Every entity of this schema serializes under the same namespace, so the namespace string
       // must match the one in the XmlType and DataContract attributes of the derived types.
-      return Serializer.Serialize(this, "http://schemas.example/RTFileTransferSchema");
+      return Serializer.Serialize(this, "http://www.dalrizo.no/RTFileTransferSchema");
     }
 
     /// <summary>
@@ -49,7 +49,7 @@ namespace DALRIZO.Realtime.RTFileTransferSchema
     /// <returns>The serialized object as string.</returns>
     public static string Serialize(T instance)
     {
-      return Serializer.Serialize(instance, "http://schemas.example/RTFileTransferSchema");
+      return Serializer.Serialize(instance, "http://www.dalrizo.no/RTFileTransferSchema");
     }
 
     /// <summary>

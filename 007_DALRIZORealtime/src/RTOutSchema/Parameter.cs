@@ -7,9 +7,9 @@ namespace DALRIZO.Realtime.RTOutSchema
   
 	[Serializable]
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.233")]
-  [System.Runtime.Serialization.DataContractAttribute(Name = "Parameter", Namespace = "http://schemas.example/RTOutSchema")]
-  [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.example/RTOutSchema")]
-  [System.Xml.Serialization.XmlRootAttribute("Point", Namespace="http://schemas.example/RTOutSchema", IsNullable=false)]
+  [System.Runtime.Serialization.DataContractAttribute(Name = "Parameter", Namespace = "http://www.dalrizo.no/RTOutSchema")]
+  [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.dalrizo.no/RTOutSchema")]
+  [System.Xml.Serialization.XmlRootAttribute("Point", Namespace="http://www.dalrizo.no/RTOutSchema", IsNullable=false)]
   [System.ComponentModel.DesignerCategory("code")]
   public class Parameter : RTOutSchema.EntityBase<Parameter>
   {

@@ -6,9 +6,9 @@ namespace DALRIZO.Realtime.RTOutSchema
   
 	[Serializable]
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.233")]
-  [System.Runtime.Serialization.DataContractAttribute(Name = "SensorInformation", Namespace = "http://schemas.example/RTOutSchema")]
-  [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true, Namespace = "http://schemas.example/RTOutSchema")]
-  [System.Xml.Serialization.XmlRootAttribute(Namespace = "http://schemas.example/RTOutSchema", IsNullable = false)]
+  [System.Runtime.Serialization.DataContractAttribute(Name = "SensorInformation", Namespace = "http://www.dalrizo.no/RTOutSchema")]
+  [System.Xml.Serialization.XmlTypeAttribute(AnonymousType = true, Namespace = "http://www.dalrizo.no/RTOutSchema")]
+  [System.Xml.Serialization.XmlRootAttribute(Namespace = "http://www.dalrizo.no/RTOutSchema", IsNullable = false)]
   [System.ComponentModel.DesignerCategory("code")]
   public class SensorInformation : RTOutSchema.EntityBase<SensorInformation>
   {

@@ -49,7 +49,7 @@ namespace DALRIZO.DataStudio.Data.Project.Model
         /// Copies the schema property into this row and inserts it before any values are added,
         /// because the values refer to its Id.
         /// </summary>
-        public void PopulateAndPersist(IImporterTarget repos, RTConfigSchema.Property property, bool multipleInstance)
+        public void PopulateAndPersist(IImporterTarget repos, Realtime.RTConfigSchema.Property property, bool multipleInstance)
         {
             Id = repos.GetNextId<ConfigurationProperty>();
 

@@ -56,7 +56,7 @@ namespace DALRIZO.DataStudio.Data.Project.Model
                 // its level has a tag.
                 if (StatusElement_id != null)
                 {
-                    var status = Status.GetByCode(device.StatusCode);
+                    var status = Status.GetByCode(device.StatusCode) ?? Status.Unknown;
                     long tagId;
                     if (cache.TryGetTagId(status.Level, out tagId))
                     {

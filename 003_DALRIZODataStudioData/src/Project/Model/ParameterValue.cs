@@ -54,7 +54,7 @@ namespace DALRIZO.DataStudio.Data.Project.Model
             {
                 // The level comes from the status code again, because the cache gives back only
                 // the id.
-                var status = Status.GetByCode(parameter.StatusCode);
+                var status = Status.GetByCode(parameter.StatusCode) ?? Status.Unknown;
 
                 long statusTagId;
                 // When the cache has no tag for this level, no tag row is written.

@@ -75,7 +75,7 @@ namespace DALRIZO.DataStudio.Data.Project.Model
             // a tag for that status level.
             if (StatusElement_id.HasValue)
             {
-                var status = Realtime.RTOutSchema.Status.GetByCode(dataNode.StatusCode);
+                var status = Realtime.RTOutSchema.Status.GetByCode(dataNode.StatusCode) ?? Realtime.RTOutSchema.Status.Unknown;
                 long tagDefinitionId;
                 if (cache.TryGetTagId(status.Level, out tagDefinitionId))
                 {
@@ -111,7 +111,7 @@ namespace DALRIZO.DataStudio.Data.Project.Model
                     if (point != null && !string.IsNullOrEmpty(point.Value) &&
                         double.TryParse(point.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out value))
                     {
-                        repos.AddParameterValue(cache, this, sensorSession, point, EParameterType.Point, value);
+                        repos.AddParameterValue(cache, this, sensorSession, point, EParameterType.Point, value, null);
                     }
                 }
             }

@@ -2,7 +2,6 @@ using System.Security;
 
 using DALRIZO.Realtime.ClientInterface.DataContracts;
 using DALRIZO.Realtime.ClientInterface.DataContracts.Notifications;
-using DALRIZO.Realtime.ClientInterface.DataContracts.Results;
 
 namespace DALRIZO.Realtime.ClientInterface.Clients
 {

@@ -11,7 +11,7 @@ namespace DALRIZO.Realtime.ClientInterface.DataContracts.DataTransfer
     /// Base class for data transfer commands, to simplify creating
     /// the right SDT command from just a few arguments
     /// </summary>
-    [DataContract(Name = "DataTransferCommandMessage", Namespace = "http://schemas.example/CollectorService")]
+    [DataContract(Name = "DataTransferCommandMessage", Namespace = "http://www.dalrizo.no/CollectorService")]
     [Serializable]
     public abstract class DataTransferCommandMessage : DataTransferMessageBase
     {

@@ -9,7 +9,7 @@ namespace DALRIZO.Realtime.ClientInterface.DataContracts.DataTransfer
   /// KnownType names the static method that the data contract serializer calls to learn which
   /// derived types may appear in place of this base.
   /// </summary>
-  [DataContract(Name = "DataTransferMessageBase", Namespace = "http://schemas.example/CollectorService")]
+  [DataContract(Name = "DataTransferMessageBase", Namespace = "http://www.dalrizo.no/CollectorService")]
   [KnownType("GetKnownTypes")]
   [Serializable]
   public abstract class DataTransferMessageBase

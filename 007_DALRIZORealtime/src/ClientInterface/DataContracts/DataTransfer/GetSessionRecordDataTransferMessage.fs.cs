@@ -9,7 +9,7 @@ namespace DALRIZO.Realtime.ClientInterface.DataContracts.DataTransfer
     /// Message to transfer a session record from on-board device
     /// </summary>
     [Serializable]
-    [DataContract(Namespace = "http://schemas.example/CollectorService")]
+    [DataContract(Namespace = "http://www.dalrizo.no/CollectorService")]
     public class GetSessionRecordDataTransferMessage : DataTransferCommandMessage
     {
         public GetSessionRecordDataTransferMessage(string sessionId, int recordNumber)

@@ -8,7 +8,7 @@ namespace DALRIZO.Realtime.ClientInterface.DataContracts.DataTransfer
   /// Represents a datatransfer command message.
   /// </summary>
   [Serializable]
-  [DataContract(Namespace = "http://schemas.collector.example/CollectorService")]
+  [DataContract(Namespace = "http://www.dalrizo.no/CollectorService")]
   public class GetSessionXmlDefinitionDataTransferMessage : DataTransferCommandMessage
   {
     public GetSessionXmlDefinitionDataTransferMessage(string sessionId)

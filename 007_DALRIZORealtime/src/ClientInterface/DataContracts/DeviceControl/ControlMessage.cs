@@ -13,7 +13,7 @@ namespace DALRIZO.Realtime.ClientInterface.DataContracts.DeviceControl
   /// Base class for control messages.
   /// </summary>
   [Serializable]
-  [DataContract(Name = "ControlMessage", Namespace = "http://schemas.collector.example/CollectorService")]
+  [DataContract(Name = "ControlMessage", Namespace = "http://www.dalrizo.no/CollectorService")]
   [KnownType("GetKnownTypes")]
   public abstract class ControlMessage : EntityBase
   {
@@ -209,7 +209,7 @@ namespace DALRIZO.Realtime.ClientInterface.DataContracts.DeviceControl
   /// Represents control message for stopping a group recorder.
   /// </summary>
   [Serializable]
-  [DataContract(Namespace = "http://schemas.collector.example/CollectorService")]
+  [DataContract(Namespace = "http://www.dalrizo.no/CollectorService")]
   public class StopGroupRecorderControlMessage : ControlMessage
   {
     #region Properties

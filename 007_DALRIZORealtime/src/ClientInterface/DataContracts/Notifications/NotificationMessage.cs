@@ -12,7 +12,7 @@ namespace DALRIZO.Realtime.ClientInterface.DataContracts.Notifications
   /// Represents a notification message.
   /// </summary>
   [Serializable]
-  [DataContract(Name = "NotificationMessage", Namespace = "http://schemas.collector.example/CollectorService")]
+  [DataContract(Name = "NotificationMessage", Namespace = "http://www.dalrizo.no/CollectorService")]
   [KnownType("GetKnownTypes")]
   public class NotificationMessage : Message
   {

@@ -8,7 +8,7 @@ namespace DALRIZO.Realtime.ClientInterface.DataContracts.Notifications
   /// Represents a RAM notification message.
   /// </summary>
   [Serializable]
-  [DataContract(Namespace = "http://schemas.collector.example/CollectorService")]
+  [DataContract(Namespace = "http://www.dalrizo.no/CollectorService")]
   public class RAMStatusChangedNotificationMessage : NotificationMessage
   {
     #region Properties

@@ -29,6 +29,7 @@ namespace DALRIZO.Realtime.ClientInterface.FormatConversion.Rdcp600 {
 				case EDecimalFormat.Float:
 					return reader.ReadSingle();
 				case EDecimalFormat.Double:
+				case EDecimalFormat.IEEE:
 					return reader.ReadDouble();
 				default:
 					throw new ArgumentOutOfRangeException("decimalFormat", "Unknown decimal format: " + decimalFormat);

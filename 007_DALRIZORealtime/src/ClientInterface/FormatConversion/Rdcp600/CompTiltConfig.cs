@@ -3,7 +3,6 @@ namespace DALRIZO.Realtime.ClientInterface.FormatConversion.Rdcp600
   using System;
   using System.IO;
 
-  using DALRIZO.Realtime.ClientInterface.Common.Streams;
 
   /// <summary>
   /// Configuration of an RDCP 600 Compass Tilt sensor.

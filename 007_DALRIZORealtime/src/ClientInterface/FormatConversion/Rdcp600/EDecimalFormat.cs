@@ -8,6 +8,7 @@ namespace DALRIZO.Realtime.ClientInterface.FormatConversion.Rdcp600
   public enum EDecimalFormat
   {
     Float, 
-    Double
+    Double,
+    IEEE
   }
 }

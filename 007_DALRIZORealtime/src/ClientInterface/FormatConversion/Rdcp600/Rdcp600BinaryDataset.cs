@@ -46,9 +46,9 @@ namespace DALRIZO.Realtime.ClientInterface.FormatConversion.Rdcp600
 
 			// The file paths below are built by concatenation, so the folder must end in a
 			// separator.
-			if (!folder.EndsWith("\\"))
+			if (!folder.EndsWith(Path.DirectorySeparatorChar.ToString()))
 			{
-				folder = folder + "\\";
+				folder = folder + Path.DirectorySeparatorChar;
 			}
 
 			try
@@ -83,7 +83,7 @@ namespace DALRIZO.Realtime.ClientInterface.FormatConversion.Rdcp600
 							break;
 						}
 						// The link path is relative to the parent of the current folder.
-						folder = directoryInfo.Parent.FullName + "\\" + linkFile.RelativePath + "\\";
+						folder = Path.Combine(directoryInfo.Parent.FullName, linkFile.RelativePath) + Path.DirectorySeparatorChar;
 					}
 					else
 					{

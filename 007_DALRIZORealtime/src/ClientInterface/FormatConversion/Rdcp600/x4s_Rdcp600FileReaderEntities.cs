@@ -228,7 +228,7 @@ namespace DALRIZO.Realtime.ClientInterface.FormatConversion.Rdcp600
         /// Returns the first sensor block holding the parameter id; if none matches, the supplied
         /// defaults are used, so the result is never null.
         /// </summary>
-        internal SensorBlockInfo FindSensorBlockInfoFromParamId(UInt16 paramId, string defaultSerialNumber, string defaultDescription, string defaultSensorType)
+        internal SensorBlockInfo FindSensorBlockInfoFromParamId(UInt16 paramId, string defaultSerialNumber, string defaultDescription, string defaultSensorType = null)
         {
             SensorBlock sensorBlock = this.SensorBlocks.FirstOrDefault(
                 (sensor) =>

@@ -7,7 +7,7 @@ namespace DALRIZO.Realtime.ClientInterface.FormatConversion.Seaguard
   /// </summary>
   public class ParameterInfo
   {
-    internal ParameterInfo(Parameter parameter)
+    internal ParameterInfo(RTOutSchema.Parameter parameter)
     {
       // Index keeps the parameter ID as a string; no numeric conversion is made.
       Index = parameter.ID;

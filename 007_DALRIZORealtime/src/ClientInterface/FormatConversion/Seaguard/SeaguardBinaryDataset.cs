@@ -16,14 +16,14 @@ namespace DALRIZO.Realtime.ClientInterface.FormatConversion.Seaguard
         #region Private Constants
 
         /// <summary>
-        /// Each file name starts with a backslash and is appended directly to the folder, so
+        /// Each file name starts with a directory separator and is appended directly to the folder, so
         /// callers pass the folder without a trailing separator.
         /// </summary>
-        private const string DdNodesFileName = "\\DDNodes.dsc";
-        private const string TimeTagsFileName = "\\Timetags.dat";
-        private const string DataFileName = "\\DT000000.dat";
-        private const string SensorHeadsFileName = "\\SensorHeads.dsc";
-        private const string ConfigurationFileName = "\\NodeConfiguration.xml";
+        private static readonly string DdNodesFileName = Path.DirectorySeparatorChar + "DDNodes.dsc";
+        private static readonly string TimeTagsFileName = Path.DirectorySeparatorChar + "Timetags.dat";
+        private static readonly string DataFileName = Path.DirectorySeparatorChar + "DT000000.dat";
+        private static readonly string SensorHeadsFileName = Path.DirectorySeparatorChar + "SensorHeads.dsc";
+        private static readonly string ConfigurationFileName = Path.DirectorySeparatorChar + "NodeConfiguration.xml";
 
         #endregion
 

@@ -188,7 +188,10 @@ namespace DALRIZO.Realtime.ClientInterface.FormatConversion.Seaguard
 			{
 				writer.Write(Status);
 			}
-			foreach (var p in Parameters)
+			// Same order as Read: groups of index / 16 % 17 ascending, each group in reverse of the
+			// scalars-then-arrays order.
+			var ordered = Parameters.Where(x => !x.Info.IsArray).Concat(Parameters.Where(x => x.Info.IsArray)).Reverse().OrderBy(x => int.Parse(x.Info.Index) / 16 % 17);
+			foreach (var p in ordered)
 			{
 				p.Write(writer, writeStatus);
 			}

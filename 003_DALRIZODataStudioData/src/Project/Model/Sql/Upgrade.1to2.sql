@@ -1,0 +1,2 @@
+-- Project database version 1 to 2.
+UPDATE ProjectVersion SET DatabaseVersion = 2;
