@@ -57,6 +57,12 @@ namespace DALRIZO.DataStudio.Data.Tests
             return DALRIZO.DataStudio.DataAccess.Repository.Repository.ExecuteScalarCommand(ProjectPath, sql);
         }
 
+        public long[] Query(string sql)
+        {
+            using (var repos = new Repository(ProjectPath))
+                return repos.Query<long>(sql).ToArray();
+        }
+
         public long Count(string table)
         {
             return Convert.ToInt64(Scalar("select count(*) from " + table));
@@ -128,7 +134,10 @@ namespace DALRIZO.DataStudio.Data.Tests
 
         public static double Temperature(int record) { return 10 + record * 0.5; }
 
-        public static Device Create(int record, int sensorStatus = 0)
+        /// <summary>
+        /// The Seaguard writer stores points only, so its records leave the time series out.
+        /// </summary>
+        public static Device Create(int record, int sensorStatus = 0, bool withSeries = true)
         {
             var sensor = new SensorData
             {
@@ -138,12 +147,12 @@ namespace DALRIZO.DataStudio.Data.Tests
                 {
                     Point = new List<Parameter>
                     {
-                        new Parameter { ID = "1", Descr = "Temperature", Type = "VT_R4", Unit = "DegC", Value = Inv(Temperature(record)) },
-                        new Parameter { ID = "2", Descr = "Pressure", Type = "VT_R4", Unit = "kPa", Value = Inv(100 + record) },
+                        new Parameter { ID = "16", Descr = "Temperature", Type = "VT_R4", Unit = "DegC", Value = Inv(Temperature(record)) },
+                        new Parameter { ID = "32", Descr = "Pressure", Type = "VT_R4", Unit = "kPa", Value = Inv(100 + record) },
                     },
-                    TimeSeries = new List<TimeSeries>
+                    TimeSeries = !withSeries ? null : new List<TimeSeries>
                     {
-                        new TimeSeries { ID = "3", Descr = "Wave", Type = "VT_ARRAY|VT_R4", Unit = "m", NumSamples = 3, NumSamplesSpecified = true,
+                        new TimeSeries { ID = "48", Descr = "Wave", Type = "VT_ARRAY|VT_R4", Unit = "m", NumSamples = 3, NumSamplesSpecified = true,
                             Value = string.Join(";", Enumerable.Range(0, 3).Select(i => Inv(record + i * 0.25))) },
                     },
                 },
@@ -152,7 +161,7 @@ namespace DALRIZO.DataStudio.Data.Tests
             {
                 ID = "SG-1", SessionID = "SG-1-session", Descr = "Test device", SerialNo = "1", ProdNo = "5059", ProdName = "Test",
                 ProtocolVer = 6.0, ProtocolVerSpecified = true, Time = Start.AddMinutes(record),
-                Data = new List<Data> { new Data { SessionID = "S1", RecordNumber = record + 1, Time = Start.AddMinutes(record), SensorData = new List<SensorData> { sensor } } },
+                Data = new List<Realtime.RTOutSchema.Data> { new Realtime.RTOutSchema.Data { SessionID = "S1", RecordNumber = record + 1, Time = Start.AddMinutes(record), SensorData = new List<SensorData> { sensor } } },
             };
         }
 

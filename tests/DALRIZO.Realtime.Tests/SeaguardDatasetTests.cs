@@ -35,6 +35,10 @@ namespace DALRIZO.Realtime.Tests
                                     {
                                         new RTOutSchema.Parameter { ID = "0", Descr = "Temperature", Type = "VT_R8", Value = (10.5 + index).ToString(System.Globalization.CultureInfo.InvariantCulture) },
                                         new RTOutSchema.Parameter { ID = "1", Descr = "Counter", Type = "VT_I4", Value = (100 + index).ToString() },
+                                    },
+                                    TimeSeries = new List<TimeSeries>
+                                    {
+                                        new TimeSeries { ID = "2", Descr = "Samples", Type = "VT_ARRAY|VT_R8", Value = "1.5;" + index }
                                     }
                                 }
                             },
@@ -94,6 +98,7 @@ namespace DALRIZO.Realtime.Tests
                 var temperature = last.Data[0].SensorData[0];
                 Assert.Equal("4017", temperature.ProdNo);
                 Assert.Equal(new[] { "12.5", "102" }, temperature.Parameters.Point.Select(p => p.Value));
+                Assert.Equal("1.5;2", temperature.Parameters.TimeSeries.Single().Value);
                 Assert.Equal("250.25", last.Data[0].SensorData[1].Parameters.Point[0].Value);
                 Assert.Equal(read.ConvertToRealTimeFormat(1).Data[0].SensorData[0].Parameters.Point[0].Value, devices[1].Data[0].SensorData[0].Parameters.Point[0].Value);
             }

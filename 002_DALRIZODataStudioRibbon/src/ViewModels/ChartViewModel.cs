@@ -1,14 +1,12 @@
 using DALRIZO.DataStudio.Data.Project.Model;
 using DALRIZO.DataStudio.Infrastructure;
 using DALRIZO.DataStudio.Model;
-using DALRIZO.DataStudio.Ribbon.Interfaces;
 using DALRIZO.DataStudio.Utilities;
 using DALRIZO.DataStudio.Utilities.Classes;
 using DALRIZO.DataStudio.Utilities.Extensions;
 using Microsoft.Practices.Prism.Events;
 using Nevron.Chart;
 using Nevron.Chart.WinForm;
-using Nevron.Dom;
 using Nevron.GraphicsCore;
 using System;
 using System.Collections.Generic;
@@ -498,7 +496,7 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
 
     private MenuItem CreateTagMenuItem(NChartControl chartControl)
     {
-      MenuItem datasetTagLevel = this.CreateTagLevelMenuItem("Tag at Dataset level", ETagLevel.Dataset);
+      MenuItem datasetTagLevel = this.CreateTagLevelMenuItem("Tag at Dataset level", ETagLevel.Record);
       MenuItem sensorTagLevel = this.CreateTagLevelMenuItem("Tag at Sensor level", ETagLevel.Sensor);
       MenuItem parameterTagLevel = this.CreateTagLevelMenuItem("Tag at Parameter level", ETagLevel.Parameter);
       MenuItem tagMenuItem = new MenuItem("Tags");

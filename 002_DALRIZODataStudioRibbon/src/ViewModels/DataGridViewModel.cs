@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using DALRIZO.DataStudio.Data.Project.Model;
-using DALRIZO.DataStudio.Details.ViewModel;
 using DALRIZO.DataStudio.Infrastructure;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.ViewModel;

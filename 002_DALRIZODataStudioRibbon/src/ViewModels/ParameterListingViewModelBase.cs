@@ -11,7 +11,6 @@ using System.Threading.Tasks;
 using DALRIZO.DataStudio.Infrastructure;
 using DALRIZO.DataStudio.Model;
 using DALRIZO.DataStudio.Utilities.Classes;
-using DALRIZO.DataStudio.Utilities.Commands;
 using DALRIZO.DataStudio.Utilities.Extensions;
 
 namespace DALRIZO.DataStudio.Ribbon.ViewModels

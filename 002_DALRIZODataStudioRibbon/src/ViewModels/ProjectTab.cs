@@ -1,6 +1,5 @@
 using System.Collections.Specialized;
 using System.Linq;
-using DALRIZO.DataStudio.Ribbon.Commands;
 
 namespace DALRIZO.DataStudio.Ribbon.ViewModels
 {

@@ -14,7 +14,7 @@ using DALRIZO.DataStudio.Data.Application;
 using DALRIZO.DataStudio.Data.DataExport;
 using DALRIZO.DataStudio.Data.DataImport;
 using DALRIZO.DataStudio.Data.Project.Model;
-using DALRIZO.DataStudio.Data.Project.Model.Calibration;
+using TagHandlingAction = DALRIZO.DataStudio.Ribbon.ViewModels.ETagAction;
 using DALRIZO.DataStudio.DataAccess;
 using DALRIZO.DataStudio.Infrastructure;
 using DALRIZO.DataStudio.Infrastructure.Evnts;

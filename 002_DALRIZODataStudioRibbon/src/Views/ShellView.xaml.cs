@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using System.Windows;
 using DALRIZO.DataStudio.Infrastructure;
-using Microsoft.Windows.Controls.Ribbon;
+using System.Windows.Controls.Ribbon;
 
 namespace DALRIZO.DataStudio.Ribbon.Views
 {

@@ -217,9 +217,9 @@ namespace DALRIZO.Realtime.RTOutSchema
 
             valueElementString = string.Format("<Value>{0}</Value>", match.Groups["Value"].Value);
 
+            // The value goes after the status, since the schema orders StatusCode before Value.
             result.Append(match.Groups[PointValuePrefixGroup].Value);
-            result.Append(valueElementString);
-            result.Append(match.Groups[PointValuePostfixGroup].Value);
+            result.Append(match.Groups[PointValuePostfixGroup].Value.Replace("</Point>", valueElementString + "</Point>"));
 
             return result.ToString();
         }

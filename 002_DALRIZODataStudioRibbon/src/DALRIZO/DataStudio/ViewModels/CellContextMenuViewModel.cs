@@ -56,7 +56,7 @@ namespace DALRIZO.DataStudio.ViewModels
                 MenuItems.Add(new InfoMenuItemViewModel(string.Format("{0} records selected", visibleMenuItems.Count)));
             }
 
-            MenuItems.Add(new ListMenuItemViewModel("Dataset", GetTagMenuItems(visibleMenuItems, ETagLevel.Dataset)));
+            MenuItems.Add(new ListMenuItemViewModel("Dataset", GetTagMenuItems(visibleMenuItems, ETagLevel.Record)));
             MenuItems.Add(new ListMenuItemViewModel("Sensor", GetTagMenuItems(visibleMenuItems, ETagLevel.Sensor)));
             MenuItems.Add(new ListMenuItemViewModel("Parameter", GetTagMenuItems(visibleMenuItems, ETagLevel.Parameter)));
         }
@@ -99,7 +99,7 @@ namespace DALRIZO.DataStudio.ViewModels
         {
             switch (level)
             {
-                case ETagLevel.Dataset:
+                case ETagLevel.Record:
                     return selectedParameters.Any(p => p.RecordTags.Contains(tag));
                 case ETagLevel.Sensor:
                     return selectedParameters.Any(p => p.SensorTags.Contains(tag));

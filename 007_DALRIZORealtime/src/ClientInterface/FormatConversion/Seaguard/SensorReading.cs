@@ -50,7 +50,7 @@ namespace DALRIZO.Realtime.ClientInterface.FormatConversion.Seaguard
 				return inFileLenght;
 			}
 
-			foreach (var parameter in sensorData.Parameters.Point)
+			foreach (var parameter in sensorData.Parameters.Point.Concat(sensorData.Parameters.TimeSeries ?? new List<TimeSeries>()))
 			{
 				// The indexer is keyed by the point ID, which has to exist in the sensor
 				// description.

@@ -1,0 +1,8 @@
+using Microsoft.Practices.Prism.Events;
+
+namespace DALRIZO.DataStudio.Ribbon.Events
+{
+    public class OpenDatalistEvent : CompositePresentationEvent<OpenDatalistEventArgs>
+    {
+    }
+}
