@@ -39,8 +39,6 @@ namespace DALRIZO.BinaryXmlFormat
 		public override object GetAsObject(Type expectedType)
 		{
 			if (expectedType == typeof(string)) return ToText(m_Value);
-			// Enums are stored as their integer value.
-			if (expectedType != null && expectedType.IsEnum) return Enum.ToObject(expectedType, m_Value);
 			return m_Value;
 		}
 

@@ -26,7 +26,7 @@ namespace DALRIZO.BinaryXmlFormat.Tests
 			};
 			return new Device
 			{
-				ID = "dev", SessionID = "S1", Descr = "Test device", SerialNo = "17", ProdNo = "5217", ProdName = "Logger",
+				ID = "dev", SessionID = "S1", Descr = "Test device", SerialNo = "17", ProdNo = "5217", ProdName = "Logger", DeviceType = DeviceType.Instrument, DeviceTypeSpecified = true,
 				SystemInformation = new List<SystemInfo> { new SystemInfo(ESystemParameter.Owner, "Owner", "Lab") },
 				Data = new List<Data>
 				{
@@ -54,6 +54,8 @@ namespace DALRIZO.BinaryXmlFormat.Tests
 		private static void SetRecord(Device device, int n)
 		{
 			Data data = device.Data[0];
+			device.DeviceType = n == 2 ? DeviceType.Sensor : DeviceType.Instrument;
+			device.SystemInformation[0].Value = "Lab" + n;
 			data.RecordNumber = n;
 			data.Time = s_Start.AddMinutes(n);
 			data.SensorData[0].Parameters.Point[0].Value = (10.5 + n).ToString(System.Globalization.CultureInfo.InvariantCulture);
@@ -103,7 +105,8 @@ namespace DALRIZO.BinaryXmlFormat.Tests
 				Assert.Equal("-" + n, data.SensorData[1].Parameters.Point[0].Value);
 				Assert.Equal(string.Format("{0}.5;{1}.5;{2}.5", n, n + 1, n + 2), data.SensorData[1].Parameters.TimeSeries[0].Value);
 				Assert.Equal(3, data.SensorData[1].Parameters.TimeSeries[0].NumSamples);
-				Assert.Equal("Lab", device.SystemInformation[0].Value);
+				Assert.Equal("Lab" + n, device.SystemInformation[0].Value);
+				Assert.Equal(n == 2 ? DeviceType.Sensor : DeviceType.Instrument, device.DeviceType);
 				// Absent from record 3, so its XxxSpecified flag is cleared rather than the template's value kept.
 				Assert.Equal(n != 3, temp.TimeOffsetSpecified);
 				if (n != 3) Assert.Equal(0.25 * n, temp.TimeOffset);
