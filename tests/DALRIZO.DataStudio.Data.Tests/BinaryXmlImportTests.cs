@@ -40,8 +40,9 @@ namespace DALRIZO.DataStudio.Data.Tests
             };
             var file = new BinaryFile();
             file.SetWriteTemplate(template);
+            // Record 2's sensor reports status 17, a warning.
             for (var i = 0; i < records; i++)
-                file.WriteDataRecord(TestDevices.Create(i));
+                file.WriteDataRecord(TestDevices.Create(i, i == 1 ? 17 : 0));
             var path = p.Sub("data.bin");
             File.WriteAllBytes(path, file.Serialize());
             return p.Import(new BinaryXmlImporter(p, p), path);
@@ -67,6 +68,7 @@ namespace DALRIZO.DataStudio.Data.Tests
                 Assert.Equal(new[] { 10, 10.5, 11 }, repos.GetParameterValues(CancellationToken.None, parameters[0].Id).Result.OrderBy(v => v.RecordNumber).Select(v => v.Value));
                 var wave = repos.GetParameterValues(CancellationToken.None, parameters[2].Id).Result.Where(v => v.RecordNumber == 2);
                 Assert.Equal(new[] { 1, 1.25, 1.5 }, wave.OrderBy(v => v.ArrayIndex).Select(v => v.Value));
+                Assert.Equal(new[] { 10, 10.5, 11 }, repos.GetParameterValuesByParameterSessionId(parameters[0].Id).Result.OrderBy(v => v.RecordNumber).Select(v => v.Value));
 
                 var properties = repos.GetConfigurationPropertiesByDeviceSession(repos.GetDeviceSession(session.DeviceSession_id).Result).Result;
                 var interval = Assert.Single(properties);

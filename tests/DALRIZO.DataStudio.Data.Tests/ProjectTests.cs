@@ -91,11 +91,16 @@ namespace DALRIZO.DataStudio.Data.Tests
                 Assert.Equal(new long[] { 4 }, tagged("SensorOutput"));
 
                 // The tag cache the views read is filled with the values.
-                var values = repos.GetParameterValues(CancellationToken.None, repos.GetParametersByDataSessionId(session.Id).Result[0].Id).Result;
+                var temperature = repos.GetParametersByDataSessionId(session.Id).Result[0].Id;
+                var values = repos.GetParameterValues(CancellationToken.None, temperature).Result;
                 Assert.Equal("Spike", repos.GetDataRecordTags(values.Single(v => v.RecordNumber == 3).DataRecordId).Single().TagName);
                 repos.RemoveDataRecordTag(tag, values.Select(v => v.DataRecordId).ToArray()).Wait();
                 Assert.Empty(tagged("DataRecord"));
                 Assert.Empty(repos.GetDataRecordTags(values.Single(v => v.RecordNumber == 3).DataRecordId));
+
+                repos.AddParameterTag(tag, temperature, new long[] { 5 }).Wait();
+                Assert.Equal(new[] { null, null, null, null, "3" }, repos.GetParameterValuesWithTags(CancellationToken.None, temperature).Result
+                    .OrderBy(v => v.RecordNumber).Select(v => v.ParameterValueTags));
                 Assert.Empty(p.Errors);
             }
         }
@@ -105,24 +110,24 @@ namespace DALRIZO.DataStudio.Data.Tests
         {
             using (var p = new TestProject())
             {
-                var session = ImportTests.ImportSeaguard(p, 2);
+                var session = BinaryXmlImportTests.ImportBinary(p, 2);
                 var file = p.Sub("export.csv");
 
                 new CsvDataExporter(new Settings()).ExportDataAsync(p.Repository.ExportSource, session, file, CancellationToken.None, null).Wait();
 
                 var expected = string.Join(Environment.NewLine,
                     "Application;DALRIZO DataStudio",
-                    "Device ID;" + p.Scalar("select DeviceId from DeviceDefinition"),
-                    "Device Product Number;",
-                    "Device Serial Number;",
-                    "Device Product Name;",
-                    "Device Description;Converted Seaguard Data",
+                    "Device ID;SG-1",
+                    "Device Product Number;5059",
+                    "Device Serial Number;1",
+                    "Device Product Name;Test",
+                    "Device Description;Test device",
                     "",
-                    ";;Temp sensor;;;;;;;;",
-                    ";Record Status;Sensor Status;Sensor Time Offset;Temperature;;;Pressure;;;",
-                    ";;;;Status;Time Offset;Value [DegC];Status;Time Offset;Value [kPa];",
-                    "06/01/2020 10:00:00;OK;OK;-;OK;-;10;OK;-;100;",
-                    "06/01/2020 10:01:00;OK;OK;-;OK;-;10.5;OK;-;101;",
+                    ";;Temp sensor;;;;;;;;;;;;;",
+                    ";Record Status;Sensor Status;Sensor Time Offset;Temperature;;;Pressure;;;Wave;;;;;",
+                    ";;;;Status;Time Offset;Value [DegC];Status;Time Offset;Value [kPa];Status;Time Offset;Value [m];;;",
+                    "06/01/2020 10:00:00;OK;OK;-;OK;-;10;OK;-;100;OK;-;0;0.25;0.5;",
+                    "06/01/2020 10:01:00;OK;17;-;OK;-;10.5;OK;-;101;OK;-;1;1.25;1.5;",
                     "");
                 Assert.Equal(expected, File.ReadAllText(file));
             }
