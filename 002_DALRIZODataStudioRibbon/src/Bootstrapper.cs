@@ -4,7 +4,6 @@ using System.Windows;
 
 using Autofac;
 
-using Caliburn.Micro;
 using Caliburn.Micro.Autofac;
 
 using BitFactory.Logging;
@@ -55,7 +54,7 @@ namespace DALRIZO.DataStudio.Ribbon
 
             builder.RegisterType<AvailableFeatures>().AsSelf().As<IAvailableFeatures>().SingleInstance();
 
-            builder.RegisterType<Microsoft.Practices.Prism.Events.EventAggregator>().As<Microsoft.Practices.Prism.Events.IEventAggregator>().SingleInstance();
+            builder.RegisterType<EventAggregator>().As<IEventAggregator>().SingleInstance();
 
             builder.RegisterType<ApplicationRepository>().AsSelf().As<IApplicationRepository>().SingleInstance();
             // Repositories, the exception handler, projects and datasets are created fresh on each

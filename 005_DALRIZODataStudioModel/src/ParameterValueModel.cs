@@ -34,8 +34,8 @@ namespace DALRIZO.DataStudio.Model
             ParameterTags = queryResult.ParameterValueTags == null ? 
                 new System.Collections.Generic.List<TagDefinition>() : 
                 ProjectRepository.ResolveTags(queryResult.ParameterValueTags.Split(',').Select(s => s.Trim()).Select(long.Parse)).ToList();
-            // Tags and ParameterTags share one list instance, so changing one changes the other.
-            Tags = ParameterTags;
+            // Tags starts as a copy of ParameterTags; the sensor and record tags are added to Tags only.
+            Tags = new System.Collections.Generic.List<TagDefinition>(ParameterTags);
         }
 
         public long? ArrayIndex { get; private set; }
