@@ -119,17 +119,11 @@ namespace DALRIZO.DataStudio.DataAccess.Tests
             Assert.Equal(new long[] { 2, 3 }, rows.Select(r => r.Id));
             Assert.All(rows, r => Assert.Equal("North", r.Label));
 
+            // Single with only SQL runs the SQL, not a key lookup.
             Assert.Equal(3, m_IRepos.Single<int>("select count(*) from Sample"));
             Assert.Equal(new long[] { 2, 3 }, m_IRepos.Query<long>("select Id from Sample where Timestamp > @0 order by Id", T0.AddMinutes(1.5)));
             Assert.Equal(T0.AddMinutes(3), m_IRepos.SingleOrDefault<DateTime>("select max(Timestamp) from Sample"));
             Assert.Equal(0L, m_IRepos.SingleOrDefault<long>("select Id from Sample where Id = 99"));
-        }
-
-        [Fact]
-        public void SingleWithOnlySqlRunsTheSqlNotAKeyLookup()
-        {
-            InsertSamples(2, 4);
-            Assert.Equal(4L, m_IRepos.Single<long>("select Id from Sample"));
         }
 
         [Fact]

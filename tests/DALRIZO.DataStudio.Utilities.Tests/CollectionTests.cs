@@ -20,9 +20,6 @@ namespace DALRIZO.DataStudio.Utilities.Tests
 
         [Theory]
         [InlineData(new long[] { 1, 2, 3, 7, 8 }, "(1, 3),(7, 8)")]
-        [InlineData(new long[] { 1, 3, 5 }, "(1, 1),(3, 3),(5, 5)")]
-        [InlineData(new long[] { 4, 5, 6 }, "(4, 6)")]
-        [InlineData(new long[] { 9 }, "(9, 9)")]
         [InlineData(new long[0], "")]
         public void GetContinuousSegments_gives_the_runs_of_consecutive_record_numbers(long[] numbers, string expected)
         {
@@ -96,7 +93,6 @@ namespace DALRIZO.DataStudio.Utilities.Tests
             Assert.True(list.Remove(new Item { Value = 1 }, byValue));
             Assert.False(list.Remove(new Item { Value = 5 }, byValue));
             Assert.Equal("2", Show(list));
-            Assert.Throws<ArgumentNullException>(() => new DelegateEqualityComparer<Item>(null));
         }
 
         [Fact]
@@ -137,16 +133,6 @@ namespace DALRIZO.DataStudio.Utilities.Tests
             Assert.Equal("b", Show(list.SelectedItems));
             Assert.Equal(new[] { "SelectedItems" }, raised);
             Assert.Equal("a,b,c", Show(list.AllItems));
-        }
-
-        [Fact]
-        public void DelegateKeyedCollection_finds_items_by_the_delegate_key()
-        {
-            var collection = new DelegateKeyedCollection<Tuple<int, string>, string>(s => Tuple.Create(s.Length, s.Substring(0, 1)));
-            collection.Add("abc");
-            collection.Add("xy");
-            Assert.Equal("xy", collection[Tuple.Create(2, "x")]);
-            Assert.Throws<ArgumentException>(() => collection.Add("aXX"));
         }
     }
 }

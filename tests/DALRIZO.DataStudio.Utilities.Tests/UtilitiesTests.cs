@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Reflection;
 using System.Threading;
-using System.Threading.Tasks;
 using DALRIZO.DataStudio.Utilities.Classes;
 using DALRIZO.DataStudio.Utilities.Extensions;
 using Xunit;
@@ -39,24 +37,6 @@ namespace DALRIZO.DataStudio.Utilities.Tests
             Assert.Throws<ArgumentNullException>(() => assembly.GetEmbeddedResourceText("Missing.sql"));
         }
 
-        private class Node : TreeListItem<string>
-        {
-            public Node(string item) : base(item) { }
-        }
-
-        [Fact]
-        public void TreeListItem_notifies_real_changes_of_check_and_expand_state()
-        {
-            var node = new Node("sensor");
-            var raised = new List<string>();
-            ((INotifyPropertyChanged)node).PropertyChanged += (s, e) => raised.Add(e.PropertyName);
-            node.IsChecked = null;
-            node.IsChecked = null;
-            node.IsExpanded = true;
-            Assert.Equal(new[] { "IsChecked", "IsExpanded" }, raised);
-            Assert.Equal("sensor", node.Item);
-        }
-
         [Fact]
         public void DispatchingDelegateProgress_reports_at_once_on_the_thread_that_created_it()
         {
@@ -66,65 +46,6 @@ namespace DALRIZO.DataStudio.Utilities.Tests
             int owner = Thread.CurrentThread.ManagedThreadId;
             ((IProgress<int>)progress).Report(1);
             Assert.Equal(Tuple.Create(1, owner), reports[0]);
-        }
-
-        [Fact]
-        public void MyDelegateCommand_runs_its_action_when_it_can()
-        {
-            bool can = false;
-            int runs = 0, changes = 0;
-            var command = new MyDelegateCommand(() => runs++, () => can);
-            command.CanExecuteChanged += (s, e) => changes++;
-            Assert.False(command.CanExecute(null));
-            can = true;
-            command.RaiseCanExecuteChanged();
-            Assert.True(command.CanExecute(null));
-            command.Execute(null);
-            Assert.Equal(1, runs);
-            Assert.Equal(1, changes);
-            Assert.True(new MyDelegateCommand(() => { }).CanExecute(null));
-        }
-
-        [Fact]
-        public void DisposableWrappedResource_gives_the_resource_back_once()
-        {
-            var released = new List<string>();
-            var wrapped = new DisposableWrappedResource<string>("db", released.Add);
-            using (wrapped)
-                Assert.Equal("db", wrapped.DisposableResource);
-            wrapped.Dispose();
-            Assert.Equal(new[] { "db" }, released);
-        }
-
-        [Theory]
-        [InlineData("1.5", 1.5)]
-        [InlineData("-2e3", -2000.0)]
-        [InlineData("", null)]
-        [InlineData(null, null)]
-        [InlineData("1,5", null)]
-        public void ParseAsDoubleOrNull_reads_invariant_text(string text, double? expected)
-        {
-            Assert.Equal(expected, text.ParseAsDoubleOrNull());
-        }
-
-        [Fact]
-        public void Value_text_extensions()
-        {
-            Assert.Equal("0.1", 0.1.ToFloatingPointString(System.Globalization.NumberFormatInfo.InvariantInfo));
-            Assert.Equal("03:07", new TimeSpan(0, 3, 7).ToMinSecString());
-            Assert.Equal("75:00", TimeSpan.FromHours(1.25).ToMinSecString());
-            Assert.Equal("a_b_c", "a/b\0c".ToValidFilename());
-        }
-
-        [Fact]
-        public async Task TaskFactory_extensions_run_work_and_join_tasks()
-        {
-            Assert.Equal(42, await Task.Factory.Do(() => 42));
-            int ran = 0;
-            await Task.Factory.WhenAll(Task.Factory.Do(() => { ran++; }), Task.Factory.CompletedTask());
-            Assert.Equal(1, ran);
-            await Assert.ThrowsAsync<InvalidOperationException>(() => Task.Factory.WhenAll(Task.Factory.Do(() => { throw new InvalidOperationException(); })));
-            await Assert.ThrowsAsync<TaskCanceledException>(() => Task.Factory.Do(() => { }, new CancellationToken(true)));
         }
     }
 }

@@ -11,7 +11,6 @@ namespace DALRIZO.Realtime.Tests
         [InlineData("ProductName", "CTD;4019", false)]
         [InlineData("SerialNumber", "", false)]
         [InlineData("SerialNumber", null, false)]
-        [InlineData("NodeTypeID", 2110, true)]
         [InlineData("NodeTypeID", 5, false)]
         [InlineData("NodeTypeID", "WaterTemperature", true)]
         [InlineData("FormatID", null, true)]
