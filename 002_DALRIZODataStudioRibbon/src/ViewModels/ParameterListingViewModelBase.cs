@@ -42,7 +42,7 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
             // A burst of check changes becomes one update, 200 ms after the last change.
             // Exceptions are caught and passed to the handler so that one failing update does not
             // end the subscription.
-            GetDatasetChangedObservable().SubscribeOnDispatcher().Subscribe(aObj => { try { var selectedParameters = GetSelectedParameters(aObj.EventArgs); UpdateSelection(selectedParameters); } catch (Exception e) { m_ExceptionHandler.Handle(e, e.Message, ""); } });
+            GetDatasetChangedObservable().ObserveOnDispatcher().Subscribe(aObj => { try { var selectedParameters = GetSelectedParameters(aObj.EventArgs); UpdateSelection(selectedParameters); } catch (Exception e) { m_ExceptionHandler.Handle(e, e.Message, ""); } });
         }
 
         public bool Loading

@@ -500,11 +500,11 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
                 m_Project.DeleteDataset(dataset.Dataset)
                     .ContinueWith(t =>
                     {
-                        // Published after the delete task ends, whatever its outcome. Subscribers
-                        // then remove everything that shows this dataset.
+                        // Published on the UI thread after the delete task ends, whatever its outcome.
+                        // Subscribers then remove everything that shows this dataset.
                         m_DatasetDeletedEvent.Publish(new DatasetDeletedEventArgs() { DatasetViewModel = dataset });
                         SetLoadingAnimation(false);
-                    });
+                    }, m_ApplicationResources.UiTaskScheduler);
             }
         }
 

@@ -29,11 +29,11 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
             TimeString = Timestamp.ToString("u");
             RecordNumber = value != null ? value.RecordNumber : 0;
             Status = new StatusViewModel { Status = value != null ? value.RecordStatus : null, Source = "Record Status" };
-            // Tags from all values are merged, and duplicates are removed with the TagDefinition
+            // Tags from all non-null values are merged, and duplicates are removed with the TagDefinition
             // comparer.
-            RecordTags = values.SelectMany(v => v.RecordTags).Distinct(s_TagDefEqualityComparer).ToList();
-            SensorTags = values.SelectMany(v => v.SensorTags).Distinct(s_TagDefEqualityComparer).ToList();
-            ParameterTags = values.SelectMany(v => v.ParameterTags).Distinct(s_TagDefEqualityComparer).ToList();
+            RecordTags = values.Where(v => v != null).SelectMany(v => v.RecordTags).Distinct(s_TagDefEqualityComparer).ToList();
+            SensorTags = values.Where(v => v != null).SelectMany(v => v.SensorTags).Distinct(s_TagDefEqualityComparer).ToList();
+            ParameterTags = values.Where(v => v != null).SelectMany(v => v.ParameterTags).Distinct(s_TagDefEqualityComparer).ToList();
             if (values != null)
             {
                 IEnumerable<ParameterValueModelBase> temp = values.Where(p => p != null);
@@ -86,7 +86,7 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
 
         private void ChangeTagsOnValues(ETagLevel level, Action<IList<TagDefinition>> action)
         {
-            foreach (ParameterValueModelBase value in Values)
+            foreach (ParameterValueModelBase value in Values.Where(v => v != null))
             {
                 // Any level other than Record or Sensor goes to ParameterTags. GetTagList follows
                 // the same rule.
