@@ -7,8 +7,6 @@ namespace DALRIZO.BinaryXmlFormat
 	{
 		public override int SerializedLength { get { return 2; } }
 
-		public CharField() { }
-
 		public CharField(Object value) : base(value) { }
 
 		protected override bool TryParse(string text, out char value)

@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 
 namespace DALRIZO.BinaryXmlFormat
 {
@@ -9,16 +8,9 @@ namespace DALRIZO.BinaryXmlFormat
 
 		public DataTypeField() { }
 
-		public DataTypeField(Object value) : base(value) { }
-
 		protected override bool TryParse(string text, out EDataType value)
 		{
 			return Enum.TryParse(text, out value);
-		}
-
-		protected override EDataType Convert(object value)
-		{
-			return (EDataType) System.Convert.ToUInt16(value, CultureInfo.InvariantCulture);
 		}
 
 		protected override string ToText(EDataType value)

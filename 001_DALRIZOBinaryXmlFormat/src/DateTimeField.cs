@@ -7,8 +7,6 @@ namespace DALRIZO.BinaryXmlFormat
 	{
 		public override int SerializedLength { get { return 8; } }
 
-		public DateTimeField() { }
-
 		public DateTimeField(Object value) : base(value) { }
 
 		protected override bool TryParse(string text, out DateTime value)

@@ -7,8 +7,6 @@ namespace DALRIZO.BinaryXmlFormat
 	{
 		public override int SerializedLength { get { return 8; } }
 
-		public DoubleField() { }
-
 		public DoubleField(Object value) : base(value) { }
 
 		protected override bool TryParse(string text, out double value)

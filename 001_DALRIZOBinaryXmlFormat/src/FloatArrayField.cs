@@ -15,8 +15,6 @@ namespace DALRIZO.BinaryXmlFormat
 
 		public override int SerializedLength { get { return 2 + 4 * m_Value.Length; } }
 
-		public FloatArrayField() { }
-
 		public FloatArrayField(Object value)
 		{
 			if (value == null) return;

@@ -7,8 +7,6 @@ namespace DALRIZO.BinaryXmlFormat
 	{
 		public override int SerializedLength { get { return 4; } }
 
-		public FloatField() { }
-
 		public FloatField(Object value) : base(value) { }
 
 		protected override bool TryParse(string text, out float value)

@@ -7,8 +7,6 @@ namespace DALRIZO.BinaryXmlFormat
 	{
 		public override int SerializedLength { get { return 2; } }
 
-		public Int16Field() { }
-
 		public Int16Field(Object value) : base(value) { }
 
 		protected override bool TryParse(string text, out short value)

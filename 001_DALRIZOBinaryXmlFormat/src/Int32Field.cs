@@ -7,8 +7,6 @@ namespace DALRIZO.BinaryXmlFormat
 	{
 		public override int SerializedLength { get { return 4; } }
 
-		public Int32Field() { }
-
 		public Int32Field(Object value) : base(value) { }
 
 		protected override bool TryParse(string text, out int value)

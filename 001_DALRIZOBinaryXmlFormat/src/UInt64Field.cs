@@ -7,8 +7,6 @@ namespace DALRIZO.BinaryXmlFormat
 	{
 		public override int SerializedLength { get { return 8; } }
 
-		public UInt64Field() { }
-
 		public UInt64Field(Object value) : base(value) { }
 
 		protected override bool TryParse(string text, out ulong value)

@@ -9,8 +9,8 @@ using DALRIZO.DataStudio.DataAccess.PetaPoco.Internal;
 namespace DALRIZO.DataStudio.DataAccess
 {
     /// <summary>
-    /// The Database Repository writes through: adds the positional insert used for the bulk rows of an
-    /// import, and the bulk-insert transaction.
+    /// The Database that Repository writes through, with the positional insert used for the bulk rows
+    /// of an import and the bulk-insert transaction.
     /// </summary>
     public class DatabaseInserter : Database
     {

@@ -20,23 +20,13 @@ namespace CollectorService
 {
   public class InProcessCollectorService : IDuplexCollectorService
   {
-    private readonly object m_Lock = new object();
-    private readonly Dictionary<string, Connection> m_Connections = new Dictionary<string, Connection>();
-
-    public InProcessCollectorService()
-    {
-      ClientTimeout = TimeSpan.FromMinutes(1);
-    }
-
     /// <summary>
     /// A client that makes no call for this long is dropped, unless it asked for no timeout.
     /// </summary>
-    public TimeSpan ClientTimeout { get; set; }
+    private static readonly TimeSpan s_ClientTimeout = TimeSpan.FromMinutes(1);
 
-    /// <summary>
-    /// The password an Administrator subscription must give; without one, none is accepted.
-    /// </summary>
-    public string AdministratorPassword { get; set; }
+    private readonly object m_Lock = new object();
+    private readonly Dictionary<string, Connection> m_Connections = new Dictionary<string, Connection>();
 
     /// <summary>
     /// How long the simulated devices take to answer a control message.
@@ -98,10 +88,6 @@ namespace CollectorService
 
     public string Subscribe(string connectionId, SubscriptionRequest subscriptionRequest, IDuplexCollectorServiceCallback collectorServiceCallback)
     {
-      if (subscriptionRequest.AccessLevel == EAccessLevel.Administrator && (AdministratorPassword == null || subscriptionRequest.Password != AdministratorPassword))
-      {
-        throw Fault(new SubscriptionRequestFault("Administrator access was refused."));
-      }
       lock (m_Lock)
       {
         var connection = GetConnection(connectionId);
@@ -381,7 +367,7 @@ namespace CollectorService
     private Subscriber GetClient(Connection connection, string clientId)
     {
       var now = DateTime.UtcNow;
-      foreach (var expired in connection.Clients.Values.Where(c => !c.Request.DisableClientTimeout && now - c.LastSeen > ClientTimeout).ToList())
+      foreach (var expired in connection.Clients.Values.Where(c => !c.Request.DisableClientTimeout && now - c.LastSeen > s_ClientTimeout).ToList())
       {
         connection.Clients.Remove(expired.ClientId);
       }

@@ -61,7 +61,7 @@ namespace DALRIZO.DataStudio.DataAccess.PetaPoco
             }
         }
 
-        public T ExecuteScalar<T>(string sql, params object[] args)
+        private T ExecuteScalar<T>(string sql, params object[] args)
         {
             using (var cmd = CreateCommand(sql, args))
             {

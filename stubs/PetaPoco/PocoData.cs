@@ -42,7 +42,6 @@ namespace DALRIZO.DataStudio.DataAccess.PetaPoco.Internal
 
         private PocoData(Type type)
         {
-            Type = type;
             TableInfo = new TableInfo { TableName = type.Name, PrimaryKey = "Id", AutoIncrement = false };
 
             var explicitColumns = type.IsDefined(typeof(ExplicitColumnsAttribute), true);
@@ -57,8 +56,6 @@ namespace DALRIZO.DataStudio.DataAccess.PetaPoco.Internal
                 Columns[property.Name] = new PocoColumn { ColumnName = property.Name, PropertyInfo = property, ForceToUtc = column != null && column.ForceToUtc };
             }
         }
-
-        public Type Type { get; private set; }
 
         public TableInfo TableInfo { get; private set; }
 

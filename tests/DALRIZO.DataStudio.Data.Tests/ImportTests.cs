@@ -22,7 +22,7 @@ namespace DALRIZO.DataStudio.Data.Tests
         {
             var dataset = new SeaguardBinaryDataset();
             for (var i = 0; i < records; i++)
-                dataset.AddRecord(TestDevices.Create(i, i == statusOfRecord ? 200 : 0, false));
+                dataset.AddRecord(TestDevices.Create(i, i == statusOfRecord ? 200 : 0));
             var folder = p.Sub("Seaguard" + Guid.NewGuid().ToString("N"));
             dataset.WriteToSeaguardDataFolder(folder);
             return folder;
@@ -41,7 +41,7 @@ namespace DALRIZO.DataStudio.Data.Tests
                 Assert.NotNull(session);
                 Assert.Equal(4, p.Repository.GetRecordCountInDataSet(session.Id).Result);
                 var parameters = p.Repository.GetParametersByDataSessionId(session.Id).Result;
-                Assert.Equal(new[] { "Temperature", "Pressure" }, parameters.Select(x => x.Parameter));
+                Assert.Equal(new[] { "Temperature", "Pressure", "Wave" }, parameters.Select(x => x.Parameter));
                 var values = p.Repository.GetParameterValues(CancellationToken.None, parameters[0].Id).Result;
                 Assert.Equal(Enumerable.Range(0, 4).Select(TestDevices.Temperature), values.OrderBy(v => v.RecordNumber).Select(v => v.Value));
 

@@ -134,10 +134,7 @@ namespace DALRIZO.DataStudio.Data.Tests
 
         public static double Temperature(int record) { return 10 + record * 0.5; }
 
-        /// <summary>
-        /// The Seaguard writer stores points only, so its records leave the time series out.
-        /// </summary>
-        public static Device Create(int record, int sensorStatus = 0, bool withSeries = true)
+        public static Device Create(int record, int sensorStatus = 0)
         {
             var sensor = new SensorData
             {
@@ -150,7 +147,7 @@ namespace DALRIZO.DataStudio.Data.Tests
                         new Parameter { ID = "16", Descr = "Temperature", Type = "VT_R4", Unit = "DegC", Value = Inv(Temperature(record)) },
                         new Parameter { ID = "32", Descr = "Pressure", Type = "VT_R4", Unit = "kPa", Value = Inv(100 + record) },
                     },
-                    TimeSeries = !withSeries ? null : new List<TimeSeries>
+                    TimeSeries = new List<TimeSeries>
                     {
                         new TimeSeries { ID = "48", Descr = "Wave", Type = "VT_ARRAY|VT_R4", Unit = "m", NumSamples = 3, NumSamplesSpecified = true,
                             Value = string.Join(";", Enumerable.Range(0, 3).Select(i => Inv(record + i * 0.25))) },

@@ -105,9 +105,9 @@ namespace DALRIZO.DataStudio.DataAccess.Tests
         public void ClassWithoutExplicitColumnsMapsEveryProperty()
         {
             m_IRepos.Insert(new Note { Id = 5, Text = "it's" });
-            m_Repos.Update(new Note { Id = 5, Text = "changed" });
+            m_IRepos.Update(new Note { Id = 5, Text = "changed" }, 5L);
             Assert.Equal("changed", m_IRepos.Query<Note>("select * from Note where Text = @0", "changed").Single().Text);
-            Assert.Equal(1, m_Repos.Delete<Note>(5L));
+            Assert.Equal(1, m_IRepos.Delete(new Note { Id = 5 }));
             Assert.Empty(m_IRepos.Query<Note>());
         }
 

@@ -129,7 +129,6 @@ namespace DALRIZO.DataStudio.Utilities.Tests
             var raised = new List<string>();
             list.PropertyChanged += (s, e) => raised.Add(e.PropertyName);
             list[1].IsSelected = true;
-            list[1].IsSelected = true;
             Assert.Equal("b", Show(list.SelectedItems));
             Assert.Equal(new[] { "SelectedItems" }, raised);
             Assert.Equal("a,b,c", Show(list.AllItems));

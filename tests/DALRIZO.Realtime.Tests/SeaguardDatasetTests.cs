@@ -45,11 +45,12 @@ namespace DALRIZO.Realtime.Tests
                             new SensorData
                             {
                                 ID = "4830-12", ProdNo = "4830", SerialNo = "12", Descr = "Oxygen",
+                                // A sensor with a time series and no points.
                                 Parameters = new Parameters
                                 {
-                                    Point = new List<RTOutSchema.Parameter>
+                                    TimeSeries = new List<TimeSeries>
                                     {
-                                        new RTOutSchema.Parameter { ID = "0", Descr = "O2", Type = "VT_R4", Value = "250.25" },
+                                        new TimeSeries { ID = "0", Descr = "O2", Type = "VT_ARRAY|VT_R4", Value = "250.25;251" },
                                     }
                                 }
                             }
@@ -99,7 +100,7 @@ namespace DALRIZO.Realtime.Tests
                 Assert.Equal("4017", temperature.ProdNo);
                 Assert.Equal(new[] { "12.5", "102" }, temperature.Parameters.Point.Select(p => p.Value));
                 Assert.Equal("1.5;2", temperature.Parameters.TimeSeries.Single().Value);
-                Assert.Equal("250.25", last.Data[0].SensorData[1].Parameters.Point[0].Value);
+                Assert.Equal("250.25;251", last.Data[0].SensorData[1].Parameters.TimeSeries.Single().Value);
                 Assert.Equal(read.ConvertToRealTimeFormat(1).Data[0].SensorData[0].Parameters.Point[0].Value, devices[1].Data[0].SensorData[0].Parameters.Point[0].Value);
             }
         }

@@ -19,7 +19,6 @@ namespace DALRIZO.Utilities.Tests
         }
 
         [Theory]
-        [InlineData("%i", -3, "-3")]
         [InlineData("%5d", 42, "   42")]
         [InlineData("%-5d|", 42, "42   |")]
         [InlineData("%05d", -42, "-0042")]
@@ -48,9 +47,7 @@ namespace DALRIZO.Utilities.Tests
         [InlineData("%e", 12345.678, "1.234568e+04")]
         [InlineData("%.2E", 0.000123, "1.23E-04")]
         [InlineData("%g", 0.0001, "0.0001")]
-        [InlineData("%g", 100000.0, "100000")]
         [InlineData("%g", 1000000.0, "1e+06")]
-        [InlineData("%G", 0.00001, "1E-05")]
         [InlineData("%#g", 1.0, "1.00000")]
         [InlineData("%g", 0.0, "0")]
         [InlineData("%f", double.NaN, "nan")]

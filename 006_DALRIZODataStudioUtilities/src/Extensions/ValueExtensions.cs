@@ -17,11 +17,11 @@ namespace DALRIZO.DataStudio.Utilities.Extensions
         }
 
         /// <summary>
-        /// The shortest text that reads back as the same double.
+        /// Fixed-point text without exponent, up to 15 decimals, trailing zeros dropped.
         /// </summary>
         public static string ToFloatingPointString(this double value, IFormatProvider formatProvider)
         {
-            return value.ToString("R", formatProvider);
+            return value.ToString("0.###############", formatProvider);
         }
 
         /// <summary>

@@ -45,12 +45,12 @@ namespace DALRIZO.Realtime.ClientInterface.FormatConversion.Seaguard
 			inFileLenght += sizeof(byte);			// Status
 
 
-			if (sensorData.Parameters == null || sensorData.Parameters.Point == null)
+			if (sensorData.Parameters == null)
 			{
 				return inFileLenght;
 			}
 
-			foreach (var parameter in sensorData.Parameters.Point.Concat(sensorData.Parameters.TimeSeries ?? new List<TimeSeries>()))
+			foreach (var parameter in (sensorData.Parameters.Point ?? new List<RTOutSchema.Parameter>()).Concat(sensorData.Parameters.TimeSeries ?? new List<TimeSeries>()))
 			{
 				// The indexer is keyed by the point ID, which has to exist in the sensor
 				// description.
