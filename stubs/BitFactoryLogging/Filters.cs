@@ -1,19 +1,14 @@
-// Stand-in for BitFactory.Logging (LogEntryFilter, LogEntryCategoryFilter, LogEntryFormatter),
+// Stand-in for BitFactory.Logging (LogEntryCategoryFilter, LogEntryFormatter),
 // which is not served: only the members the code calls.
 using System;
 using System.Collections.Generic;
 
 namespace BitFactory.Logging
 {
-    public abstract class LogEntryFilter
-    {
-        public abstract bool ShouldLog(LogEntry entry);
-    }
-
     /// <summary>
     /// With allow = true only the added categories pass; with false they are the ones held back.
     /// </summary>
-    public class LogEntryCategoryFilter : LogEntryFilter
+    public class LogEntryCategoryFilter
     {
         private readonly bool m_Allow;
         private readonly List<object> m_Categories = new List<object>();
@@ -28,7 +23,7 @@ namespace BitFactory.Logging
             m_Categories.Add(category);
         }
 
-        public override bool ShouldLog(LogEntry entry)
+        public bool ShouldLog(LogEntry entry)
         {
             return m_Categories.Contains(entry.Category) == m_Allow;
         }

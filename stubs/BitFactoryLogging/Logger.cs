@@ -5,26 +5,16 @@ using System.Collections.Generic;
 
 namespace BitFactory.Logging
 {
-    public enum LogSeverity
-    {
-        Info,
-        Warning,
-        Error
-    }
-
     public class LogEntry
     {
-        public LogEntry(LogSeverity severity, object category, object message)
+        public LogEntry(object category, object message)
         {
             Date = DateTime.Now;
-            Severity = severity;
             Category = category;
             Message = message == null ? string.Empty : message.ToString();
         }
 
         public DateTime Date { get; private set; }
-
-        public LogSeverity Severity { get; private set; }
 
         public object Category { get; private set; }
 
@@ -38,23 +28,23 @@ namespace BitFactory.Logging
     {
         public delegate void LoggingErrorHandler(object sender, Exception exception);
 
-        public LogEntryFilter Filter { get; set; }
+        public LogEntryCategoryFilter Filter { get; set; }
 
         public LogEntryFormatter Formatter { get; set; }
 
         public bool LogInfo(object category, object message)
         {
-            return Log(new LogEntry(LogSeverity.Info, category, message));
+            return Log(new LogEntry(category, message));
         }
 
         public bool LogWarning(object category, object message)
         {
-            return Log(new LogEntry(LogSeverity.Warning, category, message));
+            return Log(new LogEntry(category, message));
         }
 
         public bool LogError(object category, object message)
         {
-            return Log(new LogEntry(LogSeverity.Error, category, message));
+            return Log(new LogEntry(category, message));
         }
 
         public bool Log(LogEntry entry)
@@ -64,33 +54,25 @@ namespace BitFactory.Logging
             return WriteEntry(entry);
         }
 
-        protected string FormatEntry(LogEntry entry)
-        {
-            return Formatter != null
-                ? Formatter.Format(entry)
-                : string.Format("{0:o}\t{1}\t{2}", entry.Date, entry.Severity, entry.Message);
-        }
-
         protected abstract bool WriteEntry(LogEntry entry);
     }
 
     public class CompositeLogger : Logger
     {
-        private readonly Dictionary<string, Logger> m_Loggers = new Dictionary<string, Logger>();
+        private readonly List<Logger> m_Loggers = new List<Logger>();
 
+        /// <summary>
+        /// Called while the logger is built, before any entry is written.
+        /// </summary>
         public void AddLogger(string name, Logger logger)
         {
-            lock (m_Loggers)
-                m_Loggers[name] = logger;
+            m_Loggers.Add(logger);
         }
 
         protected override bool WriteEntry(LogEntry entry)
         {
-            Logger[] loggers;
-            lock (m_Loggers)
-                loggers = new List<Logger>(m_Loggers.Values).ToArray();
             var logged = false;
-            foreach (var logger in loggers)
+            foreach (var logger in m_Loggers)
                 logged |= logger.Log(entry);
             return logged;
         }

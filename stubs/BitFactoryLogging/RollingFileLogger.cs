@@ -6,21 +6,21 @@ using System.IO;
 namespace BitFactory.Logging
 {
     /// <summary>
-    /// Appends each entry as a line to the file chosen by its RollOverStrategy.
+    /// Appends each entry, formatted by the Formatter, as a line to the file chosen by its strategy.
     /// </summary>
     public class RollingFileLogger : Logger
     {
-        private readonly RollOverStrategy m_Strategy;
+        private readonly RollOverSizeStrategy m_Strategy;
         private readonly object m_Lock = new object();
 
-        public RollingFileLogger(RollOverStrategy strategy)
+        public RollingFileLogger(RollOverSizeStrategy strategy)
         {
             m_Strategy = strategy;
         }
 
         protected override bool WriteEntry(LogEntry entry)
         {
-            var text = FormatEntry(entry) + Environment.NewLine;
+            var text = Formatter.Format(entry) + Environment.NewLine;
             lock (m_Lock)
             {
                 var file = m_Strategy.GetFileName(text.Length);
@@ -32,19 +32,11 @@ namespace BitFactory.Logging
             return true;
         }
 
-        public abstract class RollOverStrategy
-        {
-            /// <summary>
-            /// The file the next entry of the given length goes to.
-            /// </summary>
-            public abstract string GetFileName(long entryLength);
-        }
-
         /// <summary>
         /// The file mask holds "{0}", filled with a number from 1 up; a file that would grow past
         /// maxSize rolls over to the next number.
         /// </summary>
-        public class RollOverSizeStrategy : RollOverStrategy
+        public class RollOverSizeStrategy
         {
             private readonly string m_FileMask;
             private readonly long m_MaxSize;
@@ -56,7 +48,10 @@ namespace BitFactory.Logging
                 m_MaxSize = maxSize;
             }
 
-            public override string GetFileName(long entryLength)
+            /// <summary>
+            /// The file the next entry of the given length goes to.
+            /// </summary>
+            public string GetFileName(long entryLength)
             {
                 if (m_Index == 0)
                 {

@@ -2,9 +2,7 @@
 // builds the Autofac container by the naming convention, hooks Caliburn.Micro's IoC to it and shows
 // the root view model's view when the application starts.
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
-using System.Linq;
 using System.Windows;
 using Autofac;
 
@@ -18,16 +16,12 @@ namespace Caliburn.Micro.Autofac
         /// </summary>
         public AutofacBootstrapper()
         {
-            var application = Application.Current;
-            if (application != null)
-                application.Startup += OnStartup;
+            Application.Current.Startup += OnStartup;
             Configure();
-            IoC.GetInstance = GetInstance;
-            IoC.GetAllInstances = GetAllInstances;
-            IoC.BuildUp = BuildUp;
+            IoC.GetInstance = (service, key) => Container.Resolve(service);
         }
 
-        protected global::Autofac.IContainer Container { get; private set; }
+        private global::Autofac.IContainer Container { get; set; }
 
         /// <summary>
         /// Registers only view models whose namespace ends in "ViewModels" and views whose namespace
@@ -37,7 +31,6 @@ namespace Caliburn.Micro.Autofac
 
         protected virtual void ConfigureBootstrapper()
         {
-            EnforceNamespaceConvention = true;
         }
 
         protected virtual void ConfigureContainer(ContainerBuilder builder)
@@ -51,6 +44,8 @@ namespace Caliburn.Micro.Autofac
             var builder = new ContainerBuilder();
             var assembly = GetType().Assembly;
 
+            // Only view models that notify changes; the application registers the others (the
+            // chart view models) itself.
             builder.RegisterAssemblyTypes(assembly)
                    .Where(type => type.Name.EndsWith("ViewModel", StringComparison.Ordinal)
                                   && HasNamespace(type, "ViewModels")
@@ -64,7 +59,6 @@ namespace Caliburn.Micro.Autofac
                    .InstancePerDependency();
 
             builder.RegisterType<WindowManager>().As<IWindowManager>().SingleInstance();
-            builder.RegisterType<EventAggregator>().As<IEventAggregator>().SingleInstance();
 
             ConfigureContainer(builder);
 
@@ -74,24 +68,6 @@ namespace Caliburn.Micro.Autofac
         private bool HasNamespace(Type type, string suffix)
         {
             return !EnforceNamespaceConvention || (type.Namespace != null && type.Namespace.EndsWith(suffix, StringComparison.Ordinal));
-        }
-
-        private object GetInstance(Type service, string key)
-        {
-            object instance;
-            if (string.IsNullOrWhiteSpace(key) ? Container.TryResolve(service, out instance) : Container.TryResolveNamed(key, service, out instance))
-                return instance;
-            throw new Exception(string.Format("Could not locate any instances of contract {0}.", key ?? service.Name));
-        }
-
-        private IEnumerable<object> GetAllInstances(Type service)
-        {
-            return ((System.Collections.IEnumerable)Container.Resolve(typeof(IEnumerable<>).MakeGenericType(service))).Cast<object>();
-        }
-
-        private void BuildUp(object instance)
-        {
-            Container.InjectProperties(instance);
         }
 
         private void OnStartup(object sender, StartupEventArgs e)

@@ -1,23 +1,21 @@
 // Stand-in for the WPF package of Caliburn.Micro (IWindowManager / WindowManager), which is not served:
 // a view-model-first window manager with only the members the code calls.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using System.Windows.Controls;
 using Autofac;
 
 namespace Caliburn.Micro
 {
     public interface IWindowManager
     {
-        bool? ShowDialog(object rootModel, object context = null, IDictionary<string, object> settings = null);
+        bool? ShowDialog(object rootModel);
     }
 
     /// <summary>
     /// Finds the view of a view model by name (namespace "...ViewModels" becomes "...Views", suffix
-    /// "ViewModel" becomes "View"), builds it through the container when it is registered there,
-    /// sets its DataContext to the view model and shows it in a window.
+    /// "ViewModel" becomes "View"), builds that window through the container, sets its DataContext
+    /// to the view model and shows it.
     /// </summary>
     public class WindowManager : IWindowManager
     {
@@ -28,24 +26,24 @@ namespace Caliburn.Micro
             m_Scope = scope;
         }
 
-        public bool? ShowDialog(object rootModel, object context = null, IDictionary<string, object> settings = null)
+        public bool? ShowDialog(object rootModel)
         {
-            var window = CreateWindow(rootModel, settings);
-            window.Owner = InferOwner(window);
+            var window = CreateWindow(rootModel);
+            window.Owner = InferOwner();
             return window.ShowDialog();
         }
 
-        public void ShowWindow(object rootModel, object context = null, IDictionary<string, object> settings = null)
+        /// <summary>
+        /// Shows the root view model's window as the application's main window.
+        /// </summary>
+        public void ShowWindow(object rootModel)
         {
-            var window = CreateWindow(rootModel, settings);
-            if (Application.Current != null && Application.Current.MainWindow == null)
-                Application.Current.MainWindow = window;
-            else
-                window.Owner = InferOwner(window);
+            var window = CreateWindow(rootModel);
+            Application.Current.MainWindow = window;
             window.Show();
         }
 
-        public static Type LocateViewType(Type modelType)
+        private static Type LocateViewType(Type modelType)
         {
             var name = modelType.FullName.Replace(".ViewModels.", ".Views.");
             if (name.EndsWith("ViewModel", StringComparison.Ordinal))
@@ -53,45 +51,18 @@ namespace Caliburn.Micro
             return modelType.Assembly.GetType(name);
         }
 
-        private Window CreateWindow(object rootModel, IDictionary<string, object> settings)
+        private Window CreateWindow(object rootModel)
         {
-            var viewType = LocateViewType(rootModel.GetType());
-            object view;
-            if (viewType == null)
-                view = new TextBlock { Text = string.Format("Cannot find view for {0}.", rootModel.GetType()) };
-            else if (m_Scope.IsRegistered(viewType))
-                view = m_Scope.Resolve(viewType);
-            else
-                view = Activator.CreateInstance(viewType);
-
-            var window = view as Window ?? new Window
-            {
-                Content = view,
-                SizeToContent = SizeToContent.WidthAndHeight,
-                WindowStartupLocation = WindowStartupLocation.CenterOwner
-            };
+            // Every view shown this way is a Window.
+            var window = (Window)m_Scope.Resolve(LocateViewType(rootModel.GetType()));
             // Set after construction, so views that hook DataContextChanged in their ctor see it.
             window.DataContext = rootModel;
-
-            if (settings != null)
-            {
-                foreach (var pair in settings)
-                {
-                    var property = window.GetType().GetProperty(pair.Key);
-                    if (property != null)
-                        property.SetValue(window, pair.Value, null);
-                }
-            }
             return window;
         }
 
-        private static Window InferOwner(Window window)
+        private static Window InferOwner()
         {
-            if (Application.Current == null)
-                return null;
-            var active = Application.Current.Windows.OfType<Window>().FirstOrDefault(w => w.IsActive)
-                         ?? Application.Current.MainWindow;
-            return active == window || (active != null && !active.IsLoaded) ? null : active;
+            return Application.Current.Windows.OfType<Window>().FirstOrDefault(w => w.IsActive) ?? Application.Current.MainWindow;
         }
     }
 }

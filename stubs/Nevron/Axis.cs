@@ -47,7 +47,7 @@ namespace Nevron.Chart
         /// The range shown: the fixed range of an NRangeAxisView, else the range of the values of the
         /// series displayed on this axis.
         /// </summary>
-        public NRange1DD GetViewRange()
+        internal NRange1DD GetViewRange()
         {
             var rangeView = View as NRangeAxisView;
             if (rangeView != null)

@@ -64,11 +64,6 @@ namespace Nevron.Chart
         {
             get { return m_Panels.OfType<NChart>().ElementAt(index); }
         }
-
-        public int Count
-        {
-            get { return m_Panels.OfType<NChart>().Count(); }
-        }
     }
 
     /// <summary>
@@ -86,11 +81,6 @@ namespace Nevron.Chart
         public NLegend this[int index]
         {
             get { return m_Panels.OfType<NLegend>().ElementAt(index); }
-        }
-
-        public int Count
-        {
-            get { return m_Panels.OfType<NLegend>().Count(); }
         }
 
         public NLegend Add()
@@ -129,7 +119,7 @@ namespace Nevron.Chart
         /// <summary>
         /// The chart's place in its control, from Location and Size.
         /// </summary>
-        public RectangleF Bounds
+        internal RectangleF Bounds
         {
             get
             {
@@ -238,7 +228,6 @@ namespace Nevron.Chart
 
     public abstract class NValueFormatter
     {
-        public abstract string FormatValue(double value);
     }
 
     public class NNumericValueFormatter : NValueFormatter
@@ -249,11 +238,6 @@ namespace Nevron.Chart
         }
 
         public string FormatString { get; private set; }
-
-        public override string FormatValue(double value)
-        {
-            return value.ToString(FormatString);
-        }
     }
 
     public class NDataSeriesDouble : List<double>
@@ -316,7 +300,7 @@ namespace Nevron.Chart
             DisplayOnAxis((int)axis, display);
         }
 
-        public bool IsDisplayedOnAxis(int axisId)
+        internal bool IsDisplayedOnAxis(int axisId)
         {
             bool display;
             return m_DisplayOnAxis.TryGetValue(axisId, out display) && display;

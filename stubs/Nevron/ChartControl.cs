@@ -1,7 +1,5 @@
 // Stand-in for Nevron.Chart.WinForm.NChartControl, which is not served: a WinForms control that
 // holds the chart model; nothing is drawn.
-using System.Drawing;
-using System.Drawing.Imaging;
 using System.Windows.Forms;
 using Nevron.Chart;
 using Nevron.GraphicsCore;
@@ -18,12 +16,11 @@ namespace Nevron.Chart.WinForm
             Settings = new NSettings();
             Controller = new NController();
             View = new NView();
-            ImageExporter = new NImageExporter(this);
-            Wizard = new NWizard(this);
+            ImageExporter = new NImageExporter();
+            Wizard = new NWizard();
 
-            var legend = new NLegend();
-            Panels.Add(new NCartesianChart { DisplayOnLegend = legend });
-            Panels.Add(legend);
+            // The one chart the code reads as Charts[0]; its legends are added by the code.
+            Panels.Add(new NCartesianChart());
         }
 
         public NChartCollection Charts { get; private set; }
@@ -43,20 +40,10 @@ namespace Nevron.Chart.WinForm
         public NWizard Wizard { get; private set; }
 
         /// <summary>
-        /// Shows the chart model in a property grid.
+        /// The chart editor edits a drawn chart; nothing is drawn here, so nothing is shown.
         /// </summary>
         public void ShowEditor()
         {
-            ShowProperties(this, Charts[0]);
-        }
-
-        internal static void ShowProperties(Control owner, object target)
-        {
-            using (var form = new Form { Text = "Chart", Width = 400, Height = 500 })
-            {
-                form.Controls.Add(new PropertyGrid { Dock = DockStyle.Fill, SelectedObject = target });
-                form.ShowDialog(owner);
-            }
         }
     }
 
@@ -89,44 +76,22 @@ namespace Nevron.Chart.WinForm
     }
 
     /// <summary>
-    /// Saves the control's image to a PNG file the user picks.
+    /// Exports the drawn chart as an image; nothing is drawn here, so nothing is exported.
     /// </summary>
     public class NImageExporter
     {
-        private readonly Control m_Control;
-
-        public NImageExporter(Control control)
-        {
-            m_Control = control;
-        }
-
         public void ShowDialog()
         {
-            using (var dialog = new SaveFileDialog { Filter = "PNG image|*.png", DefaultExt = "png" })
-            {
-                if (dialog.ShowDialog() != DialogResult.OK)
-                    return;
-                using (var bitmap = new Bitmap(System.Math.Max(1, m_Control.Width), System.Math.Max(1, m_Control.Height)))
-                {
-                    m_Control.DrawToBitmap(bitmap, new Rectangle(0, 0, bitmap.Width, bitmap.Height));
-                    bitmap.Save(dialog.FileName, ImageFormat.Png);
-                }
-            }
         }
     }
 
+    /// <summary>
+    /// The chart wizard edits a drawn chart; nothing is drawn here, so nothing is shown.
+    /// </summary>
     public class NWizard
     {
-        private readonly NChartControl m_Control;
-
-        public NWizard(NChartControl control)
-        {
-            m_Control = control;
-        }
-
         public void ShowDialog()
         {
-            NChartControl.ShowProperties(m_Control, m_Control);
         }
     }
 }

@@ -13,11 +13,6 @@ namespace Nevron.Chart
             get { return m_Items.Count; }
         }
 
-        public T this[int index]
-        {
-            get { return m_Items[index]; }
-        }
-
         public int Add(object item)
         {
             m_Items.Add((T)item);

@@ -1,4 +1,5 @@
-// Stand-in for the Nevron chart's enumerations, which is not served: the values the code names.
+// Stand-in for the Nevron chart's enumerations, which is not served: the values the code names,
+// and the defaults that properties hold until they are set.
 namespace Nevron.Chart
 {
     public enum StandardAxis
@@ -18,8 +19,7 @@ namespace Nevron.Chart
     public enum AxisDockZone
     {
         FrontLeft,
-        FrontRight,
-        FrontBottom
+        FrontRight
     }
 
     public enum PredefinedLegendStyle
@@ -61,9 +61,7 @@ namespace Nevron.Chart
 
     public enum ChartWallType
     {
-        Back,
-        Left,
-        Floor
+        Left
     }
 
     public enum ScaleLabelAngleMode
@@ -98,8 +96,7 @@ namespace Nevron.Chart
 
     public enum PredefinedProjection
     {
-        Orthogonal,
-        Perspective
+        Orthogonal
     }
 
     public enum NDateTimeUnit

@@ -52,12 +52,12 @@ namespace Nevron.GraphicsCore
         /// <summary>
         /// True for a percentage of the parent.
         /// </summary>
-        public bool IsRelative { get; private set; }
+        internal bool IsRelative { get; private set; }
 
         /// <summary>
         /// The length in pixels, against a parent of the given size in pixels.
         /// </summary>
-        public float ToPixels(float parentPixels)
+        internal float ToPixels(float parentPixels)
         {
             if (IsRelative)
                 return parentPixels * Value / 100f;

@@ -27,27 +27,19 @@ namespace Nevron
     public class NLicenseManager
     {
         private static readonly NLicenseManager s_Instance = new NLicenseManager();
-        private NLicense m_License;
 
         public static NLicenseManager Instance
         {
             get { return s_Instance; }
         }
 
-        public NLicense License
-        {
-            get { return m_License; }
-        }
+        public NLicense License { get; private set; }
 
-        /// <summary>
-        /// Once locked, the stored licence is kept.
-        /// </summary>
         public bool LockLicense { get; set; }
 
         public void SetLicense(NLicense license)
         {
-            if (!LockLicense)
-                m_License = license;
+            License = license;
         }
     }
 }

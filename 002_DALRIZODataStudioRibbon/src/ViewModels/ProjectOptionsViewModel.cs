@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using System.Windows.Input;
 using DALRIZO.DataStudio.Infrastructure;
 using DALRIZO.DataStudio.Ribbon.Images;
 using Microsoft.Practices.Prism.Commands;
@@ -14,7 +13,6 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
     {
         private readonly ProjectViewModel m_Project;
         private readonly IExceptionHandler m_ExceptionHandler;
-        private bool m_IsVacuuming;
 
         public ProjectOptionsViewModel(ProjectViewModel project, IExceptionHandler exceptionHandler)
         {
@@ -23,7 +21,9 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
             Header = "Project Config";
             Closeable = true;
             ImageSource = ImageUri.GetImageUri("48x48/Toolbox1.png");
-            VacuumCommand = new DelegateCommand(Vacuum, () => !m_IsVacuuming);
+            // A failed vacuum is logged on the UI thread, like the other task errors.
+            VacuumCommand = new DelegateCommand(() => m_Project.VacuumProject().ContinueWith(
+                t => m_ExceptionHandler.LogTaskException(t), TaskScheduler.FromCurrentSynchronizationContext()));
         }
 
         public ProjectViewModel Project
@@ -37,18 +37,5 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
         }
 
         public DelegateCommand VacuumCommand { get; private set; }
-
-        private void Vacuum()
-        {
-            m_IsVacuuming = true;
-            VacuumCommand.RaiseCanExecuteChanged();
-            m_Project.VacuumProject().ContinueWith(t =>
-                {
-                    if (t.IsFaulted)
-                        m_ExceptionHandler.LogTaskException(t);
-                    m_IsVacuuming = false;
-                    VacuumCommand.RaiseCanExecuteChanged();
-                }, TaskScheduler.FromCurrentSynchronizationContext());
-        }
     }
 }

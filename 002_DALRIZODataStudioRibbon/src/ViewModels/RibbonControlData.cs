@@ -177,16 +177,10 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
         }
     }
 
+    /// <summary>
+    /// A group of contextual tabs; the shell's ribbon defines none.
+    /// </summary>
     public class ContextualTabGroupData : NotificationObject
     {
-        public ContextualTabGroupData(string header)
-        {
-            Header = header;
-            TabDataCollection = new ObservableCollection<TabData>();
-        }
-
-        public string Header { get; private set; }
-
-        public ObservableCollection<TabData> TabDataCollection { get; private set; }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Input;
-using System.Windows.Media;
 using DALRIZO.DataStudio.Data.Project.Model;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.ViewModel;
@@ -8,8 +7,8 @@ using Microsoft.Practices.Prism.ViewModel;
 namespace DALRIZO.DataStudio.Ribbon.ViewModels
 {
     /// <summary>
-    /// One tag in the tag configuration. Name and colour edits are written through the update
-    /// callback; read-only tags cannot be edited or deleted.
+    /// One tag in the tag configuration. Name edits are written through the update callback;
+    /// read-only tags cannot be edited or deleted.
     /// </summary>
     public class TagDefinitionViewModel : NotificationObject
     {
@@ -22,11 +21,6 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
             m_Tag = tag;
             m_Update = update;
             DeleteCommand = new DelegateCommand(() => delete(m_Tag), () => IsEditable);
-        }
-
-        public TagDefinition Tag
-        {
-            get { return m_Tag; }
         }
 
         public bool IsEditable
@@ -45,28 +39,6 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
                     m_Update(m_Tag);
                 }
                 RaisePropertyChanged(() => Name);
-            }
-        }
-
-        /// <summary>
-        /// The tag's ARGB colour; 0 means the chart picks one from its palette.
-        /// </summary>
-        public Color Color
-        {
-            get
-            {
-                var argb = (int)m_Tag.Color;
-                return Color.FromArgb((byte)(argb >> 24), (byte)(argb >> 16), (byte)(argb >> 8), (byte)argb);
-            }
-            set
-            {
-                var argb = (long)(uint)(value.A << 24 | value.R << 16 | value.G << 8 | value.B);
-                if (IsEditable && m_Tag.Color != argb)
-                {
-                    m_Tag.Color = argb;
-                    m_Update(m_Tag);
-                }
-                RaisePropertyChanged(() => Color);
             }
         }
 
