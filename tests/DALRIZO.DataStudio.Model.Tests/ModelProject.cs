@@ -32,10 +32,17 @@ namespace DALRIZO.DataStudio.Model.Tests
         {
             Folder = Path.Combine(Path.GetTempPath(), "model-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Folder);
-            var path = Path.Combine(Folder, "project.dsproj");
-            ProjectSchemaManager.InstallSchema(path);
-            ProjectSchemaManager.UpgradeSchema(path);
-            Repository = new ProjectRepository(new ProjectInfo { Name = "Test", Path = path }, p => new DataAccess.Repository.Repository(p), this, this, this);
+            ProjectSchemaManager.InstallSchema(ProjectPath);
+            Open();
+        }
+
+        private string ProjectPath { get { return Path.Combine(Folder, "project.dsproj"); } }
+
+        /// <summary>Opens the project file as the shell opens it.</summary>
+        public void Open()
+        {
+            ProjectSchemaManager.UpgradeSchema(ProjectPath);
+            Repository = new ProjectRepository(new ProjectInfo { Name = "Test", Path = ProjectPath }, p => new DataAccess.Repository.Repository(p), this, this, this);
             Repository.Initializing.Wait();
             Project = new DataStudioProject(Repository, (r, s) => new Dataset(r, s, this, this, this), new IPointStatisticProvider[0], this, this);
         }

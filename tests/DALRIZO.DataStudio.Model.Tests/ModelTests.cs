@@ -22,14 +22,19 @@ namespace DALRIZO.DataStudio.Model.Tests
 
                 p.Project.ImportDatasets(new BinaryXmlImporter(p, p), files, p, CancellationToken.None).Wait();
 
-                var datasets = p.WaitForDatasets(2);
-                datasets.ToList().ForEach(d => d.Completed.Wait());
-                Assert.Equal(new[] { 3, 4 }, datasets.Select(d => d.NumberOfRecords).OrderBy(n => n));
-                Assert.All(datasets, d => Assert.Equal("Test device", d.Name));
                 Assert.Contains(p.Progress, m => m.StartsWith("File 1 of 3 - ") && m.Contains("3 record(s) imported"));
                 Assert.Contains(p.Progress, m => m.StartsWith("File 2 of 3 - "));
                 Assert.Contains(p.Progress, m => m.StartsWith("File 3 of 3 - ") && m.Contains("4 record(s) imported"));
                 Assert.IsType<InvalidOperationException>(Assert.Single(p.Errors));
+
+                // The reloads after each import run on the UI thread in the program; the test's UI
+                // scheduler is the thread pool, where two reloads can overlap, so the datasets are
+                // read from the project opened again.
+                p.Open();
+                var datasets = p.WaitForDatasets(2);
+                datasets.ToList().ForEach(d => d.Completed.Wait());
+                Assert.Equal(new[] { 3, 4 }, datasets.Select(d => d.NumberOfRecords).OrderBy(n => n));
+                Assert.All(datasets, d => Assert.Equal("Test device", d.Name));
             }
         }
 
