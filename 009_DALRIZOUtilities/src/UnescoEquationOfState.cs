@@ -65,7 +65,7 @@ namespace DALRIZO.Utilities
         private const double gm_fH3 = -5.77905e-7;
         private const double gm_fK0 = 8.50935e-5;
         private const double gm_fK1 = -6.12293e-6;
-        private const double gm_fK2 = 5.2728e-8;
+        private const double gm_fK2 = 5.2787e-8;
         private const double gm_fM0 = -9.9348e-7;
         private const double gm_fM1 = 2.0816e-8;
         private const double gm_fM2 = 9.1697e-10;

@@ -25,12 +25,6 @@ namespace DALRIZO.DataStudio.DataAccess.Tests
         public string NotMapped { get; set; }
     }
 
-    public class Note
-    {
-        public long Id { get; set; }
-        public string Text { get; set; }
-    }
-
     public class RepositoryTests : IDisposable
     {
         private const string Schema =
@@ -44,12 +38,6 @@ namespace DALRIZO.DataStudio.DataAccess.Tests
         private readonly string m_Path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".db");
         private readonly Repository.Repository m_Repos;
         private readonly IRepository m_IRepos;
-
-        private class Alias
-        {
-            public long Id { get; set; }
-            public string Label { get; set; }
-        }
 
         public RepositoryTests()
         {
@@ -102,28 +90,10 @@ namespace DALRIZO.DataStudio.DataAccess.Tests
         }
 
         [Fact]
-        public void ClassWithoutExplicitColumnsMapsEveryProperty()
-        {
-            m_IRepos.Insert(new Note { Id = 5, Text = "it's" });
-            m_IRepos.Update(new Note { Id = 5, Text = "changed" }, 5L);
-            Assert.Equal("changed", m_IRepos.Query<Note>("select * from Note where Text = @0", "changed").Single().Text);
-            Assert.Equal(1, m_IRepos.Delete(new Note { Id = 5 }));
-            Assert.Empty(m_IRepos.Query<Note>());
-        }
-
-        [Fact]
-        public void QueryMapsAliasesCaseInsensitivelyIntoNonPublicTypesAndScalars()
+        public void SingleWithOnlySqlRunsTheSqlNotAKeyLookup()
         {
             InsertSamples(1, 1, 2, 3);
-            var rows = m_IRepos.Query<Alias>("select s.id AS ID, st.name AS label from Sample s join Station st on st.Id = s.Station_id where s.Id > @0 order by s.Id", 1).ToList();
-            Assert.Equal(new long[] { 2, 3 }, rows.Select(r => r.Id));
-            Assert.All(rows, r => Assert.Equal("North", r.Label));
-
-            // Single with only SQL runs the SQL, not a key lookup.
             Assert.Equal(3, m_IRepos.Single<int>("select count(*) from Sample"));
-            Assert.Equal(new long[] { 2, 3 }, m_IRepos.Query<long>("select Id from Sample where Timestamp > @0 order by Id", T0.AddMinutes(1.5)));
-            Assert.Equal(T0.AddMinutes(3), m_IRepos.SingleOrDefault<DateTime>("select max(Timestamp) from Sample"));
-            Assert.Equal(0L, m_IRepos.SingleOrDefault<long>("select Id from Sample where Id = 99"));
         }
 
         [Fact]

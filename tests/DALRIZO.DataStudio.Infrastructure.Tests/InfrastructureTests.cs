@@ -20,7 +20,7 @@ namespace DALRIZO.DataStudio.Infrastructure.Tests
         }
 
         [Fact]
-        public async Task ContinueWithEx_logs_a_fault_and_still_runs_the_continuation()
+        public async Task ContinueWithExLogsAFaultAndStillRunsTheContinuation()
         {
             var handler = new RecordingHandler();
             var failed = Task.Run(() => { throw new InvalidOperationException(); });
@@ -40,7 +40,7 @@ namespace DALRIZO.DataStudio.Infrastructure.Tests
         }
 
         [Fact]
-        public void FromString_parses_a_setting_into_its_enum_and_rejects_unknown_text()
+        public void FromStringParsesASettingIntoItsEnumAndRejectsUnknownText()
         {
             Assert.Equal(FilteredGraphMode.Line, "Line".FromString<FilteredGraphMode>());
             Assert.Throws<ArgumentException>(() => "line".FromString<FilteredGraphMode>());
@@ -50,7 +50,7 @@ namespace DALRIZO.DataStudio.Infrastructure.Tests
         [Theory]
         [InlineData(EGraphImageFormat.Pdf, "Pdf files|*.pdf|All files|*.*")]
         [InlineData(EGraphImageFormat.Flash, "Flash files|*.swf|All files|*.*")]
-        public void Save_file_filter_follows_the_image_format(EGraphImageFormat format, string expected)
+        public void SaveFileFilterFollowsTheImageFormat(EGraphImageFormat format, string expected)
         {
             Assert.Equal(expected, format.GraphImageFormatToSaveFileFilter());
         }

@@ -21,13 +21,13 @@ namespace DALRIZO.DataStudio.Utilities.Tests
         [Theory]
         [InlineData(new long[] { 1, 2, 3, 7, 8 }, "(1, 3),(7, 8)")]
         [InlineData(new long[0], "")]
-        public void GetContinuousSegments_gives_the_runs_of_consecutive_record_numbers(long[] numbers, string expected)
+        public void GetContinuousSegmentsGivesTheRunsOfConsecutiveRecordNumbers(long[] numbers, string expected)
         {
             Assert.Equal(expected, Show(numbers.OrderBy(n => n).GetContinuousSegments(n => n)));
         }
 
         [Fact]
-        public void ObservableViewModelCollection_mirrors_every_change_of_the_model_collection()
+        public void ObservableViewModelCollectionMirrorsEveryChangeOfTheModelCollection()
         {
             var models = new ObservableCollection<int> { 1, 2 };
             var vms = new ObservableViewModelCollection<string, int>(models, m => "vm" + m);
@@ -51,7 +51,7 @@ namespace DALRIZO.DataStudio.Utilities.Tests
         }
 
         [Fact]
-        public void ObservableCollectionSyncer_keeps_both_collections_in_step()
+        public void ObservableCollectionSyncerKeepsBothCollectionsInStep()
         {
             var source = new ObservableCollection<Item> { new Item { Value = 1 } };
             var target = new ObservableCollection<string> { "stale" };
@@ -70,7 +70,7 @@ namespace DALRIZO.DataStudio.Utilities.Tests
         }
 
         [Fact]
-        public void FromCollectionChangedEvent_streams_changes_until_disposed()
+        public void FromCollectionChangedEventStreamsChangesUntilDisposed()
         {
             var collection = new ObservableCollection<int>();
             var seen = new List<NotifyCollectionChangedAction>();
@@ -83,7 +83,7 @@ namespace DALRIZO.DataStudio.Utilities.Tests
         }
 
         [Fact]
-        public void Comparer_based_AddDistinct_Remove_and_IndexOf()
+        public void ComparerBasedAddDistinctRemoveAndIndexOf()
         {
             var byValue = new DelegateEqualityComparer<Item>((a, b) => a.Value == b.Value, i => i.Value);
             var list = new List<Item> { new Item { Value = 1 } };
@@ -96,7 +96,7 @@ namespace DALRIZO.DataStudio.Utilities.Tests
         }
 
         [Fact]
-        public void Sequence_extensions()
+        public void SequenceExtensions()
         {
             Assert.Equal("3,3,1", Show(Enumerable.Range(1, 7).SplitToLists(3).Select(l => l.Count)));
             Assert.Equal("2,1", Show(new[] { 1, 2, 0, 0, 3 }.Split(i => i != 0).Select(c => c.Count())));
@@ -123,7 +123,7 @@ namespace DALRIZO.DataStudio.Utilities.Tests
         }
 
         [Fact]
-        public void SelectionList_reports_the_selected_items()
+        public void SelectionListReportsTheSelectedItems()
         {
             var list = new SelectionList<string>(new[] { "a", "b", "c" });
             var raised = new List<string>();

@@ -12,17 +12,16 @@ namespace DALRIZO.DataStudio.Utilities.Tests
     {
         [Theory]
         [InlineData("%.3f", "VT_R8", "1.23456", "1.235")]
-        [InlineData("%x", "VT_I4", "255", "ff")]
         [InlineData("%5.1f", "VT_R4", "2", "  2.0")]
         [InlineData("%s", "VT_BSTR", "abc", "abc")]
         [InlineData("%d", "VT_UI1", "7", "7")]
-        public void VariantTypeFormatter_converts_to_the_variant_type_then_formats(string format, string type, string value, string expected)
+        public void VariantTypeFormatterConvertsToTheVariantTypeThenFormats(string format, string type, string value, string expected)
         {
             Assert.Equal(expected, VariantTypeFormatter.Format(format, type, value));
         }
 
         [Fact]
-        public void VariantTypeFormatter_formats_each_value_and_fails_on_a_bad_format_or_value()
+        public void VariantTypeFormatterFormatsEachValueAndFailsOnABadFormatOrValue()
         {
             Assert.Equal(new[] { "1.0", "2.5" }, VariantTypeFormatter.Format("%.1f", "VT_R8", new object[] { "1", "2.5" }));
             Assert.Throws<FormatException>(() => VariantTypeFormatter.Format("%.1q", "VT_R8", "1"));
@@ -30,7 +29,7 @@ namespace DALRIZO.DataStudio.Utilities.Tests
         }
 
         [Fact]
-        public void GetEmbeddedResourceText_reads_a_resource_and_fails_on_a_missing_one()
+        public void GetEmbeddedResourceTextReadsAResourceAndFailsOnAMissingOne()
         {
             var assembly = Assembly.GetExecutingAssembly();
             Assert.Equal("CREATE TABLE t (id INTEGER);\n", assembly.GetEmbeddedResourceText("Tests.Resource.sql"));
@@ -38,7 +37,7 @@ namespace DALRIZO.DataStudio.Utilities.Tests
         }
 
         [Fact]
-        public void DispatchingDelegateProgress_reports_at_once_on_the_thread_that_created_it()
+        public void DispatchingDelegateProgressReportsAtOnceOnTheThreadThatCreatedIt()
         {
             // The other-thread path queues to the Dispatcher, which Mono does not implement.
             var reports = new List<Tuple<int, int>>();

@@ -1,15 +1,14 @@
-extern alias util;
 using System.IO;
 using System.Linq;
+using ICSharpCode.SharpZipLib.BZip2;
 using Xunit;
-using BZip2 = util::ICSharpCode.SharpZipLib.BZip2.BZip2;
 
 namespace DALRIZO.Utilities.Tests
 {
     public class BZip2Tests
     {
         [Fact]
-        public void Compress_then_Decompress_gives_back_the_data()
+        public void CompressThenDecompressGivesBackTheData()
         {
             var data = Enumerable.Range(0, 20000).Select(i => (byte)(i % 251 ^ i / 97)).ToArray();
             var packed = new MemoryStream();

@@ -12,7 +12,7 @@ namespace DALRIZO.Utilities.Tests
     public class UtilitiesTests
     {
         [Fact]
-        public void Crc_of_the_check_string_matches_the_published_check_values()
+        public void CrcOfTheCheckStringMatchesThePublishedCheckValues()
         {
             var data = Encoding.ASCII.GetBytes("123456789");
             Assert.Equal(0xCBF43926u, Crc32.GenerateCrc(data));
@@ -25,12 +25,15 @@ namespace DALRIZO.Utilities.Tests
         }
 
         [Fact]
-        public void Unesco_equation_of_state_matches_the_published_check_values()
+        public void UnescoEquationOfStateMatchesThePublishedCheckValues()
         {
             // Pressure is in kPa throughout: 100000 kPa is 1000 bar or 10000 dbar.
             Assert.Equal(999.96675, UnescoEquationOfState.CalculateDensity(0, 5, 0), 4);
             Assert.Equal(1027.67547, UnescoEquationOfState.CalculateDensity(0, 5, 35), 4);
-            Assert.Equal(1062.53817, UnescoEquationOfState.CalculateDensity(100000, 25, 35), 4);
+            // At 1000 bar the pressure terms count: a wrong coefficient shows in the fifth decimal.
+            Assert.Equal(1044.12802, UnescoEquationOfState.CalculateDensity(100000, 5, 0), 2e-5);
+            Assert.Equal(1069.48914, UnescoEquationOfState.CalculateDensity(100000, 5, 35), 2e-5);
+            Assert.Equal(1062.53817, UnescoEquationOfState.CalculateDensity(100000, 25, 35), 2e-5);
             Assert.Equal(1402.388, UnescoEquationOfState.CalculateSpeedOfSound(0, 0, 0), 3);
             // The code keeps the original 1977 coefficients, 0.02 m/s off the later check value.
             Assert.InRange(UnescoEquationOfState.CalculateSpeedOfSound(100000, 40, 40), 1731.95, 1732.05);
@@ -40,7 +43,7 @@ namespace DALRIZO.Utilities.Tests
         }
 
         [Fact]
-        public void Int32Validator_passes_values_in_range_and_fails_the_rest()
+        public void Int32ValidatorPassesValuesInRangeAndFailsTheRest()
         {
             string shown = null;
             var validator = new Int32Validator(false, 1, 10, m => shown = m);
@@ -60,7 +63,7 @@ namespace DALRIZO.Utilities.Tests
         }
 
         [Fact]
-        public void StringValidator_checks_length_ascii_illegal_characters_or_a_regex()
+        public void StringValidatorChecksLengthAsciiIllegalCharactersOrARegex()
         {
             string shown = null;
             IDataValidator validator = new StringValidator(false, 2, 5, true, true, new[] { '#' }, m => shown = m);
@@ -83,7 +86,7 @@ namespace DALRIZO.Utilities.Tests
         }
 
         [Fact]
-        public void ExceptionExtensions_Format_reports_environment_nested_exceptions_and_stack()
+        public void ExceptionExtensionsFormatReportsEnvironmentNestedExceptionsAndStack()
         {
             Exception caught;
             try
@@ -107,7 +110,7 @@ namespace DALRIZO.Utilities.Tests
         }
 
         [Fact]
-        public void Variant_type_names_map_to_dotnet_types_and_back()
+        public void VariantTypeNamesMapToDotnetTypesAndBack()
         {
             Assert.Equal(typeof(int), VariantTypeConverter.VariantToType("VT_I4"));
             Assert.Equal(typeof(double[]), VariantTypeConverter.VariantToType("VT_ARRAY | VT_R8"));
@@ -122,13 +125,13 @@ namespace DALRIZO.Utilities.Tests
         [InlineData("VT_UI1", "256", false)]
         [InlineData("VT_R8", "1.5e3", true)]
         [InlineData("VT_BOOL", "1", false)]
-        public void TypeValidator_checks_that_text_parses_as_the_variant_type(string type, string value, bool expected)
+        public void TypeValidatorChecksThatTextParsesAsTheVariantType(string type, string value, bool expected)
         {
             Assert.Equal(expected, TypeValidator.TestVariantType(type, value, CultureInfo.InvariantCulture));
         }
 
         [Fact]
-        public void TypeValidator_checks_every_element_of_an_array_text()
+        public void TypeValidatorChecksEveryElementOfAnArrayText()
         {
             var sep = new[] { ";" };
             Assert.True(TypeValidator.TestVariantArrayType("VT_I2", "1;2;3", CultureInfo.InvariantCulture, sep, StringSplitOptions.None));
@@ -136,7 +139,7 @@ namespace DALRIZO.Utilities.Tests
         }
 
         [Fact]
-        public void Invariant_text_and_parsing_ignore_the_user_locale()
+        public void InvariantTextAndParsingIgnoreTheUserLocale()
         {
             var saved = Thread.CurrentThread.CurrentCulture;
             Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
@@ -163,7 +166,7 @@ namespace DALRIZO.Utilities.Tests
         [InlineData(1048576L, "1.00 MB")]
         [InlineData(3221225472L, "3.00 GB")]
         [InlineData(1099511627776L, "1.00 TB")]
-        public void Byte_counts_read_in_1024_steps(long bytes, string expected)
+        public void ByteCountsReadIn1024Steps(long bytes, string expected)
         {
             var saved = Thread.CurrentThread.CurrentCulture;
             Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
@@ -172,7 +175,7 @@ namespace DALRIZO.Utilities.Tests
         }
 
         [Fact]
-        public void BoundedQueue_drops_the_oldest_items_beyond_its_capacity()
+        public void BoundedQueueDropsTheOldestItemsBeyondItsCapacity()
         {
             var queue = new BoundedQueue<int>(3);
             for (int i = 1; i <= 3; i++) Assert.Equal(0, queue.Enqueue(i));
@@ -181,7 +184,7 @@ namespace DALRIZO.Utilities.Tests
         }
 
         [Fact]
-        public void AsyncFileWriter_appends_queued_text_in_order()
+        public void AsyncFileWriterAppendsQueuedTextInOrder()
         {
             var file = Path.GetTempFileName();
             try
@@ -202,7 +205,7 @@ namespace DALRIZO.Utilities.Tests
         }
 
         [Fact]
-        public void Ascii_tables_list_every_code_in_order()
+        public void AsciiTablesListEveryCodeInOrder()
         {
             var table = AsciiCharacter.GetAsciiTable();
             Assert.Equal(128, table.Count);
@@ -212,7 +215,7 @@ namespace DALRIZO.Utilities.Tests
         }
 
         [Fact]
-        public void Array_extensions_and_SafeInvoke()
+        public void ArrayExtensionsAndSafeInvoke()
         {
             Assert.Equal(new[] { 1, 2, 3 }, new[] { 1, 2 }.Add(3));
             Assert.Equal(new[] { 1, 3 }, new[] { 1, 2, 3 }.Remove(2));
