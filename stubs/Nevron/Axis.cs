@@ -1,5 +1,5 @@
-// Stand-in for the Nevron chart's axes, scales, stripes and cursors, which is not served: members
-// hold their values; nothing is drawn.
+// Stand-in for the Nevron chart's axes, scales, stripes and cursors, which is not served: members the
+// code reads hold their values, settings that nothing reads are taken and dropped; nothing is drawn.
 using System;
 using System.Drawing;
 using System.Linq;
@@ -98,10 +98,7 @@ namespace Nevron.Chart
     {
         public NDockAxisAnchor(AxisDockZone dockZone)
         {
-            DockZone = dockZone;
         }
-
-        public AxisDockZone DockZone { get; private set; }
     }
 
     public abstract class NAxisView

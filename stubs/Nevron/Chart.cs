@@ -1,5 +1,5 @@
-// Stand-in for the Nevron chart's panels, charts, series, legends and tools, which is not served:
-// members hold their values and collections hold items; nothing is drawn.
+// Stand-in for the Nevron chart's panels, charts, series, legends and tools, which is not served: members
+// the code reads hold their values, settings that nothing reads are taken and dropped; nothing is drawn.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -99,11 +99,8 @@ namespace Nevron.Chart
 
     public class NProjection
     {
-        public PredefinedProjection Projection { get; private set; }
-
         public void SetPredefinedProjection(PredefinedProjection projection)
         {
-            Projection = projection;
         }
     }
 
@@ -234,10 +231,7 @@ namespace Nevron.Chart
     {
         public NNumericValueFormatter(string formatString)
         {
-            FormatString = formatString;
         }
-
-        public string FormatString { get; private set; }
     }
 
     public class NDataSeriesDouble : List<double>
@@ -364,8 +358,6 @@ namespace Nevron.Chart
             Data = new NLegendData();
         }
 
-        public PredefinedLegendStyle PredefinedStyle { get; private set; }
-
         public LegendMode Mode { get; set; }
 
         public NLegendHeader Header { get; private set; }
@@ -374,7 +366,6 @@ namespace Nevron.Chart
 
         public void SetPredefinedLegendStyle(PredefinedLegendStyle style)
         {
-            PredefinedStyle = style;
         }
     }
 

@@ -1,5 +1,5 @@
 // Stand-in for Nevron's licensing (NLicense, NLicenseKey, NLicenseManager), which is not served:
-// the manager only stores the licence it is given.
+// the manager takes the licence it is given and does nothing with it, since the stand-in draws nothing.
 using System.Collections.Generic;
 
 namespace Nevron
@@ -8,20 +8,14 @@ namespace Nevron
     {
         public NLicenseKey(string key)
         {
-            Key = key;
         }
-
-        public string Key { get; private set; }
     }
 
     public class NLicense
     {
         public NLicense(List<NLicenseKey> keys)
         {
-            Keys = keys;
         }
-
-        public List<NLicenseKey> Keys { get; private set; }
     }
 
     public class NLicenseManager
@@ -33,13 +27,10 @@ namespace Nevron
             get { return s_Instance; }
         }
 
-        public NLicense License { get; private set; }
-
         public bool LockLicense { get; set; }
 
         public void SetLicense(NLicense license)
         {
-            License = license;
         }
     }
 }

@@ -1,4 +1,5 @@
-// Stand-in for PetaPoco's Database (embedded copy, renamed namespace), which is not served: only the members the code calls.
+// Stand-in for PetaPoco's Database (embedded copy, renamed namespace), which is not served: only the members the code
+// calls; the two Page overloads, which only the uncalled Repository.PagedQuery names, throw NotSupportedException.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -100,17 +101,15 @@ namespace DALRIZO.DataStudio.DataAccess.PetaPoco
             return Query<T>(sql, args).SingleOrDefault();
         }
 
+        // Paging: only the uncalled Repository.PagedQuery needs these, so they do not page.
         public Page<T> Page<T>(long page, long itemsPerPage, string sql, params object[] args)
         {
-            var total = ExecuteScalar<long>("SELECT COUNT(*) FROM (" + sql + ")", args);
-            var pageArgs = new List<object>(args) { new { pagingLimit = itemsPerPage, pagingOffset = (page - 1) * itemsPerPage } };
-            var items = Fetch<T>(sql + " LIMIT @pagingLimit OFFSET @pagingOffset", pageArgs.ToArray());
-            return new Page<T> { CurrentPage = page, ItemsPerPage = itemsPerPage, TotalItems = total, Items = items };
+            throw new NotSupportedException();
         }
 
         public Page<T> Page<T>(long page, long itemsPerPage, Sql sql)
         {
-            return Page<T>(page, itemsPerPage, sql.SQL, sql.Arguments);
+            throw new NotSupportedException();
         }
 
         #endregion

@@ -1,6 +1,5 @@
-// Stand-in for PetaPoco's Sql and Page<T> (embedded copy, renamed namespace), which is not served: only as far as the callers' signatures need them.
-using System.Collections.Generic;
-
+// Stand-in for PetaPoco's Sql and Page<T> (embedded copy, renamed namespace), which is not served: empty types,
+// only so that the uncalled Repository.PagedQuery compiles.
 namespace DALRIZO.DataStudio.DataAccess.PetaPoco
 {
     /// <summary>
@@ -8,15 +7,6 @@ namespace DALRIZO.DataStudio.DataAccess.PetaPoco
     /// </summary>
     public class Sql
     {
-        public Sql(string sql, params object[] args)
-        {
-            SQL = sql;
-            Arguments = args;
-        }
-
-        public string SQL { get; private set; }
-
-        public object[] Arguments { get; private set; }
     }
 
     /// <summary>
@@ -24,12 +14,5 @@ namespace DALRIZO.DataStudio.DataAccess.PetaPoco
     /// </summary>
     public class Page<T>
     {
-        public long CurrentPage { get; set; }
-
-        public long ItemsPerPage { get; set; }
-
-        public long TotalItems { get; set; }
-
-        public List<T> Items { get; set; }
     }
 }
