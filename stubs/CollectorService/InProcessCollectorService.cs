@@ -1,13 +1,16 @@
 // Stand-in for the realtime collector service (a server that commands instruments, not in this
-// repository): an in-process object implementing ICollectorService and IDuplexCollectorService
-// with the operations the clients call. It keeps one queue set per subscribed client, reports
-// new messages through the client's callback and answers control messages from a simulated
-// device per connection. Operations no client calls throw NotImplementedException.
+// repository): an object implementing IDuplexCollectorService, called in process by an
+// InProcessDuplexClient or hosted on WCF BasicHttpBinding for a PollClient (OpenHttpHost). It keeps
+// one queue set per subscribed client; its host publishes data, notification and error messages to
+// a connection's clients, and a client with a callback is told of each at once. Control and data
+// transfer messages are answered at once by a simulated device per connection. The operations
+// that no example or test reaches throw NotImplementedException.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.ServiceModel;
-using System.Threading;
 using DALRIZO.Realtime.ClientInterface.DataContracts;
 using DALRIZO.Realtime.ClientInterface.DataContracts.DataTransfer;
 using DALRIZO.Realtime.ClientInterface.DataContracts.DeviceControl;
@@ -18,20 +21,11 @@ using DALRIZO.Realtime.RTOutSchema;
 
 namespace CollectorService
 {
+  [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single)]
   public class InProcessCollectorService : IDuplexCollectorService
   {
-    /// <summary>
-    /// A client that makes no call for this long is dropped, unless it asked for no timeout.
-    /// </summary>
-    private static readonly TimeSpan s_ClientTimeout = TimeSpan.FromMinutes(1);
-
     private readonly object m_Lock = new object();
     private readonly Dictionary<string, Connection> m_Connections = new Dictionary<string, Connection>();
-
-    /// <summary>
-    /// How long the simulated devices take to answer a control message.
-    /// </summary>
-    public TimeSpan DeviceResponseTime { get; set; }
 
     #region Host side
 
@@ -50,9 +44,29 @@ namespace CollectorService
                    };
       lock (m_Lock)
       {
-        m_Connections.Add(info.ConnectionId, new Connection(info));
+        m_Connections.Add(info.ConnectionId, new Connection(info.DeviceId));
       }
       return info;
+    }
+
+    /// <summary>
+    /// Serves poll clients: hosts this service on WCF BasicHttpBinding at
+    /// http://hostName:port/CollectorService (on a free port when port is 0). The host's base
+    /// address is the clients' endpoint address; the caller closes the host.
+    /// </summary>
+    public ServiceHost OpenHttpHost(string hostName, int port)
+    {
+      if (port == 0)
+      {
+        var listener = new TcpListener(IPAddress.Any, 0);
+        listener.Start();
+        port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+      }
+      var host = new ServiceHost(this, new Uri("http://" + hostName + ":" + port + "/CollectorService"));
+      host.AddServiceEndpoint(typeof(ICollectorService), new BasicHttpBinding(), string.Empty);
+      host.Open();
+      return host;
     }
 
     /// <summary>
@@ -61,29 +75,38 @@ namespace CollectorService
     public void PublishData(string connectionId, Device device)
     {
       var message = new DataMessage(device);
-      List<IDuplexCollectorServiceCallback> callbacks;
-      lock (m_Lock)
-      {
-        var connection = GetConnection(connectionId);
-        connection.DataHistory.Add(message);
-        foreach (var client in connection.Clients.Values)
-        {
-          client.DataMessages.Add(message);
-          client.ConnectionEvents.Add(EConnectionEvent.NewDataMessage);
-        }
-        callbacks = connection.Clients.Values.Where(c => c.Callback != null).Select(c => c.Callback).ToList();
-      }
-      // Called outside the lock: the clients pull their queue from inside the callback.
-      callbacks.ForEach(c => c.ReportConnectionEvent(EConnectionEvent.NewDataMessage));
+      Publish(connectionId, EConnectionEvent.NewDataMessage, c => c.DataMessages.Add(message));
+    }
+
+    /// <summary>
+    /// Hands a notification from the device on the connection (a Device with Notifications) to
+    /// every subscribed client.
+    /// </summary>
+    public void PublishNotification(string connectionId, Device device)
+    {
+      var message = NotificationMessageFactory.CreateNotificationMessage(device);
+      Publish(connectionId, EConnectionEvent.NewNotificationMessage, c => c.NotificationMessages.Add(message));
+    }
+
+    /// <summary>
+    /// Hands an error in the communication with the device on the connection to every subscribed client.
+    /// </summary>
+    public void PublishError(string connectionId, EMessageErrorCode errorCode, string description)
+    {
+      var message = new ErrorMessage(errorCode, description, null, null);
+      Publish(connectionId, EConnectionEvent.NewErrorMessage, c => c.ErrorMessages.Add(message));
     }
 
     #endregion
 
     #region IDuplexCollectorService
 
+    /// <summary>
+    /// A poll client's subscription: it has no callback and reads its queues by polling.
+    /// </summary>
     public string Subscribe(string connectionId, SubscriptionRequest subscriptionRequest)
     {
-      return Subscribe(connectionId, subscriptionRequest, CurrentCallback());
+      return Subscribe(connectionId, subscriptionRequest, null);
     }
 
     public string Subscribe(string connectionId, SubscriptionRequest subscriptionRequest, IDuplexCollectorServiceCallback collectorServiceCallback)
@@ -91,17 +114,7 @@ namespace CollectorService
       lock (m_Lock)
       {
         var connection = GetConnection(connectionId);
-        var client = new Subscriber
-                       {
-                         ClientId = Guid.NewGuid().ToString(),
-                         Request = subscriptionRequest,
-                         Callback = collectorServiceCallback,
-                         LastSeen = DateTime.UtcNow
-                       };
-        if (subscriptionRequest.IncludeCurrentQueue)
-        {
-          client.DataMessages.AddRange(connection.DataHistory);
-        }
+        var client = new Subscriber { ClientId = Guid.NewGuid().ToString(), Callback = collectorServiceCallback };
         connection.Clients.Add(client.ClientId, client);
         return client.ClientId;
       }
@@ -127,53 +140,6 @@ namespace CollectorService
       }
     }
 
-    public void ReestablishBrokenDuplexConnection(string connectionId, string clientId)
-    {
-      var callback = CurrentCallback();
-      lock (m_Lock)
-      {
-        var client = GetClient(connectionId, clientId);
-        if (callback != null)
-        {
-          client.Callback = callback;
-        }
-      }
-    }
-
-    public void AbortWaitForResponse(string connectionId, string clientId)
-    {
-      lock (m_Lock)
-      {
-        var client = GetClient(connectionId, clientId);
-        if (client.PendingDeadline.HasValue)
-        {
-          client.WaitAborted = true;
-          Monitor.PulseAll(m_Lock);
-        }
-      }
-    }
-
-    public void IncreaseWaitForResponseTimeout(string connectionId, string clientId, TimeSpan timeoutIncrease)
-    {
-      lock (m_Lock)
-      {
-        var client = GetClient(connectionId, clientId);
-        if (client.PendingDeadline.HasValue)
-        {
-          client.PendingDeadline += timeoutIncrease;
-          Monitor.PulseAll(m_Lock);
-        }
-      }
-    }
-
-    public IList<ConnectionInfo> GetAvailableConnections()
-    {
-      lock (m_Lock)
-      {
-        return m_Connections.Values.Select(c => c.Info).ToList();
-      }
-    }
-
     public IList<EConnectionEvent> GetUnreadConnectionEvents(string connectionId, string clientId)
     {
       return TakeUnread(connectionId, clientId, c => c.ConnectionEvents);
@@ -195,58 +161,30 @@ namespace CollectorService
     }
 
     /// <summary>
-    /// Passes the control message to the connection's device and waits for its answer until the
-    /// message's processing time (plus any increase) is over or the client aborts the wait.
+    /// Reports the sending to the client's callback, if it has one, then passes the control
+    /// message to the connection's device and gives its answer.
     /// </summary>
     public ResponseMessage SendControlMessage(ControlMessage controlMessage)
     {
       Connection connection;
       Subscriber client;
-      var started = DateTime.UtcNow;
-      var answerAt = started + DeviceResponseTime;
       lock (m_Lock)
       {
         connection = GetConnection(controlMessage.ConnectionId.ToString());
         client = GetClient(connection, controlMessage.ClientId);
-        client.PendingDeadline = started.AddMilliseconds(controlMessage.ExpectedProcessingTime);
-        client.WaitAborted = false;
       }
       if (client.Callback != null)
       {
-        client.Callback.ReportControlProgress(new RemoteStatusInfo("Sending '" + controlMessage.Description + "'", started, client.PendingDeadline));
+        var started = DateTime.UtcNow;
+        client.Callback.ReportControlProgress(new RemoteStatusInfo("Sending '" + controlMessage.Description + "'", started, started.AddMilliseconds(controlMessage.ExpectedProcessingTime)));
       }
 
-      lock (m_Lock)
+      var reply = connection.Device.Execute(controlMessage.GenerateMessage());
+      if (reply == null)
       {
-        try
-        {
-          var now = DateTime.UtcNow;
-          while (!client.WaitAborted && now < answerAt && now < client.PendingDeadline.Value)
-          {
-            Monitor.Wait(m_Lock, (answerAt < client.PendingDeadline.Value ? answerAt : client.PendingDeadline.Value) - now);
-            now = DateTime.UtcNow;
-          }
-          if (client.WaitAborted)
-          {
-            throw Fault(new ResponseWaitAbortedFault("The wait for the response was aborted."));
-          }
-          if (answerAt > client.PendingDeadline.Value)
-          {
-            throw Fault(new DeviceControlFault("The device did not answer '" + controlMessage.Description + "' in time."));
-          }
-
-          var reply = connection.Device.Execute(controlMessage.GenerateMessage());
-          if (reply == null)
-          {
-            throw Fault(new DeviceControlFault("The device does not support the command '" + controlMessage.Description + "'."));
-          }
-          return ResponseMessageFactory.CreateResponseMessage(reply);
-        }
-        finally
-        {
-          client.PendingDeadline = null;
-        }
+        throw Fault(new DeviceControlFault("The device does not support the command '" + controlMessage.Description + "'."));
       }
+      return ResponseMessageFactory.CreateResponseMessage(reply);
     }
 
     public DataTransferResponseMessage SendDataTransferMessage(DataTransferCommandMessage sdtMessage)
@@ -266,68 +204,46 @@ namespace CollectorService
 
     #endregion
 
-    #region Operations no client calls
+    #region Operations that no example or test reaches
 
-    public void Ping()
-    {
-      throw new NotImplementedException();
-    }
-
-    public ConnectionInfo GetConnectionInfo(string connectionId)
-    {
-      throw new NotImplementedException();
-    }
-
-    public IList<EConnectionEvent> GetAllConnectionEvents(string connectionId, string clientId)
-    {
-      throw new NotImplementedException();
-    }
-
-    public EConnectionEvent GetLatestConnectionEvent(string connectionId, string clientId)
-    {
-      throw new NotImplementedException();
-    }
-
-    public IList<DataMessage> GetAllDataMessages(string connectionId, string clientId)
-    {
-      throw new NotImplementedException();
-    }
-
-    public DataMessage GetLatestDataMessage(string connectionId, string clientId)
-    {
-      throw new NotImplementedException();
-    }
-
-    public IList<NotificationMessage> GetAllNotificationMessages(string connectionId, string clientId)
-    {
-      throw new NotImplementedException();
-    }
-
-    public NotificationMessage GetLatestNotificationMessage(string connectionId, string clientId)
-    {
-      throw new NotImplementedException();
-    }
-
-    public IList<ErrorMessage> GetAllErrorMessages(string connectionId, string clientId)
-    {
-      throw new NotImplementedException();
-    }
-
-    public ErrorMessage GetLatestErrorMessage(string connectionId, string clientId)
-    {
-      throw new NotImplementedException();
-    }
+    public void Ping() => throw new NotImplementedException();
+    public IList<ConnectionInfo> GetAvailableConnections() => throw new NotImplementedException();
+    public ConnectionInfo GetConnectionInfo(string connectionId) => throw new NotImplementedException();
+    public void ReestablishBrokenDuplexConnection(string connectionId, string clientId) => throw new NotImplementedException();
+    public void AbortWaitForResponse(string connectionId, string clientId) => throw new NotImplementedException();
+    public void IncreaseWaitForResponseTimeout(string connectionId, string clientId, TimeSpan timeoutIncrease) => throw new NotImplementedException();
+    public IList<EConnectionEvent> GetAllConnectionEvents(string connectionId, string clientId) => throw new NotImplementedException();
+    public EConnectionEvent GetLatestConnectionEvent(string connectionId, string clientId) => throw new NotImplementedException();
+    public IList<DataMessage> GetAllDataMessages(string connectionId, string clientId) => throw new NotImplementedException();
+    public DataMessage GetLatestDataMessage(string connectionId, string clientId) => throw new NotImplementedException();
+    public IList<NotificationMessage> GetAllNotificationMessages(string connectionId, string clientId) => throw new NotImplementedException();
+    public NotificationMessage GetLatestNotificationMessage(string connectionId, string clientId) => throw new NotImplementedException();
+    public IList<ErrorMessage> GetAllErrorMessages(string connectionId, string clientId) => throw new NotImplementedException();
+    public ErrorMessage GetLatestErrorMessage(string connectionId, string clientId) => throw new NotImplementedException();
 
     #endregion
 
     #region Private member functions
 
     /// <summary>
-    /// Over WCF the callback comes with the call; in process there is none.
+    /// Queues a message and the connection event with every client of the connection, then reports
+    /// the event to the clients that have a callback.
     /// </summary>
-    private static IDuplexCollectorServiceCallback CurrentCallback()
+    private void Publish(string connectionId, EConnectionEvent connectionEvent, Action<Subscriber> enqueue)
     {
-      return OperationContext.Current == null ? null : OperationContext.Current.GetCallbackChannel<IDuplexCollectorServiceCallback>();
+      List<IDuplexCollectorServiceCallback> callbacks;
+      lock (m_Lock)
+      {
+        var clients = GetConnection(connectionId).Clients.Values;
+        foreach (var client in clients)
+        {
+          enqueue(client);
+          client.ConnectionEvents.Add(connectionEvent);
+        }
+        callbacks = clients.Where(c => c.Callback != null).Select(c => c.Callback).ToList();
+      }
+      // Called outside the lock: the clients pull their queue from inside the callback.
+      callbacks.ForEach(c => c.ReportConnectionEvent(connectionEvent));
     }
 
     private static FaultException<T> Fault<T>(T fault) where T : CollectorFault
@@ -361,23 +277,13 @@ namespace CollectorService
       return GetClient(GetConnection(connectionId), clientId);
     }
 
-    /// <summary>
-    /// Drops the clients that timed out, then finds the client and renews its inactivity timer.
-    /// </summary>
     private Subscriber GetClient(Connection connection, string clientId)
     {
-      var now = DateTime.UtcNow;
-      foreach (var expired in connection.Clients.Values.Where(c => !c.Request.DisableClientTimeout && now - c.LastSeen > s_ClientTimeout).ToList())
-      {
-        connection.Clients.Remove(expired.ClientId);
-      }
-
       Subscriber client;
       if (clientId == null || !connection.Clients.TryGetValue(clientId, out client))
       {
         throw Fault(new UnknownClientFault("Unknown client '" + clientId + "'."));
       }
-      client.LastSeen = now;
       return client;
     }
 
@@ -385,26 +291,19 @@ namespace CollectorService
 
     private sealed class Connection
     {
-      public readonly ConnectionInfo Info;
       public readonly SimulatedDevice Device;
       public readonly Dictionary<string, Subscriber> Clients = new Dictionary<string, Subscriber>();
-      public readonly List<DataMessage> DataHistory = new List<DataMessage>();
 
-      public Connection(ConnectionInfo info)
+      public Connection(string deviceId)
       {
-        Info = info;
-        Device = new SimulatedDevice(info.DeviceId);
+        Device = new SimulatedDevice(deviceId);
       }
     }
 
     private sealed class Subscriber
     {
       public string ClientId;
-      public SubscriptionRequest Request;
       public IDuplexCollectorServiceCallback Callback;
-      public DateTime LastSeen;
-      public DateTime? PendingDeadline;
-      public bool WaitAborted;
       public readonly List<EConnectionEvent> ConnectionEvents = new List<EConnectionEvent>();
       public readonly List<DataMessage> DataMessages = new List<DataMessage>();
       public readonly List<NotificationMessage> NotificationMessages = new List<NotificationMessage>();

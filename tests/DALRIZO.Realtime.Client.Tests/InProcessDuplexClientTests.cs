@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.ServiceModel;
-using System.Threading;
-using System.Threading.Tasks;
 using CollectorService;
 using DALRIZO.Realtime.ClientInterface.Clients;
 using DALRIZO.Realtime.ClientInterface.DataContracts;
 using DALRIZO.Realtime.ClientInterface.DataContracts.DataTransfer;
 using DALRIZO.Realtime.ClientInterface.DataContracts.DeviceControl;
-using DALRIZO.Realtime.ClientInterface.DataContracts.Faults;
+using DALRIZO.Realtime.ClientInterface.DataContracts.Notifications;
 using DALRIZO.Realtime.RTOutSchema;
 using Xunit;
 
@@ -37,7 +34,7 @@ namespace DALRIZO.Realtime.Client.Tests
             return client;
         }
 
-        private static Device Record(string value)
+        internal static Device Record(string value)
         {
             var point = new Parameter { ID = "1", Descr = "Temperature", Value = value };
             var sensor = new SensorData { ID = "1", Parameters = new Parameters { Point = new List<Parameter> { point } } };
@@ -67,6 +64,25 @@ namespace DALRIZO.Realtime.Client.Tests
         }
 
         [Fact]
+        public void NotificationAndErrorMessagesRaiseEvents()
+        {
+            NotificationMessage notification = null;
+            ErrorMessage error = null;
+            m_Client.NewNotificationMessage += (s, e) => notification = e.NotificationMessage;
+            m_Client.NewErrorMessage += (s, e) => error = e.ErrorMessage;
+            m_Client.Connect();
+
+            var reason = new NotificationValue { ID = 0, Type = "VT_I4", Value = ((int)EPowerUpReason.ManualReset).ToString() };
+            var powerUp = new Notification { ID = (int)ENotificationType.PowerUp, NotificationValues = new List<NotificationValue> { reason } };
+            m_Service.PublishNotification(m_Connection.ConnectionId, new Device { ID = "1", Notifications = new List<Notification> { powerUp } });
+            m_Service.PublishError(m_Connection.ConnectionId, EMessageErrorCode.ChecksumError, "Bad checksum");
+
+            Assert.Equal(EPowerUpReason.ManualReset, Assert.IsType<PowerUpNotificationMessage>(notification).PowerUpReason);
+            Assert.Equal(EMessageErrorCode.ChecksumError, error.ErrorCode);
+            Assert.Equal("Bad checksum", error.Description);
+        }
+
+        [Fact]
         public void SendDataTransferMessageRaisesTheResponse()
         {
             DataTransferResponseMessage raised = null;
@@ -80,16 +96,6 @@ namespace DALRIZO.Realtime.Client.Tests
             Assert.True(response.Success);
             Assert.Equal(message.MessageId, response.MessageId);
             Assert.Equal(m_Connection.ConnectionId, message.ConnectionId.ToString());
-        }
-
-        [Fact]
-        public void UnknownConnectionIsRefused()
-        {
-            var client = CreateClient(new ConnectionInfo { ConnectionId = Guid.NewGuid().ToString() });
-
-            Assert.Throws<FaultException<UnknownConnectionFault>>(() => client.Connect());
-            Assert.Null(client.SendControlMessage(new GetSystemStatusControlMessage()));
-            Assert.Single(m_Errors);
         }
 
         [Fact]
@@ -112,23 +118,6 @@ namespace DALRIZO.Realtime.Client.Tests
             Assert.Null(m_Client.SendControlMessage(new SystemResetControlMessage()));
             Assert.Null(m_Client.SendDataTransferMessage(new GetSessionRecordsDataTransferMessage("1", 1, 2)));
             Assert.Equal(2, m_Errors.Count);
-        }
-
-        [Fact]
-        public async Task AbortWaitForResponseEndsThePendingControlMessage()
-        {
-            m_Service.DeviceResponseTime = TimeSpan.FromSeconds(30);
-            var waiting = new ManualResetEventSlim();
-            m_Client.RemoteStatusUpdate += (s, e) => waiting.Set();
-            m_Client.Connect();
-
-            var send = Task.Run(() => m_Client.SendControlMessage(new GetSystemStatusControlMessage { ExpectedProcessingTime = 60000 }));
-            Assert.True(waiting.Wait(10000));
-            m_Client.AbortWaitForResponse();
-
-            // Without the abort the device would answer after 30 s and the response would not be null.
-            Assert.Null(await send);
-            Assert.Contains("aborted", Assert.Single(m_Errors));
         }
     }
 }

@@ -41,6 +41,14 @@ namespace DALRIZO.Realtime.Tests
         }
 
         [Fact]
+        public void BinaryRoundTripKeepsTheConfig()
+        {
+            var config = Config.Deserialize(ConfigXml);
+
+            Assert.Equal(config.Serialize(), Config.BinaryDeserialize(config.BinarySerialize()).Serialize());
+        }
+
+        [Fact]
         public void PropertyCategoryInstancesAndValuesAreEditedCommittedAndUndone()
         {
             var config = Config.Deserialize(ConfigXml);

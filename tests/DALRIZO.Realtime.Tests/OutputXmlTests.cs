@@ -43,10 +43,11 @@ namespace DALRIZO.Realtime.Tests
         }
 
         [Theory]
-        [InlineData("4", "<Data Time=\"2020-01-01T00:00:00Z\" RecordNumber=\"7\">", "<Point ID=\"0\" Type=\"VT_R8\">12.5<Status>3:Bad value</Status></Point>")]
+        [InlineData("4", "<Data Time=\"2020-01-01T00:00:00Z\" RecordNumber=\"7\">", "<Point ID=\"0\" Type=\"VT_R8\">12.5<Status>3:Bad value</Status></Point>", 3)]
+        [InlineData("4", "<Data Time=\"2020-01-01T00:00:00Z\" RecordNumber=\"7\">", "<Point ID=\"0\" Type=\"VT_R8\">12.5<Status>Bad value</Status></Point>", null)]
         [InlineData("5", "<Data><Time>2020-01-01T00:00:00Z</Time><RecordNumber>7</RecordNumber>",
-            "<Point ID=\"0\" Type=\"VT_R8\"><Status><Level>2</Level><Code>3</Code><Descr>Bad value</Descr></Status><Value>12.5</Value></Point>")]
-        public void UpgraderBringsOldProtocolToCurrentSchema(string protocolVersion, string dataElement, string point)
+            "<Point ID=\"0\" Type=\"VT_R8\"><Status><Level>2</Level><Code>3</Code><Descr>Bad value</Descr></Status><Value>12.5</Value></Point>", 3)]
+        public void UpgraderBringsOldProtocolToCurrentSchema(string protocolVersion, string dataElement, string point, int? statusCode)
         {
             string xml = "<Device ID=\"X\" ProdName=\"RDCP600\" ProtocolVer=\"" + protocolVersion + "\" xmlns=\"http://www.dalrizo.no/RTOutSchema\">" +
                          dataElement + "<SensorData ID=\"s\"><Parameters>" + point + "</Parameters></SensorData></Data></Device>";
@@ -57,8 +58,7 @@ namespace DALRIZO.Realtime.Tests
             Assert.Equal(new DateTime(2020, 1, 1, 0, 0, 0, DateTimeKind.Utc), device.Data[0].Time.ToUniversalTime());
             var parameter = device.Data[0].SensorData[0].Parameters.Point.Single();
             Assert.Equal("12.5", parameter.Value);
-            Assert.True(parameter.StatusCodeSpecified);
-            Assert.Equal(3, parameter.StatusCode);
+            Assert.Equal(statusCode, parameter.StatusCodeSpecified ? parameter.StatusCode : (int?)null);
         }
     }
 }

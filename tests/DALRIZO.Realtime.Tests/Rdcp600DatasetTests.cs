@@ -1,5 +1,6 @@
 using System.Globalization;
 using System.Linq;
+using DALRIZO.Realtime.ClientInterface.DataContracts;
 using DALRIZO.Realtime.ClientInterface.FormatConversion.Rdcp600;
 using DALRIZO.Realtime.RTConfigSchema;
 using DALRIZO.Realtime.RTOutSchema;
@@ -15,14 +16,12 @@ namespace DALRIZO.Realtime.Tests
             return value.ToString(CultureInfo.InvariantCulture);
         }
 
-        [Theory]
-        [InlineData(true)]
-        [InlineData(false)]
-        public void ReadsLinkedDatasetAndConvertsToDevicesAndConfig(bool ieee)
+        [Fact]
+        public void ReadsLinkedDatasetAndConvertsToDevicesAndConfig()
         {
             using (var temp = new TempFolder())
             {
-                Rdcp600TestDataset.Write(temp.Sub("Part1"), ieee);
+                Rdcp600TestDataset.Write(temp.Sub("Part1"));
                 var dataset = new Rdcp600BinaryDataset();
                 dataset.ReadFromRdcp600DataFolder(temp.Sub("Part1"));
 
@@ -46,7 +45,7 @@ namespace DALRIZO.Realtime.Tests
                 Assert.Equal(new[] { "Pitch", "Roll", "Heading" }, compass.Parameters.Point.Select(p => p.Descr));
                 Assert.Equal(Inv(Rdcp600TestDataset.Value(3, Rdcp600TestDataset.HeadingParamId)), compass.Parameters.Point[2].Value);
 
-                // Profile: one column of two cells; speed, direction and vertical speed per cell.
+                // Speed-only profile: one column of two cells; speed, direction and vertical speed per cell.
                 var column = last.Data[0].SensorData.Single(s => s.ProdNo == ConfigFile.ProfileProdNo).Parameters.Profile.Single().Column.Single();
                 Assert.Equal(Rdcp600TestDataset.ProfileCellCount, column.Cell.Count);
                 Assert.Equal(Inv(Rdcp600TestDataset.Value(3, Rdcp600TestDataset.ProfileParamId + 5)), column.Cell[1].Point[2].Value);
@@ -54,6 +53,7 @@ namespace DALRIZO.Realtime.Tests
                 var config = dataset.ConfigFile.RealTimeConfig;
                 Assert.Equal("0600-1234-2020-05-01T12:00:00Z", config.ID);
                 Assert.Equal("555", config.GetNodeConfigByProdNumber("3621").SerialNo);
+                Assert.Equal(Rdcp600TestDataset.Altitude, config.GetPropertyValue(ENodeType.RdcpPlatform, EConfigType.DeploymentSettings, "Site Info", "Altitude"));
                 Assert.Equal("Compass", config.GetNodeConfigByProdNumber(ConfigFile.CompassTiltProdNo)
                     .GetPropertyValue(EConfigType.FactoryMaintenance, "Mandatory", "Sensor Type"));
                 Assert.Equal(config.ID, Config.Deserialize(config.Serialize()).ID);

@@ -31,14 +31,12 @@ namespace DALRIZO.Realtime.Tests
                                 ID = "4017-11", ProdNo = "4017", SerialNo = "11", Descr = "Temperature",
                                 Parameters = new Parameters
                                 {
+                                    // Scalar, array, scalar; the last record's counter is missing.
                                     Point = new List<RTOutSchema.Parameter>
                                     {
                                         new RTOutSchema.Parameter { ID = "0", Descr = "Temperature", Type = "VT_R8", Value = (10.5 + index).ToString(System.Globalization.CultureInfo.InvariantCulture) },
-                                        new RTOutSchema.Parameter { ID = "1", Descr = "Counter", Type = "VT_I4", Value = (100 + index).ToString() },
-                                    },
-                                    TimeSeries = new List<TimeSeries>
-                                    {
-                                        new TimeSeries { ID = "2", Descr = "Samples", Type = "VT_ARRAY|VT_R8", Value = "1.5;" + index }
+                                        new RTOutSchema.Parameter { ID = "1", Descr = "Samples", Type = "VT_ARRAY|VT_R8", Value = "1.5;" + index },
+                                        new RTOutSchema.Parameter { ID = "2", Descr = "Counter", Type = "VT_I4", Value = index == 2 ? null : (100 + index).ToString() },
                                     }
                                 }
                             },
@@ -98,8 +96,10 @@ namespace DALRIZO.Realtime.Tests
                 Assert.Equal("Quay 3", last.SystemInformation.Single().Value);
                 var temperature = last.Data[0].SensorData[0];
                 Assert.Equal("4017", temperature.ProdNo);
-                Assert.Equal(new[] { "12.5", "102" }, temperature.Parameters.Point.Select(p => p.Value));
-                Assert.Equal("1.5;2", temperature.Parameters.TimeSeries.Single().Value);
+                Assert.Equal(new[] { "12.5", "1.5;2", "0" }, temperature.Parameters.Point.Select(p => p.Value));
+                Assert.Equal(new[] { 0, 0, 68 }, temperature.Parameters.Point.Select(p => p.StatusCode));
+                Assert.Equal(6, temperature.StatusCode);
+                Assert.Equal("101", devices[1].Data[0].SensorData[0].Parameters.Point[2].Value);
                 Assert.Equal("250.25;251", last.Data[0].SensorData[1].Parameters.TimeSeries.Single().Value);
                 Assert.Equal(read.ConvertToRealTimeFormat(1).Data[0].SensorData[0].Parameters.Point[0].Value, devices[1].Data[0].SensorData[0].Parameters.Point[0].Value);
             }

@@ -6,6 +6,7 @@ namespace DALRIZO.Realtime.RTConfigSchema
     using DALRIZO.Realtime.ClientInterface.Utilities;
     using System.Runtime.Serialization;
 
+    [Serializable]
     public abstract class EntityBase<T> : IExtensibleDataObject, IDeepCloneable<T>
     {
         /// <summary>

@@ -9,6 +9,7 @@ namespace DALRIZO.Realtime.RTControlSchema
     /// Class that represents an entity base.
     /// </summary>
     [DataContract(Name = "EntityBase", Namespace = "http://www.dalrizo.no/RTControlSchema")]
+    [Serializable]
     public abstract class EntityBase<T> : IExtensibleDataObject
     {    
         /// <summary>

@@ -10,6 +10,7 @@ namespace DALRIZO.Realtime.RTDataTransferSchema
   /// Exposes methods to serialize and deserialize objects of type RTDataTransferSchema.
   /// </summary>
   [DataContract(Name = "EntityBase", Namespace = "http://www.dalrizo.no/RTDataTransferSchema")]
+  [Serializable]
   public abstract class EntityBase<T> : IExtensibleDataObject
   {
     /// <summary>

@@ -10,6 +10,7 @@ namespace DALRIZO.Realtime.RTDeviceLayoutSchema
     ///     Abstract base class for all entities.
     /// </summary>
     /// <typeparam name="T"></typeparam>
+    [Serializable]
     public abstract class EntityBase<T> : IDeepCloneable<T>, IPropertyValidateable, IExtensibleDataObject
     {
         /// <summary>

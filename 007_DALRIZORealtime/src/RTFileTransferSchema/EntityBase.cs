@@ -9,6 +9,7 @@ namespace DALRIZO.Realtime.RTFileTransferSchema
   /// <summary>
   /// Exposes methods to serialize and deserialize objects of type RTFileTransferSchema.
   /// </summary>
+  [Serializable]
   public abstract class EntityBase<T> : IExtensibleDataObject
   {
     /// <summary>

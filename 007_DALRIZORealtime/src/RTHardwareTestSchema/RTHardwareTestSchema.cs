@@ -14,6 +14,7 @@ namespace DALRIZO.Realtime.RTHardwareTestSchema
     /// support for serialization and deserialization.
     /// </remarks>
     /// <typeparam name="T">The type this class will be the base for.</typeparam>
+    [Serializable]
     public abstract class EntityBase<T> : IExtensibleDataObject
     {
         #region IExtensibleDataObject Members

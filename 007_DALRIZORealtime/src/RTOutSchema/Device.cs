@@ -7,6 +7,7 @@ using DALRIZO.Realtime.ClientInterface.Utilities;
 
 namespace DALRIZO.Realtime.RTOutSchema
 {
+	[Serializable]
 	public abstract class EntityBase<T> :
 	#if !CORE_PROFILE
 		IExtensibleDataObject

@@ -237,9 +237,9 @@ namespace DALRIZO.Realtime.RTOutSchema
         private static string UpgradeStatusElement(Match match)
         {
             string code = match.Groups[StatusCodeGroup].Value;
-            // The description and level are dropped; only the numeric code survives, possibly as
-            // an empty string.
-            return string.Format("<StatusCode>{0}</StatusCode>", code);
+            // The description and level are dropped; only the numeric code survives, and a status
+            // without a code leaves no element.
+            return code.Length == 0 ? string.Empty : string.Format("<StatusCode>{0}</StatusCode>", code);
         }
     }
 }

@@ -10,8 +10,10 @@ namespace DALRIZO.TestData
     /// RDCPConfig.cfg, DataDescriptionFile.dsu2, DATA0001.dat (records 0-1, chained to DATA0002.dat),
     /// DATA0002.dat (record 2) and DataSetLink.lnk, which links to the sibling folder
     /// <see cref="LinkedFolderName"/> holding DATA0003.dat (record 3).
-    /// Configured: battery voltage, compass/tilt, temperature, and a profile with one column
-    /// (after the surface cell column) of two cells with horizontal speed, direction and vertical speed.
+    /// Configured: battery voltage, compass/tilt, temperature, and a speed-only profile with one
+    /// column (after the surface cell column) of two cells with horizontal speed, direction and
+    /// vertical speed; the standard deviation, beam speed and signal strength profiles are off.
+    /// Values are stored as 8-byte IEEE numbers.
     /// </summary>
     public static class Rdcp600TestDataset
     {
@@ -24,6 +26,7 @@ namespace DALRIZO.TestData
         /// <summary>First raw id of the profile column; 3 ids per cell, 2 cells.</summary>
         public const ushort ProfileParamId = 100;
         public const int ProfileCellCount = 2;
+        public const string Altitude = "12";
         public static readonly DateTime DeploymentTime = new DateTime(2020, 5, 1, 12, 0, 0, DateTimeKind.Utc);
 
         public static readonly ushort[] ParamIds =
@@ -32,7 +35,7 @@ namespace DALRIZO.TestData
             ProfileParamId, ProfileParamId + 1, ProfileParamId + 2, ProfileParamId + 3, ProfileParamId + 4, ProfileParamId + 5
         };
 
-        /// <summary>Value stored for a parameter in a record (exact in single precision too).</summary>
+        /// <summary>Value stored for a parameter in a record.</summary>
         public static double Value(int record, ushort paramId)
         {
             return paramId + record * 0.5;
@@ -45,18 +48,17 @@ namespace DALRIZO.TestData
 
         /// <summary>
         /// Writes the dataset into <paramref name="folder"/> (created) and its sibling folder.
-        /// <paramref name="ieee"/> selects 8-byte values in the data files, else 4-byte floats.
         /// </summary>
-        public static void Write(string folder, bool ieee = true)
+        public static void Write(string folder)
         {
             Directory.CreateDirectory(folder);
             string linked = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(folder).TrimEnd(Path.DirectorySeparatorChar)), LinkedFolderName);
             Directory.CreateDirectory(linked);
             File.WriteAllBytes(Path.Combine(folder, "RDCPConfig.cfg"), ConfigFile());
-            File.WriteAllBytes(Path.Combine(folder, "DataDescriptionFile.dsu2"), DescriptionFile(ieee));
-            WriteDataFile(Path.Combine(folder, "DATA0001.dat"), ieee, new[] { 0, 1 }, "DATA0002.dat");
-            WriteDataFile(Path.Combine(folder, "DATA0002.dat"), ieee, new[] { 2 }, null);
-            WriteDataFile(Path.Combine(linked, "DATA0003.dat"), ieee, new[] { 3 }, null);
+            File.WriteAllBytes(Path.Combine(folder, "DataDescriptionFile.dsu2"), DescriptionFile());
+            WriteDataFile(Path.Combine(folder, "DATA0001.dat"), new[] { 0, 1 }, "DATA0002.dat");
+            WriteDataFile(Path.Combine(folder, "DATA0002.dat"), new[] { 2 }, null);
+            WriteDataFile(Path.Combine(linked, "DATA0003.dat"), new[] { 3 }, null);
             File.WriteAllBytes(Path.Combine(folder, "DataSetLink.lnk"), Build(w =>
             {
                 Str(w, "RDCP600 Link");
@@ -82,9 +84,9 @@ namespace DALRIZO.TestData
                 w.Write((byte)1); w.Write(2u); // speed profile, surface column + one column
                 Column(w, 90, 1);
                 Column(w, ProfileParamId, ProfileCellCount);
-                foreach (ushort first in new ushort[] { 200, 300, 400 }) // std dev, beam speed, signal strength: off
+                for (int i = 0; i < 3; i++) // std dev, beam speed, signal strength: off, no columns
                 {
-                    w.Write((byte)0); w.Write(2u); w.Write(first); w.Write((ushort)(first + 10));
+                    w.Write((byte)0); w.Write(0u);
                 }
                 // site info
                 w.Write(25f); w.Write(1.5f); w.Write(9.81f); w.Write((byte)0);
@@ -117,7 +119,7 @@ namespace DALRIZO.TestData
             w.Write(initialParamId); w.Write((byte)0); w.Write(1f); w.Write(2f); w.Write((ushort)cellCount); w.Write(0f);
         }
 
-        private static byte[] DescriptionFile(bool ieee)
+        private static byte[] DescriptionFile()
         {
             return Build(w =>
             {
@@ -126,14 +128,14 @@ namespace DALRIZO.TestData
                 w.Write(type);
                 w.Write(3u); // file version
                 w.Write(0u); // not compressed
-                w.Write(ieee ? 1u : 0u);
+                w.Write(1u); // IEEE values
                 for (int i = 0; i < 4; i++) w.Write(0u); // block pointers
                 Str(w, "DATA0001.dat");
                 // station block
                 w.Write(1u); Str(w, "RDCP600"); Str(w, StationSerialNumber); Str(w, "Owner"); Str(w, "Current Profiler"); w.Write(0u);
                 // deployment block
                 w.Write(2u); w.Write(DeploymentTime.ToFileTimeUtc()); w.Write(0L); w.Write(1u);
-                Str(w, "5E"); Str(w, "60N"); Str(w, "0"); w.Write(1.5); Str(w, "Test Bay"); Str(w, "Tester");
+                Str(w, "5E"); Str(w, "60N"); Str(w, Altitude); w.Write(1.5); Str(w, "Test Bay"); Str(w, "Tester");
                 // sensor description block + sensor blocks
                 w.Write(3u); w.Write(2u); w.Write(0u); w.Write(0u);
                 Sensor(w, "Temperature 4060", TemperatureSerialNumber, "SR10 Sensor", TemperatureParamId, "Temperature", "DegC");
@@ -148,7 +150,7 @@ namespace DALRIZO.TestData
             w.Write(5u); Str(w, paramDescription); w.Write(paramId); Str(w, unit);
         }
 
-        private static void WriteDataFile(string path, bool ieee, int[] records, string nextFileName)
+        private static void WriteDataFile(string path, int[] records, string nextFileName)
         {
             string name = Path.GetFileName(path);
             var content = new List<byte>();
@@ -156,15 +158,15 @@ namespace DALRIZO.TestData
             {
                 bool last = i == records.Length - 1;
                 string next = last && nextFileName != null ? nextFileName : name;
-                int length = DataBlock(records[i], ieee, 0, next).Length;
+                int length = DataBlock(records[i], 0, next).Length;
                 // Within a file the next record starts right after this one; the file length marks the end.
                 uint pointer = last && nextFileName != null ? 0u : (uint)(content.Count + length);
-                content.AddRange(DataBlock(records[i], ieee, pointer, next));
+                content.AddRange(DataBlock(records[i], pointer, next));
             }
             File.WriteAllBytes(path, content.ToArray());
         }
 
-        private static byte[] DataBlock(int record, bool ieee, uint nextPointer, string nextFileName)
+        private static byte[] DataBlock(int record, uint nextPointer, string nextFileName)
         {
             return Build(w =>
             {
@@ -174,7 +176,7 @@ namespace DALRIZO.TestData
                 foreach (var id in ParamIds)
                 {
                     w.Write(id);
-                    if (ieee) w.Write(Value(record, id)); else w.Write((float)Value(record, id));
+                    w.Write(Value(record, id));
                     w.Write((byte)0);
                 }
                 w.Write(nextPointer);

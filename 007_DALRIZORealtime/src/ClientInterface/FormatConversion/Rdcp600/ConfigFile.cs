@@ -361,7 +361,7 @@ namespace DALRIZO.Realtime.ClientInterface.FormatConversion.Rdcp600
                                                    new Property(2, "Contact", "VT_BSTR", "R1W1", deploymentInfoBlock.ContactPerson),
                                                    new Property(3, "Longitude", "VT_BSTR", "R1W1", deploymentInfoBlock.Longitude),
                                                    new Property(4, "Latitude", "VT_BSTR", "R1W1", deploymentInfoBlock.Latitude),
-                                                   new Property(5, "Altitude", "VT_BSTR", "R1W1", deploymentInfoBlock.Latitude),
+                                                   new Property(5, "Altitude", "VT_BSTR", "R1W1", deploymentInfoBlock.Altitude),
                                                    new Property(6, "Estimated Installation Depth", "VT_R8", "R1W1", SiteInfoConfig.EstimatedInstallationDepth.ToString("F2", CultureInfo.InvariantCulture)),
                                                    new Property(7, "Magnetic Correction", "VT_R8", "R1W1", SiteInfoConfig.MagneticCorrection.ToString("F2", CultureInfo.InvariantCulture)),
                                                    new Property(8, "Local G", "VT_R8", "R1W1", SiteInfoConfig.LocalG.ToString("F2", CultureInfo.InvariantCulture)),

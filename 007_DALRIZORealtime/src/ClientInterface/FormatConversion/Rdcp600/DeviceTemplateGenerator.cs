@@ -1058,12 +1058,12 @@ namespace DALRIZO.Realtime.ClientInterface.FormatConversion.Rdcp600
                     cellAttributes.Point.Add(signalStrength);
                 }
 
-                // Each map is read at index i whether or not that measurement is available. A map
-                // that is not used still needs an entry at every column index.
-                var beamSpeedParamId = m_ConfigFile.ProfileConfig.MapBeamSpeedColumnIndexToInitialParamId[i];
+                // Each map is read at index i only when its measurement is available; a profile
+                // that is switched off may have no entries.
+                var beamSpeedParamId = m_ConfigFile.ProfileConfig.BeamSpeedProfileAvailable ? m_ConfigFile.ProfileConfig.MapBeamSpeedColumnIndexToInitialParamId[i] : (ushort)0;
                 var speedParamId = m_ConfigFile.ProfileConfig.SpeedColumnParameters[i].InitialParamId;
-                var stdDevParamId = m_ConfigFile.ProfileConfig.MapStdDevColumnIndexToInitialParamId[i];
-                var signalStrengthParamId = m_ConfigFile.ProfileConfig.MapSignalStrengthColumnIndexToInitialParamId[i];
+                var stdDevParamId = m_ConfigFile.ProfileConfig.StdDevProfileAvailable ? m_ConfigFile.ProfileConfig.MapStdDevColumnIndexToInitialParamId[i] : (ushort)0;
+                var signalStrengthParamId = m_ConfigFile.ProfileConfig.SignalStrengthProfileAvailable ? m_ConfigFile.ProfileConfig.MapSignalStrengthColumnIndexToInitialParamId[i] : (ushort)0;
 
                 // The raw numbers advance cell by cell, in groups of the size of each block.
                 // Example: a beam initial ID of 100 with 3 cells maps cell 0 to 100–103, cell 1 to

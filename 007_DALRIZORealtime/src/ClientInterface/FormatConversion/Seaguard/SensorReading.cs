@@ -152,25 +152,19 @@ namespace DALRIZO.Realtime.ClientInterface.FormatConversion.Seaguard
 		}
 
 		/// <summary>
-		/// Parameters must be ordered points first, then time series, to match the clone's layout.
+		/// Each point and time series of the clone takes the value of the parameter with its id.
 		/// </summary>
 		internal SensorData ConvertToRealTimeFormat()
 		{
 			var sensorData = SensorXml.GetSensorDataClone();
 			sensorData.StatusCode = Status;
-			var readIndex = 0;
-			for (var i = 0; i < sensorData.Parameters.Point.Count; i++)
+			sensorData.StatusCodeSpecified = true;
+			foreach (var point in sensorData.Parameters.Point.Concat(sensorData.Parameters.TimeSeries))
 			{
-				sensorData.Parameters.Point[i].StatusCode = Parameters[readIndex].Status;
-				sensorData.Parameters.Point[i].Value = Parameters[readIndex].Serialize();
-				readIndex++;
-			}
-
-			for (var i = 0; i < sensorData.Parameters.TimeSeries.Count; i++)
-			{
-				sensorData.Parameters.TimeSeries[i].StatusCode = Parameters[readIndex].Status;
-				sensorData.Parameters.TimeSeries[i].Value = Parameters[readIndex].Serialize();
-				readIndex++;
+				var parameter = Parameters.Single(p => p.Info.Index == point.ID);
+				point.StatusCode = parameter.Status;
+				point.StatusCodeSpecified = true;
+				point.Value = parameter.Serialize();
 			}
 
 			return sensorData;
