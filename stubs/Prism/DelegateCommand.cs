@@ -1,4 +1,5 @@
 // Stand-in for Prism 4 (Microsoft.Practices.Prism.Commands), which is not served: only the members the code calls.
+// As in Prism 4, RaiseCanExecuteChanged raises CanExecuteChanged on the UI thread (see UiThread) from any thread.
 using System;
 using System.Windows.Input;
 
@@ -21,31 +22,21 @@ namespace Microsoft.Practices.Prism.Commands
 
         public event EventHandler CanExecuteChanged;
 
-        public bool CanExecute(T parameter)
-        {
-            return m_CanExecute == null || m_CanExecute(parameter);
-        }
-
-        public void Execute(T parameter)
-        {
-            m_Execute(parameter);
-        }
-
         public void RaiseCanExecuteChanged()
         {
             EventHandler handler = CanExecuteChanged;
             if (handler != null)
-                handler(this, EventArgs.Empty);
+                UiThread.Run(() => handler(this, EventArgs.Empty));
         }
 
         bool ICommand.CanExecute(object parameter)
         {
-            return CanExecute(parameter == null ? default(T) : (T)parameter);
+            return m_CanExecute == null || m_CanExecute(parameter == null ? default(T) : (T)parameter);
         }
 
         void ICommand.Execute(object parameter)
         {
-            Execute(parameter == null ? default(T) : (T)parameter);
+            m_Execute(parameter == null ? default(T) : (T)parameter);
         }
     }
 

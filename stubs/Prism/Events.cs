@@ -1,15 +1,15 @@
 // Stand-in for Prism 4 (Microsoft.Practices.Prism.Events), which is not served: only the members the code calls.
+// Handlers run on the publisher's thread; as in Prism 4, a UIThread subscription's handler runs on the UI
+// thread (see UiThread), whatever thread subscribed or publishes.
 using System;
 using System.Collections.Generic;
-using System.Threading;
 
 namespace Microsoft.Practices.Prism.Events
 {
     public enum ThreadOption
     {
         PublisherThread,
-        UIThread,
-        BackgroundThread
+        UIThread
     }
 
     public abstract class EventBase
@@ -28,11 +28,8 @@ namespace Microsoft.Practices.Prism.Events
         public void Subscribe(Action<TPayload> action, ThreadOption threadOption)
         {
             Action<TPayload> handler = action;
-            SynchronizationContext context = SynchronizationContext.Current;
-            if (threadOption == ThreadOption.UIThread && context != null)
-                handler = payload => context.Post(_ => action(payload), null);
-            else if (threadOption == ThreadOption.BackgroundThread)
-                handler = payload => ThreadPool.QueueUserWorkItem(_ => action(payload));
+            if (threadOption == ThreadOption.UIThread)
+                handler = payload => UiThread.Run(() => action(payload));
             lock (m_Subscribers)
                 m_Subscribers.Add(handler);
         }

@@ -5,6 +5,7 @@ using System.Threading;
 using DALRIZO.BinaryXmlFormat;
 using DALRIZO.DataStudio.Data.DataImport;
 using DALRIZO.DataStudio.Data.Project.Model;
+using DALRIZO.DataStudio.Tests;
 using DALRIZO.Realtime.RTConfigSchema;
 using Xunit;
 
@@ -58,19 +59,19 @@ namespace DALRIZO.DataStudio.Data.Tests
                 Assert.Empty(p.Errors);
                 Assert.NotNull(session);
                 var repos = p.Repository;
-                Assert.Equal(3, repos.GetRecordCountInDataSet(session.Id).Result);
-                var period = repos.GetDataSetTimeperiod(session.Id).Result;
+                Assert.Equal(3, repos.GetRecordCountInDataSet(session.Id).ResultOrTimeOut());
+                var period = repos.GetDataSetTimeperiod(session.Id).ResultOrTimeOut();
                 Assert.Equal(TestDevices.Start, period.Item1);
                 Assert.Equal(TestDevices.Start.AddMinutes(2), period.Item2);
 
-                var parameters = repos.GetParametersByDataSessionId(session.Id).Result;
+                var parameters = repos.GetParametersByDataSessionId(session.Id).ResultOrTimeOut();
                 Assert.Equal(new[] { "Temperature", "Pressure", "Wave" }, parameters.Select(x => x.Parameter));
-                Assert.Equal(new[] { 10, 10.5, 11 }, repos.GetParameterValues(CancellationToken.None, parameters[0].Id).Result.OrderBy(v => v.RecordNumber).Select(v => v.Value));
-                var wave = repos.GetParameterValues(CancellationToken.None, parameters[2].Id).Result.Where(v => v.RecordNumber == 2);
+                Assert.Equal(new[] { 10, 10.5, 11 }, repos.GetParameterValues(CancellationToken.None, parameters[0].Id).ResultOrTimeOut().OrderBy(v => v.RecordNumber).Select(v => v.Value));
+                var wave = repos.GetParameterValues(CancellationToken.None, parameters[2].Id).ResultOrTimeOut().Where(v => v.RecordNumber == 2);
                 Assert.Equal(new[] { 1, 1.25, 1.5 }, wave.OrderBy(v => v.ArrayIndex).Select(v => v.Value));
-                Assert.Equal(new[] { 10, 10.5, 11 }, repos.GetParameterValuesByParameterSessionId(parameters[0].Id).Result.OrderBy(v => v.RecordNumber).Select(v => v.Value));
+                Assert.Equal(new[] { 10, 10.5, 11 }, repos.GetParameterValuesByParameterSessionId(parameters[0].Id).ResultOrTimeOut().OrderBy(v => v.RecordNumber).Select(v => v.Value));
 
-                var properties = repos.GetConfigurationPropertiesByDeviceSession(repos.GetDeviceSession(session.DeviceSession_id).Result).Result;
+                var properties = repos.GetConfigurationPropertiesByDeviceSession(repos.GetDeviceSession(session.DeviceSession_id).ResultOrTimeOut()).ResultOrTimeOut();
                 var interval = Assert.Single(properties);
                 Assert.Equal("Interval", interval.ValueDescription);
                 Assert.Equal("60", interval.Value);

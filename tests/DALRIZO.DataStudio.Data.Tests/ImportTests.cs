@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using DALRIZO.DataStudio.Data.DataImport;
 using DALRIZO.DataStudio.Data.Project.Model;
+using DALRIZO.DataStudio.Tests;
 using DALRIZO.Realtime.ClientInterface.FormatConversion.Seaguard;
 using DALRIZO.TestData;
 using Xunit;
@@ -39,18 +40,18 @@ namespace DALRIZO.DataStudio.Data.Tests
                 Assert.Empty(p.Errors);
                 Assert.Empty(p.Warnings);
                 Assert.NotNull(session);
-                Assert.Equal(4, p.Repository.GetRecordCountInDataSet(session.Id).Result);
-                var parameters = p.Repository.GetParametersByDataSessionId(session.Id).Result;
+                Assert.Equal(4, p.Repository.GetRecordCountInDataSet(session.Id).ResultOrTimeOut());
+                var parameters = p.Repository.GetParametersByDataSessionId(session.Id).ResultOrTimeOut();
                 Assert.Equal(new[] { "Temperature", "Pressure", "Wave" }, parameters.Select(x => x.Parameter));
-                var values = p.Repository.GetParameterValues(CancellationToken.None, parameters[0].Id).Result;
+                var values = p.Repository.GetParameterValues(CancellationToken.None, parameters[0].Id).ResultOrTimeOut();
                 Assert.Equal(Enumerable.Range(0, 4).Select(TestDevices.Temperature), values.OrderBy(v => v.RecordNumber).Select(v => v.Value));
 
                 // Stored as the Unknown status and tagged with the seeded system tag.
-                var output = p.Repository.GetParameterValuesBySensorSessionId(p.Repository.GetSensorSessionByDataSessionId(session.Id).Result.Single().Id).Result
+                var output = p.Repository.GetParameterValuesBySensorSessionId(p.Repository.GetSensorSessionByDataSessionId(session.Id).ResultOrTimeOut().Single().Id).ResultOrTimeOut()
                     .First(v => v.RecordNumber == 3);
                 Assert.Equal(255, p.Repository.GetStatusElement(output.SensorOutputStatusId).Code);
                 var all = p.Repository.Tags.Single(t => t.Id == (long)DataRecordTag.All);
-                Assert.Equal(1L, p.Repository.GetUseCount(all).Result);
+                Assert.Equal(1L, p.Repository.GetUseCount(all).ResultOrTimeOut());
             }
         }
 
@@ -66,14 +67,14 @@ namespace DALRIZO.DataStudio.Data.Tests
 
                 Assert.NotNull(session);
                 Assert.Empty(p.Errors);
-                Assert.Equal(Rdcp600TestDataset.RecordCount, p.Repository.GetRecordCountInDataSet(session.Id).Result);
-                var temperature = p.Repository.GetParametersByDataSessionId(session.Id).Result.Single(x => x.ProductNumber == "3621");
-                var values = p.Repository.GetParameterValues(CancellationToken.None, temperature.Id).Result;
+                Assert.Equal(Rdcp600TestDataset.RecordCount, p.Repository.GetRecordCountInDataSet(session.Id).ResultOrTimeOut());
+                var temperature = p.Repository.GetParametersByDataSessionId(session.Id).ResultOrTimeOut().Single(x => x.ProductNumber == "3621");
+                var values = p.Repository.GetParameterValues(CancellationToken.None, temperature.Id).ResultOrTimeOut();
                 Assert.Equal(Rdcp600TestDataset.Value(3, Rdcp600TestDataset.TemperatureParamId), values.Single(v => v.RecordNumber == 4).Value, 3);
                 Assert.Equal(Rdcp600TestDataset.RecordCount * Rdcp600TestDataset.ProfileCellCount * 3, p.Count("CellParameterValue"));
 
-                var device = p.Repository.GetDeviceSession(session.DeviceSession_id).Result;
-                var properties = p.Repository.GetConfigurationPropertiesByDeviceSession(device).Result;
+                var device = p.Repository.GetDeviceSession(session.DeviceSession_id).ResultOrTimeOut();
+                var properties = p.Repository.GetConfigurationPropertiesByDeviceSession(device).ResultOrTimeOut();
                 Assert.Contains(properties, c => c.ValueDescription == "Sensor Type" && c.Value == "Compass");
             }
         }

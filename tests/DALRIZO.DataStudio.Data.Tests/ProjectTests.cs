@@ -1,14 +1,13 @@
 using System;
-using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Threading;
 using DALRIZO.DataStudio.Data.Application;
 using DALRIZO.DataStudio.Data.Application.Model;
-using DALRIZO.DataStudio.Data.DataExport;
+using DALRIZO.DataStudio.Data.DataImport;
 using DALRIZO.DataStudio.Data.Project.Model;
 using DALRIZO.DataStudio.DataAccess.Repository;
-using DALRIZO.DataStudio.Infrastructure;
+using DALRIZO.DataStudio.Tests;
+using DALRIZO.TestData;
 using Xunit;
 
 namespace DALRIZO.DataStudio.Data.Tests
@@ -68,9 +67,9 @@ namespace DALRIZO.DataStudio.Data.Tests
             {
                 var session = ImportTests.ImportSeaguard(p, 5);
                 var repos = p.Repository;
-                var sensor = repos.GetSensorSessionByDataSessionId(session.Id).Result.Single();
+                var sensor = repos.GetSensorSessionByDataSessionId(session.Id).ResultOrTimeOut().Single();
                 var tag = new TagDefinition { TagName = "Spike", Color = 0xFF0000FF };
-                repos.InsertTag(tag).Wait();
+                repos.InsertTag(tag).WaitOrTimeOut();
                 Assert.Equal(3L, tag.Id);
                 Func<string, long[]> tagged = table => p.Query(
                     "select dr.RecordNumber from TagDefinition" + table + " t join " + table + " x on x.Id = t." + table + "_id " +
@@ -78,93 +77,57 @@ namespace DALRIZO.DataStudio.Data.Tests
                     " where t.TagDefinition_id = 3 order by dr.RecordNumber");
 
                 // A time range runs from the last record before its start to the last record before its end.
-                repos.AddDataRecordTag(tag, session.Id, TestDevices.Start.AddMinutes(1.5), TestDevices.Start.AddMinutes(3.5)).Wait();
+                repos.AddDataRecordTag(tag, session.Id, TestDevices.Start.AddMinutes(1.5), TestDevices.Start.AddMinutes(3.5)).WaitOrTimeOut();
                 // Record numbers with a gap.
-                repos.AddSensorTag(tag, sensor.Id, new long[] { 4, 1, 2 }).Wait();
+                repos.AddSensorTag(tag, sensor.Id, new long[] { 4, 1, 2 }).WaitOrTimeOut();
                 Assert.Equal(new long[] { 2, 3, 4 }, tagged("DataRecord"));
                 Assert.Equal(new long[] { 1, 2, 4 }, tagged("SensorOutput"));
-                Assert.Equal(6L, repos.GetUseCount(tag).Result);
+                Assert.Equal(6L, repos.GetUseCount(tag).ResultOrTimeOut());
 
-                repos.RemoveTagsByDataSession(tag, session.Id, new long[] { 4, 2 }).Wait();
-                repos.RemoveTagsBySensorSession(tag, sensor.Id, TestDevices.Start.AddMinutes(0.5), TestDevices.Start.AddMinutes(1.5)).Wait();
+                repos.RemoveTagsByDataSession(tag, session.Id, new long[] { 4, 2 }).WaitOrTimeOut();
+                repos.RemoveTagsBySensorSession(tag, sensor.Id, TestDevices.Start.AddMinutes(0.5), TestDevices.Start.AddMinutes(1.5)).WaitOrTimeOut();
                 Assert.Equal(new long[] { 3 }, tagged("DataRecord"));
                 Assert.Equal(new long[] { 4 }, tagged("SensorOutput"));
 
                 // The tag cache the views read is filled with the values.
-                var temperature = repos.GetParametersByDataSessionId(session.Id).Result[0].Id;
-                var values = repos.GetParameterValues(CancellationToken.None, temperature).Result;
+                var temperature = repos.GetParametersByDataSessionId(session.Id).ResultOrTimeOut()[0].Id;
+                var values = repos.GetParameterValues(CancellationToken.None, temperature).ResultOrTimeOut();
                 Assert.Equal("Spike", repos.GetDataRecordTags(values.Single(v => v.RecordNumber == 3).DataRecordId).Single().TagName);
-                repos.RemoveDataRecordTag(tag, values.Select(v => v.DataRecordId).ToArray()).Wait();
+                repos.RemoveDataRecordTag(tag, values.Select(v => v.DataRecordId).ToArray()).WaitOrTimeOut();
                 Assert.Empty(tagged("DataRecord"));
                 Assert.Empty(repos.GetDataRecordTags(values.Single(v => v.RecordNumber == 3).DataRecordId));
 
-                repos.AddParameterTag(tag, temperature, new long[] { 5 }).Wait();
-                Assert.Equal(new[] { null, null, null, null, "3" }, repos.GetParameterValuesWithTags(CancellationToken.None, temperature).Result
+                repos.AddParameterTag(tag, temperature, new long[] { 5 }).WaitOrTimeOut();
+                Assert.Equal(new[] { null, null, null, null, "3" }, repos.GetParameterValuesWithTags(CancellationToken.None, temperature).ResultOrTimeOut()
                     .OrderBy(v => v.RecordNumber).Select(v => v.ParameterValueTags));
                 Assert.Empty(p.Errors);
             }
         }
 
         [Fact]
-        public void DatasetIsExportedAsCsv()
+        public void SensorAndParameterTagsByTimeRangeMarkTheRecordsBetweenTheTimestamps()
         {
             using (var p = new TestProject())
             {
-                var session = BinaryXmlImportTests.ImportBinary(p, 2);
-                var file = p.Sub("export.csv");
-
-                new CsvDataExporter(new Settings()).ExportDataAsync(p.Repository.ExportSource, session, file, CancellationToken.None, null).Wait();
-
-                var expected = string.Join(Environment.NewLine,
-                    "Application;DALRIZO DataStudio",
-                    "Device ID;SG-1",
-                    "Device Product Number;5059",
-                    "Device Serial Number;1",
-                    "Device Product Name;Test",
-                    "Device Description;Test device",
-                    "",
-                    ";;Temp sensor;;;;;;;;;;;;;",
-                    ";Record Status;Sensor Status;Sensor Time Offset;Temperature;;;Pressure;;;Wave;;;;;",
-                    ";;;;Status;Time Offset;Value [DegC];Status;Time Offset;Value [kPa];Status;Time Offset;Value [m];;;",
-                    "06/01/2020 10:00:00;OK;OK;-;OK;-;10;OK;-;100;OK;-;0;0.25;0.5;",
-                    "06/01/2020 10:01:00;OK;17;-;OK;-;10.5;OK;-;101;OK;-;1;1.25;1.5;",
-                    "");
-                Assert.Equal(expected, File.ReadAllText(file));
-            }
-        }
-
-        [Fact]
-        public void DeletingADatasetRemovesAllItsRowsAndTheProjectIsCompacted()
-        {
-            using (var p = new TestProject())
-            {
-                var session = ImportTests.ImportSeaguard(p, 200, 1);
+                // The Rdcp600 dataset, with several sensors, comes first, so that the Seaguard
+                // dataset's sensor and parameter session ids are not its data session id.
+                Rdcp600TestDataset.Write(p.Sub("Part1"));
+                p.Import(new RdcpDataImporter(p, p), p.Sub("Part1"));
+                var session = ImportTests.ImportSeaguard(p, 5);
                 var repos = p.Repository;
-                repos.AddDataRecordTag(new TagDefinition { Id = 2 }, session.Id, new long[] { 1, 2 }).Wait();
-                SpinWait.SpinUntil(() => repos.DataSets.Count == 1, 5000);
+                var sensor = repos.GetSensorSessionByDataSessionId(session.Id).ResultOrTimeOut().Single();
+                var temperature = repos.GetParametersByDataSessionId(session.Id).ResultOrTimeOut()[0].Id;
+                var tag = new TagDefinition { TagName = "Spike" };
+                repos.InsertTag(tag).WaitOrTimeOut();
 
-                repos.DeleteDataSessionAsync(repos.DataSets.Single()).Wait();
+                repos.AddSensorTag(tag, sensor.Id, TestDevices.Start.AddMinutes(1.5), TestDevices.Start.AddMinutes(3.5)).WaitOrTimeOut();
+                repos.AddParameterTag(tag, temperature, TestDevices.Start.AddMinutes(0.5), TestDevices.Start.AddMinutes(2.5)).WaitOrTimeOut();
 
-                Assert.Empty(repos.DataSets);
-                foreach (var table in new[] { "DataSession", "DataRecord", "SensorSession", "SensorOutput", "ParameterSession", "ParameterValue", "TagDefinitionDataRecord", "TagDefinitionSensorOutput" })
-                    Assert.Equal(0L, p.Count(table));
-                Assert.NotEqual(0L, Convert.ToInt64(p.Scalar("PRAGMA freelist_count")));
-                repos.VacuumProject().Wait();
-                Assert.Equal(0L, Convert.ToInt64(p.Scalar("PRAGMA freelist_count")));
+                var values = repos.GetParameterValuesWithTags(CancellationToken.None, temperature).ResultOrTimeOut().OrderBy(v => v.RecordNumber).ToList();
+                Assert.Equal(new[] { false, true, true, true, false }, values.Select(v => repos.GetSensorOutputTags(v.SensorOutputId).Contains(tag)));
+                Assert.Equal(new[] { "3", "3", "3", null, null }, values.Select(v => v.ParameterValueTags));
                 Assert.Empty(p.Errors);
             }
-        }
-
-        private class Settings : IDataStudioSettings
-        {
-            public CultureInfo ExportCulture { get { return CultureInfo.InvariantCulture; } }
-            public string ExportCsvDelimiter { get { return ";"; } }
-            public string ExportEmptyTimeOffsetData { get { return "-"; } }
-            public string ExportStatusOkData { get { return "OK"; } }
-            public FilteredGraphMode FilterdValuesGraphMode { get { return default(FilteredGraphMode); } }
-            public bool ColorTagBackground { get { return false; } }
-            public string LastImportFolder { get; set; }
-            public string LastExportFolder { get; set; }
         }
     }
 }

@@ -5,50 +5,26 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using System.Windows.Threading;
 using DALRIZO.BinaryXmlFormat;
-using DALRIZO.DataStudio.Data;
-using DALRIZO.DataStudio.Data.Application;
-using DALRIZO.DataStudio.Data.Project;
-using DALRIZO.DataStudio.Infrastructure;
+using DALRIZO.DataStudio.Tests;
 using DALRIZO.Realtime.RTConfigSchema;
 using DALRIZO.Realtime.RTOutSchema;
 
 namespace DALRIZO.DataStudio.Model.Tests
 {
     /// <summary>
-    /// A project in a temp folder, made as the shell makes it (ProjectSchemaManager, ProjectRepository)
-    /// and wrapped in a DataStudioProject whose datasets are built as 002's container builds them.
-    /// Records the logged task faults and warnings.
+    /// The test project wrapped in a DataStudioProject whose datasets are built as 002's container
+    /// builds them.
     /// </summary>
-    internal sealed class ModelProject : IDisposable, IApplicationResources, IExceptionHandler, ILogger, IProgress<IDataProgress>
+    internal sealed class ModelProject : TestProject
     {
         public static readonly DateTime Start = new DateTime(2021, 3, 1, 12, 0, 0, DateTimeKind.Utc);
-        public readonly List<Exception> Errors = new List<Exception>();
-        public readonly List<string> Warnings = new List<string>();
-        public readonly List<string> Progress = new List<string>();
 
         public ModelProject()
         {
-            Folder = Path.Combine(Path.GetTempPath(), "model-tests-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Folder);
-            ProjectSchemaManager.InstallSchema(ProjectPath);
-            Open();
-        }
-
-        private string ProjectPath { get { return Path.Combine(Folder, "project.dsproj"); } }
-
-        /// <summary>Opens the project file as the shell opens it.</summary>
-        public void Open()
-        {
-            ProjectSchemaManager.UpgradeSchema(ProjectPath);
-            Repository = new ProjectRepository(new ProjectInfo { Name = "Test", Path = ProjectPath }, p => new DataAccess.Repository.Repository(p), this, this, this);
-            Repository.Initializing.Wait();
             Project = new DataStudioProject(Repository, (r, s) => new Dataset(r, s, this, this, this), new IPointStatisticProvider[0], this, this);
         }
 
-        public string Folder { get; private set; }
-        public ProjectRepository Repository { get; private set; }
         public DataStudioProject Project { get; private set; }
 
         /// <summary>Temperature of a record (from 0): three decimals, the second of them not zero.</summary>
@@ -105,56 +81,25 @@ namespace DALRIZO.DataStudio.Model.Tests
         /// <summary>Imports through DataStudioProject and waits for the datasets to be loaded.</summary>
         public Dataset Import(int records)
         {
-            Project.ImportDatasets(new Data.DataImport.BinaryXmlImporter(this, this), new[] { WriteBinaryXml("data.bin", records) }, this, CancellationToken.None).Wait();
+            Project.ImportDatasets(new Data.DataImport.BinaryXmlImporter(this, this), new[] { WriteBinaryXml("data.bin", records) }, this, CancellationToken.None).WaitOrTimeOut();
             var dataset = WaitForDatasets(1).Single();
-            dataset.Completed.Wait();
-            Task.WaitAll(dataset.Sensors.Select(s => s.Completed).ToArray());
+            dataset.Completed.WaitOrTimeOut();
+            Task.WhenAll(dataset.Sensors.Select(s => s.Completed)).WaitOrTimeOut();
             return dataset;
         }
 
         public IList<Dataset> WaitForDatasets(int count)
         {
-            // The repository reloads its data sessions after each import on a worker thread.
-            if (!SpinWait.SpinUntil(() => Project.Datasets.Count == count, 20000))
-                throw new TimeoutException("datasets: " + Project.Datasets.Count);
-            return Project.Datasets.ToList();
+            // The repository reloads its data sessions after each import and fills them in on the
+            // UI thread, where they are read.
+            if (!SpinWait.SpinUntil(() => OnUiThread(() => Project.Datasets.Count) == count, UiThread.TimeOut))
+                throw new TimeoutException("datasets: " + OnUiThread(() => Project.Datasets.Count));
+            return OnUiThread(() => Project.Datasets.ToList());
         }
 
-        public void Dispose()
+        private T OnUiThread<T>(Func<T> read)
         {
-            Repository.Dispose();
-            GC.Collect();
-            GC.WaitForPendingFinalizers();
-            try { Directory.Delete(Folder, true); } catch (IOException) { }
+            return Task.Factory.StartNew(read, CancellationToken.None, TaskCreationOptions.None, UiTaskScheduler).ResultOrTimeOut();
         }
-
-        public void Report(IDataProgress value) { lock (Progress) Progress.Add(value.Message); }
-
-        #region IApplicationResources, IExceptionHandler, ILogger
-
-        public string ProductName { get { return "Test"; } }
-        public string Version { get { return "1"; } }
-        public string ApplicationDataRepositoryPath { get { return null; } }
-        public string DefaultProjectsFolder { get { return Folder; } }
-        public string LogFilesFolder { get { return Folder; } }
-        public string DefaultExportFolder { get { return Folder; } }
-        public string HelpFilePath { get { return null; } }
-        public TaskScheduler UiTaskScheduler { get { return TaskScheduler.Default; } }
-
-        public void LogTaskException(params Task[] tasks)
-        {
-            lock (Errors) Errors.AddRange(tasks.Where(t => t.IsFaulted).Select(t => t.Exception.GetBaseException()));
-        }
-
-        public void LogTaskException<T>(params Task<T>[] tasks) { LogTaskException(tasks.Cast<Task>().ToArray()); }
-        public void Handle(Exception ex, string title, string message = "") { lock (Errors) Errors.Add(ex); }
-        public void OnDispatcherUnhandledException(object sender, DispatcherUnhandledExceptionEventArgs e) { }
-        public void OnAppDomainUnhandledException(object sender, UnhandledExceptionEventArgs e) { }
-        public void Debug(string message, params object[] args) { }
-        public void Info(string message, params object[] args) { }
-        public void Warning(string message, params object[] args) { lock (Warnings) Warnings.Add(message); }
-        public void Error(string message, params object[] args) { }
-
-        #endregion
     }
 }

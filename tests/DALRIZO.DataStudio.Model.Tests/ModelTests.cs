@@ -7,6 +7,7 @@ using DALRIZO.DataStudio.Data.DataExport;
 using DALRIZO.DataStudio.Data.DataImport;
 using DALRIZO.DataStudio.Data.Project.Model;
 using DALRIZO.DataStudio.Infrastructure;
+using DALRIZO.DataStudio.Tests;
 using Xunit;
 
 namespace DALRIZO.DataStudio.Model.Tests
@@ -20,19 +21,15 @@ namespace DALRIZO.DataStudio.Model.Tests
             {
                 var files = new[] { p.WriteBinaryXml("a.bin", 3), Path.Combine(p.Folder, "missing.bin"), p.WriteBinaryXml("b.bin", 4) };
 
-                p.Project.ImportDatasets(new BinaryXmlImporter(p, p), files, p, CancellationToken.None).Wait();
+                p.Project.ImportDatasets(new BinaryXmlImporter(p, p), files, p, CancellationToken.None).WaitOrTimeOut();
 
                 Assert.Contains(p.Progress, m => m.StartsWith("File 1 of 3 - ") && m.Contains("3 record(s) imported"));
                 Assert.Contains(p.Progress, m => m.StartsWith("File 2 of 3 - "));
                 Assert.Contains(p.Progress, m => m.StartsWith("File 3 of 3 - ") && m.Contains("4 record(s) imported"));
                 Assert.IsType<InvalidOperationException>(Assert.Single(p.Errors));
 
-                // The reloads after each import run on the UI thread in the program; the test's UI
-                // scheduler is the thread pool, where two reloads can overlap, so the datasets are
-                // read from the project opened again.
-                p.Open();
                 var datasets = p.WaitForDatasets(2);
-                datasets.ToList().ForEach(d => d.Completed.Wait());
+                datasets.ToList().ForEach(d => d.Completed.WaitOrTimeOut());
                 Assert.Equal(new[] { 3, 4 }, datasets.Select(d => d.NumberOfRecords).OrderBy(n => n));
                 Assert.All(datasets, d => Assert.Equal("Test device", d.Name));
             }
@@ -73,13 +70,13 @@ namespace DALRIZO.DataStudio.Model.Tests
                 var wave = sensor.Parameters[1];
                 var tags = new[] { "Record", "Sensor", "Parameter" }.Select(n => new TagDefinition { TagName = n }).ToArray();
                 foreach (var tag in tags)
-                    p.Repository.InsertTag(tag).Wait();
+                    p.Repository.InsertTag(tag).WaitOrTimeOut();
 
-                dataset.AddTagOnRecords(tags[0], new long[] { 2, 3 }).Wait();
-                sensor.AddTag(tags[1], new long[] { 3 }).Wait();
-                temperature.AddTag(tags[2], new long[] { 3, 4 }).Wait();
+                dataset.AddTagOnRecords(tags[0], new long[] { 2, 3 }).WaitOrTimeOut();
+                sensor.AddTag(tags[1], new long[] { 3 }).WaitOrTimeOut();
+                temperature.AddTag(tags[2], new long[] { 3, 4 }).WaitOrTimeOut();
 
-                var points = temperature.Completed.Result.Values.Cast<ParameterValueModel>().ToList();
+                var points = temperature.Completed.ResultOrTimeOut().Values.Cast<ParameterValueModel>().ToList();
                 Assert.Equal(Enumerable.Range(0, 12).Select(ModelProject.Temperature), points.Select(v => v.Value));
                 Assert.Equal("12.250", points[2].ToString());
                 Assert.Equal(2, temperature.MaxDigits);
@@ -91,21 +88,21 @@ namespace DALRIZO.DataStudio.Model.Tests
                 Assert.Equal("Parameter", Names(points[3].Tags));
                 Assert.Equal("", Names(points[0].Tags));
 
-                var arrays = wave.Completed.Result.Values.Cast<ParameterMultiValueModel>().ToList();
+                var arrays = wave.Completed.ResultOrTimeOut().Values.Cast<ParameterMultiValueModel>().ToList();
                 Assert.Equal(12, arrays.Count);
                 Assert.Equal(new[] { 2, 2.5, 3 }, arrays[2].Values.Select(v => v.Value));
                 Assert.Equal("2 ... 3 ", arrays[2].ToString());
                 Assert.Equal("Record,Sensor", Names(arrays[2].Tags));
                 Assert.Equal("", Names(arrays[3].Tags));
 
-                temperature.RemoveTag(tags[2], new long[] { 3 }).Wait();
-                dataset.RemoveTagOnRecords(tags[0], new long[] { 2, 3 }).Wait();
+                temperature.RemoveTag(tags[2], new long[] { 3 }).WaitOrTimeOut();
+                dataset.RemoveTagOnRecords(tags[0], new long[] { 2, 3 }).WaitOrTimeOut();
 
                 // The dataset opened again loads the values anew.
                 var again = new Dataset(p.Repository, p.Repository.DataSets.Single(), p, p, p);
-                again.Completed.Wait();
-                again.Sensors.Single().Completed.Wait();
-                var reloaded = again.Sensors.Single().Parameters[0].Completed.Result.Values;
+                again.Completed.WaitOrTimeOut();
+                again.Sensors.Single().Completed.WaitOrTimeOut();
+                var reloaded = again.Sensors.Single().Parameters[0].Completed.ResultOrTimeOut().Values;
                 Assert.Equal("Sensor", Names(reloaded[2].Tags));
                 Assert.Equal("Parameter", Names(reloaded[3].Tags));
                 Assert.Empty(p.Errors);
@@ -138,7 +135,7 @@ namespace DALRIZO.DataStudio.Model.Tests
                 var exporter = new CsvDataExporter(new Settings());
                 var file = Path.Combine(p.Folder, "export.csv");
 
-                dataset.ExportDataset(exporter, file, p, CancellationToken.None).Wait();
+                dataset.ExportDataset(exporter, file, p, CancellationToken.None).WaitOrTimeOut();
 
                 var lines = File.ReadAllLines(file);
                 Assert.Contains("Device Description;Test device", lines);
@@ -146,7 +143,7 @@ namespace DALRIZO.DataStudio.Model.Tests
                 Assert.Contains("Exporting done", p.Progress);
                 Assert.Empty(p.Errors);
 
-                dataset.ExportDataset(exporter, Path.Combine(p.Folder, "no-such-folder", "x.csv"), p, CancellationToken.None).Wait();
+                dataset.ExportDataset(exporter, Path.Combine(p.Folder, "no-such-folder", "x.csv"), p, CancellationToken.None).WaitOrTimeOut();
 
                 Assert.IsAssignableFrom<IOException>(Assert.Single(p.Errors));
             }
@@ -158,12 +155,16 @@ namespace DALRIZO.DataStudio.Model.Tests
             using (var p = new ModelProject())
             {
                 var dataset = p.Import(3);
+                var tag = p.Repository.Tags.Single(t => t.TagName == "IsGood");
+                dataset.AddTagOnRecords(tag, new long[] { 1, 2 }).WaitOrTimeOut();
+                dataset.Sensors.Single().AddTag(tag, new long[] { 2 }).WaitOrTimeOut();
 
-                p.Project.DeleteDataset(dataset).Wait();
+                p.Project.DeleteDataset(dataset).WaitOrTimeOut();
 
                 p.WaitForDatasets(0);
-                Assert.Equal(0L, p.Repository.Count<DataRecord>().Result);
-                Assert.Equal(0L, p.Repository.Count<DataSession>().Result);
+                foreach (var table in new[] { "DataSession", "DataRecord", "SensorSession", "SensorOutput", "ParameterSession", "ParameterValue", "TagDefinitionDataRecord", "TagDefinitionSensorOutput" })
+                    Assert.Equal(0L, p.Count(table));
+                Assert.Empty(p.Errors);
             }
         }
 

@@ -118,6 +118,8 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
                 }
                 RaisePropertyChanged(() => Project);
                 RaisePropertyChanged(() => IsProjectLoaded);
+                // The window title names the project.
+                RaisePropertyChanged(() => Title);
 
                 // Both commands' availability depends on IsProjectLoaded, so both must be
                 // re-queried after every change.
@@ -503,6 +505,8 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
                 };
             }
 
+            // The open project is closed first, as the Close Project command does.
+            CloseProject();
             UpgradeProjectSchema(projectInfo);
 
             projectInfo.LastAccessed = DateTime.Now;
@@ -527,10 +531,10 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
             string safeMachineName = Path.GetInvalidFileNameChars()
                 .Aggregate(Environment.MachineName, (current, c) => current.Replace(c.ToString(), string.Empty));
 
-            // The file name is the cleaned machine name plus a UTC timestamp to the second, placed
-            // in DefaultProjectsFolder. Two projects created in the same second on one machine get
-            // the same path.
-            string dateString = DateTime.UtcNow.ToString("yyyyMMddhhmmss");
+            // The file name is the cleaned machine name plus a UTC timestamp to the second on the
+            // 24-hour clock, placed in DefaultProjectsFolder. Two projects created in the same
+            // second on one machine get the same path.
+            string dateString = DateTime.UtcNow.ToString("yyyyMMddHHmmss");
 
             return Path.Combine(m_ApplicationResources.DefaultProjectsFolder,
                                 string.Format("{0}_{1}.dsproj", safeMachineName, dateString));

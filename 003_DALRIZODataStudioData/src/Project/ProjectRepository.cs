@@ -432,7 +432,7 @@ namespace DALRIZO.DataStudio.Data.Project
             return UseRepos(repos =>
             {
                 var getDataRecordIds = ProjectQueries.GetDataRecordIdsByRecordNumberQuery();
-                var tagSubjectIds = GetTagSubjectIds(repos, getDataRecordIds, id, fromTimestamp, toTimestamp);
+                var tagSubjectIds = GetTagSubjectIds(repos, getDataRecordIds, GetRecordNumberByTimestampAndDataSession, id, fromTimestamp, toTimestamp);
 
                 AddDataRecordTag(repos, tag, tagSubjectIds);
             });
@@ -517,7 +517,7 @@ namespace DALRIZO.DataStudio.Data.Project
             return UseRepos(repos =>
             {
                 var getDataRecordIds = ProjectQueries.GetSensorOutputIdsByRecordNumberQuery();
-                var tagSubjectIds = GetTagSubjectIds(repos, getDataRecordIds, id, fromTimestamp, toTimestamp);
+                var tagSubjectIds = GetTagSubjectIds(repos, getDataRecordIds, GetRecordNumberByTimestampAndSensorSession, id, fromTimestamp, toTimestamp);
 
                 AddSensorTag(repos, tag, tagSubjectIds);
             });
@@ -555,7 +555,7 @@ namespace DALRIZO.DataStudio.Data.Project
             return UseRepos(repos =>
             {
                 var getDataRecordIds = ProjectQueries.GetParameterIdsByRecordNumberQuery();
-                var tagSubjectIds = GetTagSubjectIds(repos, getDataRecordIds, id, fromTimestamp, toTimestamp);
+                var tagSubjectIds = GetTagSubjectIds(repos, getDataRecordIds, GetRecordNumberByTimestampAndParameterSession, id, fromTimestamp, toTimestamp);
 
                 AddParameterTag(repos, tag, tagSubjectIds);
             });
@@ -624,13 +624,14 @@ namespace DALRIZO.DataStudio.Data.Project
 
         /// <summary>
         /// Either bound can be -1 when no record matches its timestamp. Both bounds are resolved
-        /// against the data session, whatever kind of subject the query selects.
+        /// by getRecordNumber against the session the query selects by (data, sensor or parameter
+        /// session).
         /// </summary>
-        private IEnumerable<long> GetTagSubjectIds(IRepository repos, string query, long id, DateTime fromTimestamp,
+        private IEnumerable<long> GetTagSubjectIds(IRepository repos, string query, Func<IRepository, long, DateTime, long> getRecordNumber, long id, DateTime fromTimestamp,
                                   DateTime toTimestamp)
         {
-            var fromRecordNumber = GetRecordNumberByTimestampAndDataSession(repos, id, fromTimestamp);
-            var toRecordNumber = GetRecordNumberByTimestampAndDataSession(repos, id, toTimestamp);
+            var fromRecordNumber = getRecordNumber(repos, id, fromTimestamp);
+            var toRecordNumber = getRecordNumber(repos, id, toTimestamp);
 
             var tagSubjectIds = repos.Query<long>(query, id, fromRecordNumber, toRecordNumber);
             return tagSubjectIds;

@@ -6,19 +6,23 @@ namespace DALRIZO.DataStudio.Utilities.Extensions
 {
     public static class TaskFactoryExtensions
     {
+        /// <summary>
+        /// The Do methods run their work on the thread pool (TaskScheduler.Default), also when
+        /// called from a task on the UI scheduler, whose work would otherwise run on the UI thread.
+        /// </summary>
         public static Task Do(this TaskFactory factory, Action action)
         {
-            return factory.StartNew(action);
+            return factory.Do(action, CancellationToken.None);
         }
 
         public static Task Do(this TaskFactory factory, Action action, CancellationToken token)
         {
-            return factory.StartNew(action, token);
+            return factory.StartNew(action, token, TaskCreationOptions.None, TaskScheduler.Default);
         }
 
         public static Task<T> Do<T>(this TaskFactory factory, Func<T> function)
         {
-            return factory.StartNew(function);
+            return factory.StartNew(function, CancellationToken.None, TaskCreationOptions.None, TaskScheduler.Default);
         }
 
         /// <summary>
