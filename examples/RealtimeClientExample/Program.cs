@@ -15,9 +15,10 @@ namespace RealtimeClientExample
   /// <summary>
   /// Connects an InProcessDuplexClient to the collector service stand-in, receives one data record
   /// and one notification pushed by the service, sends one control message and prints what came
-  /// back. Then hosts the stand-in on http and connects the client that CollectorServiceHelper
-  /// makes for an http address, a PollClient, which polls one data record and sends one control
-  /// message. Arguments: [host name [port]] of the http address; by default 127.0.0.1 on a free port.
+  /// back. Then hosts the stand-in on http, lists its connections through CollectorServiceHelper
+  /// and connects the client that the helper makes for an http address, a PollClient, to the listed
+  /// connection; it polls one data record and sends one control message. Arguments: [host name
+  /// [port]] of the http address; by default 127.0.0.1 on a free port.
   /// </summary>
   internal static class Program
   {
@@ -50,8 +51,10 @@ namespace RealtimeClientExample
       try
       {
         var settings = new ClientSettings("RealtimeClientExample", host.BaseAddresses[0].ToString()) { CollectorServicePollInterval = TimeSpan.FromMilliseconds(200) };
+        var listed = CollectorServiceHelper.GetConnectionInfo(settings.EndpointAddress)[0];
+        Console.WriteLine("Listed at {0}: '{1}', connection {2}", settings.EndpointAddress, listed, listed.ConnectionId);
         var polled = new ManualResetEventSlim();
-        using (var client = CollectorServiceHelper.CreateClient(connection, settings))
+        using (var client = CollectorServiceHelper.CreateClient(listed, settings))
         {
           client.NewDataMessage += (sender, e) =>
             {
@@ -63,7 +66,7 @@ namespace RealtimeClientExample
           client.Connect();
           Console.WriteLine("Connected to {0} as client {1}", settings.EndpointAddress, client.RemoteClientId);
 
-          service.PublishData(connection.ConnectionId, CreateRecord(2));
+          service.PublishData(listed.ConnectionId, CreateRecord(2));
           if (!polled.Wait(TimeSpan.FromSeconds(10)) || !SendControlMessage(client))
           {
             return 1;

@@ -3,8 +3,12 @@
 // InProcessDuplexClient or hosted on WCF BasicHttpBinding for a PollClient (OpenHttpHost). It keeps
 // one queue set per subscribed client; its host publishes data, notification and error messages to
 // a connection's clients, and a client with a callback is told of each at once. Control and data
-// transfer messages are answered at once by a simulated device per connection. The operations
-// that no example or test reaches throw NotImplementedException.
+// transfer messages are answered at once by a simulated device per connection, so no response is
+// ever awaited: aborting the wait or lengthening its time-out has nothing to change. It lists the
+// connections its host added. Still throwing NotImplementedException: Ping and the GetAll... and
+// GetLatest... operations, which no call of the client library reaches, and
+// ReestablishBrokenDuplexConnection, which only DuplexClient calls, over net.tcp, where this
+// stand-in is not hosted.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -44,7 +48,7 @@ namespace CollectorService
                    };
       lock (m_Lock)
       {
-        m_Connections.Add(info.ConnectionId, new Connection(info.DeviceId));
+        m_Connections.Add(info.ConnectionId, new Connection(info));
       }
       return info;
     }
@@ -202,16 +206,44 @@ namespace CollectorService
       }
     }
 
+    public IList<ConnectionInfo> GetAvailableConnections()
+    {
+      lock (m_Lock)
+      {
+        return m_Connections.Values.Select(c => c.Info).ToList();
+      }
+    }
+
+    public ConnectionInfo GetConnectionInfo(string connectionId)
+    {
+      lock (m_Lock)
+      {
+        return GetConnection(connectionId).Info;
+      }
+    }
+
+    /// <summary>
+    /// The device answers at once, so no response is awaited: a known client's call has nothing to abort.
+    /// </summary>
+    public void AbortWaitForResponse(string connectionId, string clientId)
+    {
+      PingConnection(connectionId, clientId);
+    }
+
+    /// <summary>
+    /// The device answers at once, so no response is awaited: a known client's call has no time-out to lengthen.
+    /// </summary>
+    public void IncreaseWaitForResponseTimeout(string connectionId, string clientId, TimeSpan timeoutIncrease)
+    {
+      PingConnection(connectionId, clientId);
+    }
+
     #endregion
 
-    #region Operations that no example or test reaches
+    #region Operations that throw (see the header)
 
     public void Ping() => throw new NotImplementedException();
-    public IList<ConnectionInfo> GetAvailableConnections() => throw new NotImplementedException();
-    public ConnectionInfo GetConnectionInfo(string connectionId) => throw new NotImplementedException();
     public void ReestablishBrokenDuplexConnection(string connectionId, string clientId) => throw new NotImplementedException();
-    public void AbortWaitForResponse(string connectionId, string clientId) => throw new NotImplementedException();
-    public void IncreaseWaitForResponseTimeout(string connectionId, string clientId, TimeSpan timeoutIncrease) => throw new NotImplementedException();
     public IList<EConnectionEvent> GetAllConnectionEvents(string connectionId, string clientId) => throw new NotImplementedException();
     public EConnectionEvent GetLatestConnectionEvent(string connectionId, string clientId) => throw new NotImplementedException();
     public IList<DataMessage> GetAllDataMessages(string connectionId, string clientId) => throw new NotImplementedException();
@@ -291,12 +323,14 @@ namespace CollectorService
 
     private sealed class Connection
     {
+      public readonly ConnectionInfo Info;
       public readonly SimulatedDevice Device;
       public readonly Dictionary<string, Subscriber> Clients = new Dictionary<string, Subscriber>();
 
-      public Connection(string deviceId)
+      public Connection(ConnectionInfo info)
       {
-        Device = new SimulatedDevice(deviceId);
+        Info = info;
+        Device = new SimulatedDevice(info.DeviceId);
       }
     }
 

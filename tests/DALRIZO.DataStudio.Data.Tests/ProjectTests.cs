@@ -76,9 +76,8 @@ namespace DALRIZO.DataStudio.Data.Tests
                     (table == "DataRecord" ? "join DataRecord dr on dr.Id = x.Id" : "join DataRecord dr on dr.Id = x.DataRecord_id") +
                     " where t.TagDefinition_id = 3 order by dr.RecordNumber");
 
-                // A time range runs from the last record before its start to the last record before its end.
-                repos.AddDataRecordTag(tag, session.Id, TestDevices.Start.AddMinutes(1.5), TestDevices.Start.AddMinutes(3.5)).WaitOrTimeOut();
                 // Record numbers with a gap.
+                repos.AddDataRecordTag(tag, session.Id, new long[] { 4, 2, 3 }).WaitOrTimeOut();
                 repos.AddSensorTag(tag, sensor.Id, new long[] { 4, 1, 2 }).WaitOrTimeOut();
                 Assert.Equal(new long[] { 2, 3, 4 }, tagged("DataRecord"));
                 Assert.Equal(new long[] { 1, 2, 4 }, tagged("SensorOutput"));
@@ -87,7 +86,7 @@ namespace DALRIZO.DataStudio.Data.Tests
                 repos.RemoveTagsByDataSession(tag, session.Id, new long[] { 4, 2 }).WaitOrTimeOut();
                 repos.RemoveTagsBySensorSession(tag, sensor.Id, TestDevices.Start.AddMinutes(0.5), TestDevices.Start.AddMinutes(1.5)).WaitOrTimeOut();
                 Assert.Equal(new long[] { 3 }, tagged("DataRecord"));
-                Assert.Equal(new long[] { 4 }, tagged("SensorOutput"));
+                Assert.Equal(new long[] { 1, 4 }, tagged("SensorOutput"));
 
                 // The tag cache the views read is filled with the values.
                 var temperature = repos.GetParametersByDataSessionId(session.Id).ResultOrTimeOut()[0].Id;
@@ -124,8 +123,52 @@ namespace DALRIZO.DataStudio.Data.Tests
                 repos.AddParameterTag(tag, temperature, TestDevices.Start.AddMinutes(0.5), TestDevices.Start.AddMinutes(2.5)).WaitOrTimeOut();
 
                 var values = repos.GetParameterValuesWithTags(CancellationToken.None, temperature).ResultOrTimeOut().OrderBy(v => v.RecordNumber).ToList();
-                Assert.Equal(new[] { false, true, true, true, false }, values.Select(v => repos.GetSensorOutputTags(v.SensorOutputId).Contains(tag)));
-                Assert.Equal(new[] { "3", "3", "3", null, null }, values.Select(v => v.ParameterValueTags));
+                Assert.Equal(new[] { false, false, true, true, false }, values.Select(v => repos.GetSensorOutputTags(v.SensorOutputId).Contains(tag)));
+                Assert.Equal(new[] { null, "3", "3", null, null }, values.Select(v => v.ParameterValueTags));
+                Assert.Empty(p.Errors);
+            }
+        }
+
+        [Fact]
+        public void AChartRangeBetweenRecordsTagsAndUntagsExactlyTheRecordsInsideIt()
+        {
+            using (var p = new TestProject())
+            {
+                var session = ImportTests.ImportSeaguard(p, 5);
+                var repos = p.Repository;
+                var tag = new TagDefinition { TagName = "Spike" };
+                repos.InsertTag(tag).WaitOrTimeOut();
+                // The chart's cursors, between records 2 and 3 and between 4 and 5, read back from its UTC X values.
+                var from = DateTime.FromOADate(TestDevices.Start.AddMinutes(1.5).ToOADate());
+                var to = DateTime.FromOADate(TestDevices.Start.AddMinutes(3.5).ToOADate());
+                Func<long[]> tagged = () => p.Query("select dr.RecordNumber from TagDefinitionDataRecord t join DataRecord dr on dr.Id = t.DataRecord_id where t.TagDefinition_id = 3 order by dr.RecordNumber");
+
+                repos.AddDataRecordTag(tag, session.Id, from, to).WaitOrTimeOut();
+                Assert.Equal(new long[] { 3, 4 }, tagged());
+                repos.RemoveTagsByDataSession(tag, session.Id, from, to).WaitOrTimeOut();
+                Assert.Empty(tagged());
+                Assert.Empty(p.Errors);
+            }
+        }
+
+        [Fact]
+        public void DeletingATagInUseLeavesNoNullTagsInTheNextLoad()
+        {
+            using (var p = new TestProject())
+            {
+                var session = ImportTests.ImportSeaguard(p, 3);
+                var repos = p.Repository;
+                var sensor = repos.GetSensorSessionByDataSessionId(session.Id).ResultOrTimeOut().Single();
+                var temperature = repos.GetParametersByDataSessionId(session.Id).ResultOrTimeOut()[0].Id;
+                var tag = new TagDefinition { TagName = "Spike" };
+                repos.InsertTag(tag).WaitOrTimeOut();
+                repos.AddDataRecordTag(tag, session.Id, new long[] { 1, 2, 3 }).WaitOrTimeOut();
+                repos.AddSensorTag(tag, sensor.Id, new long[] { 1, 2, 3 }).WaitOrTimeOut();
+                repos.GetParameterValues(CancellationToken.None, temperature).WaitOrTimeOut();
+
+                repos.DeleteTag(tag).WaitOrTimeOut();
+                var values = repos.GetParameterValues(CancellationToken.None, temperature).ResultOrTimeOut();
+                Assert.All(values, v => Assert.DoesNotContain(null, repos.GetDataRecordTags(v.DataRecordId).Concat(repos.GetSensorOutputTags(v.SensorOutputId))));
                 Assert.Empty(p.Errors);
             }
         }

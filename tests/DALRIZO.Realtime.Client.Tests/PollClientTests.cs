@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Linq;
 using CollectorService;
 using DALRIZO.Realtime.ClientInterface.Clients;
 using DALRIZO.Realtime.ClientInterface.DataContracts.DeviceControl;
@@ -15,7 +16,7 @@ namespace DALRIZO.Realtime.Client.Tests
         public void PollsDataAndSendsControlMessageOverHttpOnLoopback()
         {
             var service = new InProcessCollectorService();
-            var connection = service.AddConnection("Test", "Simulated instrument");
+            service.AddConnection("Test", "Simulated instrument");
             var host = service.OpenHttpHost("127.0.0.1", 0);
             try
             {
@@ -25,6 +26,8 @@ namespace DALRIZO.Realtime.Client.Tests
                 var settings = new ClientSettings("Tests", host.BaseAddresses[0].ToString()) { CollectorServicePollInterval = TimeSpan.FromMilliseconds(100) };
                 var values = new BlockingCollection<string>();
                 var errors = new List<string>();
+                var connection = CollectorServiceHelper.GetConnectionInfo(settings.EndpointAddress).Single();
+                Assert.Equal("Test", connection.ConnectionName);
                 using (var client = CollectorServiceHelper.CreateClient(connection, settings))
                 {
                     client.NewDataMessage += (s, e) => values.Add(e.DataMessage.Deserialize().Data[0].SensorData[0].Parameters.Point[0].Value);

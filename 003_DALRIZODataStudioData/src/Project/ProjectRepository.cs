@@ -215,7 +215,9 @@ namespace DALRIZO.DataStudio.Data.Project
 
         public Task DeleteTag(TagDefinition tag)
         {
-            return Delete(tag).ContinueWithEx(t => Tags.Remove(tag),
+            // The deleted tag's links go with it, so both caches are dropped; the next
+            // UpdateTagCache rebuilds them.
+            return Delete(tag).ContinueWithEx(t => { m_DataRecordTags.Clear(); m_SensorOutputTags.Clear(); Tags.Remove(tag); },
                 m_ExceptionHandler, m_CancelToken, m_ApplicationResources.UiTaskScheduler);
         }
 
@@ -623,14 +625,16 @@ namespace DALRIZO.DataStudio.Data.Project
         }
 
         /// <summary>
-        /// Either bound can be -1 when no record matches its timestamp. Both bounds are resolved
-        /// by getRecordNumber against the session the query selects by (data, sensor or parameter
-        /// session).
+        /// The range includes fromTimestamp and excludes toTimestamp. Both bounds are resolved by
+        /// getRecordNumber against the session the query selects by (data, sensor or parameter
+        /// session); it gives the last record before a time, so the first record of the range is
+        /// the one after the record found for fromTimestamp. The to bound is -1 when no record
+        /// comes before toTimestamp.
         /// </summary>
         private IEnumerable<long> GetTagSubjectIds(IRepository repos, string query, Func<IRepository, long, DateTime, long> getRecordNumber, long id, DateTime fromTimestamp,
                                   DateTime toTimestamp)
         {
-            var fromRecordNumber = getRecordNumber(repos, id, fromTimestamp);
+            var fromRecordNumber = getRecordNumber(repos, id, fromTimestamp) + 1;
             var toRecordNumber = getRecordNumber(repos, id, toTimestamp);
 
             var tagSubjectIds = repos.Query<long>(query, id, fromRecordNumber, toRecordNumber);
@@ -677,7 +681,7 @@ namespace DALRIZO.DataStudio.Data.Project
 
             return UseRepos(repos =>
                 {
-                    var fromRecordNumber = GetRecordNumberByTimestampAndDataSession(repos, dataSessionId, fromTimestamp);
+                    var fromRecordNumber = GetRecordNumberByTimestampAndDataSession(repos, dataSessionId, fromTimestamp) + 1;
                     var toRecordNumber = GetRecordNumberByTimestampAndDataSession(repos, dataSessionId, toTimestamp);
                     RemoveTagBinding(repos, dataSessionId, tag, deleteDataRecordTagsByDataSessionQuery, fromRecordNumber, toRecordNumber);
                     // The deleted record ids are not known here, so the whole data-record cache is
@@ -703,7 +707,7 @@ namespace DALRIZO.DataStudio.Data.Project
 
             return UseRepos(repos =>
                 {
-                    var fromRecordNumber = GetRecordNumberByTimestampAndSensorSession(repos, sensorSessionId, fromTimestamp);
+                    var fromRecordNumber = GetRecordNumberByTimestampAndSensorSession(repos, sensorSessionId, fromTimestamp) + 1;
                     var toRecordNumber = GetRecordNumberByTimestampAndSensorSession(repos, sensorSessionId, toTimestamp);
                     RemoveTagBinding(repos, sensorSessionId, tag, deleteSensorTagsByDataSessionQuery, fromRecordNumber, toRecordNumber);
                     // The deleted output ids are not known here, so the whole sensor-output cache
@@ -735,7 +739,7 @@ namespace DALRIZO.DataStudio.Data.Project
             return UseRepos(repos =>
                 {
                     var fromRecordNumber = GetRecordNumberByTimestampAndParameterSession(repos, parameterSessionId,
-                                                                                         fromTimestamp);
+                                                                                         fromTimestamp) + 1;
                     var toRecordNumber = GetRecordNumberByTimestampAndParameterSession(repos, parameterSessionId,
                                                                                        toTimestamp);
                     RemoveTagBinding(repos,
@@ -783,13 +787,14 @@ namespace DALRIZO.DataStudio.Data.Project
         }
 
         /// <summary>
-        /// The timestamp is converted to UTC before the query. A Local or Unspecified value is
-        /// shifted by the local offset, while a Utc value is left unchanged. The first matching
-        /// record number is returned, or -1 when none matches.
+        /// The program's times are UTC, so only a Local value is shifted by the local offset; an
+        /// Unspecified value, as the chart gives, is taken as UTC. The first matching record
+        /// number is returned, or -1 when none matches.
         /// </summary>
         private static long GetRecordNumberByTimespan(IRepository repos, string sql, long dataSessionId, DateTime timestamp)
         {
-            var result = repos.Query<long>(sql, dataSessionId, timestamp.ToUniversalTime());
+            var utc = timestamp.Kind == DateTimeKind.Local ? timestamp.ToUniversalTime() : DateTime.SpecifyKind(timestamp, DateTimeKind.Utc);
+            var result = repos.Query<long>(sql, dataSessionId, utc);
             return result.Any() ? result.First() : -1;
         }
 
