@@ -90,7 +90,7 @@ namespace DALRIZO.Realtime.Tests
                 var devices = read.ConvertToRealTimeFormat();
                 Assert.Equal(3, devices.Count);
                 var last = Device.Deserialize(devices[2].Serialize());
-                Assert.Equal(Start.AddMinutes(2), last.Data[0].Time.ToUniversalTime());
+                Assert.Equal(Start.AddMinutes(2), last.Data[0].Time);
                 Assert.Equal("5059-42", last.ID);
                 Assert.Equal("5059", last.ProdNo);
                 Assert.Equal("Quay 3", last.SystemInformation.Single().Value);
