@@ -71,29 +71,25 @@ namespace DALRIZO.DataStudio.Data.Tests
                 var tag = new TagDefinition { TagName = "Spike", Color = 0xFF0000FF };
                 repos.InsertTag(tag).WaitOrTimeOut();
                 Assert.Equal(3L, tag.Id);
-                Func<string, long[]> tagged = table => p.Query(
-                    "select dr.RecordNumber from TagDefinition" + table + " t join " + table + " x on x.Id = t." + table + "_id " +
-                    (table == "DataRecord" ? "join DataRecord dr on dr.Id = x.Id" : "join DataRecord dr on dr.Id = x.DataRecord_id") +
-                    " where t.TagDefinition_id = 3 order by dr.RecordNumber");
 
                 // Record numbers with a gap.
                 repos.AddDataRecordTag(tag, session.Id, new long[] { 4, 2, 3 }).WaitOrTimeOut();
                 repos.AddSensorTag(tag, sensor.Id, new long[] { 4, 1, 2 }).WaitOrTimeOut();
-                Assert.Equal(new long[] { 2, 3, 4 }, tagged("DataRecord"));
-                Assert.Equal(new long[] { 1, 2, 4 }, tagged("SensorOutput"));
+                Assert.Equal(new long[] { 2, 3, 4 }, Tagged(p, "DataRecord"));
+                Assert.Equal(new long[] { 1, 2, 4 }, Tagged(p, "SensorOutput"));
                 Assert.Equal(6L, repos.GetUseCount(tag).ResultOrTimeOut());
 
                 repos.RemoveTagsByDataSession(tag, session.Id, new long[] { 4, 2 }).WaitOrTimeOut();
                 repos.RemoveTagsBySensorSession(tag, sensor.Id, TestDevices.Start.AddMinutes(0.5), TestDevices.Start.AddMinutes(1.5)).WaitOrTimeOut();
-                Assert.Equal(new long[] { 3 }, tagged("DataRecord"));
-                Assert.Equal(new long[] { 1, 4 }, tagged("SensorOutput"));
+                Assert.Equal(new long[] { 3 }, Tagged(p, "DataRecord"));
+                Assert.Equal(new long[] { 1, 4 }, Tagged(p, "SensorOutput"));
 
                 // The tag cache the views read is filled with the values.
                 var temperature = repos.GetParametersByDataSessionId(session.Id).ResultOrTimeOut()[0].Id;
                 var values = repos.GetParameterValues(CancellationToken.None, temperature).ResultOrTimeOut();
                 Assert.Equal("Spike", repos.GetDataRecordTags(values.Single(v => v.RecordNumber == 3).DataRecordId).Single().TagName);
                 repos.RemoveDataRecordTag(tag, values.Select(v => v.DataRecordId).ToArray()).WaitOrTimeOut();
-                Assert.Empty(tagged("DataRecord"));
+                Assert.Empty(Tagged(p, "DataRecord"));
                 Assert.Empty(repos.GetDataRecordTags(values.Single(v => v.RecordNumber == 3).DataRecordId));
 
                 repos.AddParameterTag(tag, temperature, new long[] { 5 }).WaitOrTimeOut();
@@ -141,12 +137,11 @@ namespace DALRIZO.DataStudio.Data.Tests
                 // The chart's cursors, between records 2 and 3 and between 4 and 5, read back from its UTC X values.
                 var from = DateTime.FromOADate(TestDevices.Start.AddMinutes(1.5).ToOADate());
                 var to = DateTime.FromOADate(TestDevices.Start.AddMinutes(3.5).ToOADate());
-                Func<long[]> tagged = () => p.Query("select dr.RecordNumber from TagDefinitionDataRecord t join DataRecord dr on dr.Id = t.DataRecord_id where t.TagDefinition_id = 3 order by dr.RecordNumber");
 
                 repos.AddDataRecordTag(tag, session.Id, from, to).WaitOrTimeOut();
-                Assert.Equal(new long[] { 3, 4 }, tagged());
+                Assert.Equal(new long[] { 3, 4 }, Tagged(p, "DataRecord"));
                 repos.RemoveTagsByDataSession(tag, session.Id, from, to).WaitOrTimeOut();
-                Assert.Empty(tagged());
+                Assert.Empty(Tagged(p, "DataRecord"));
                 Assert.Empty(p.Errors);
             }
         }
@@ -171,6 +166,17 @@ namespace DALRIZO.DataStudio.Data.Tests
                 Assert.All(values, v => Assert.DoesNotContain(null, repos.GetDataRecordTags(v.DataRecordId).Concat(repos.GetSensorOutputTags(v.SensorOutputId))));
                 Assert.Empty(p.Errors);
             }
+        }
+
+        /// <summary>
+        /// The record numbers that carry the tag with id 3 through the given link table's subjects.
+        /// </summary>
+        private static long[] Tagged(TestProject p, string table)
+        {
+            return p.Query(
+                "select dr.RecordNumber from TagDefinition" + table + " t join " + table + " x on x.Id = t." + table + "_id " +
+                (table == "DataRecord" ? "join DataRecord dr on dr.Id = x.Id" : "join DataRecord dr on dr.Id = x.DataRecord_id") +
+                " where t.TagDefinition_id = 3 order by dr.RecordNumber");
         }
     }
 }
