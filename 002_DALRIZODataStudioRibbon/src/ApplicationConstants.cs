@@ -7,8 +7,8 @@ namespace DALRIZO.DataStudio.Ribbon
         public static readonly string ProjectExtention = ".dsproj";
         /// <summary>
         /// Dialog filter in "description|pattern" form. It yields "Zennotor Data Studio Project
-        /// Files|.dsproj".
+        /// Files|*.dsproj".
         /// </summary>
-        public static readonly string OpenProjectDlgFilter = string.Format("{0} Project Files|{1}", ApplicationFullName, ProjectExtention);
+        public static readonly string OpenProjectDlgFilter = string.Format("{0} Project Files|*{1}", ApplicationFullName, ProjectExtention);
     }
 }
