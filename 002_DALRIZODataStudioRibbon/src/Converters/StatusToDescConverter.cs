@@ -34,8 +34,10 @@ namespace DALRIZO.DataStudio.Ribbon.Converters
                 return sb.Length > 0 ? sb.ToString(0, sb.Length - 1) : string.Empty;
             }
 
-            // Any other value is treated as an IStatusElement.
-            return (value as IStatusElement).GetStatusMessage();
+            // An IStatusElement gives its status message; any other value, null included, gives an
+            // empty string.
+            var element = value as IStatusElement;
+            return element != null ? element.GetStatusMessage() : string.Empty;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
