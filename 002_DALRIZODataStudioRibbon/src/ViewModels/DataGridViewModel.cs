@@ -87,9 +87,9 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
 
         private SensorRecordViewModel GetSelectionRecord(DateTime timestamp)
         {
-            // Takes the first record after the cursor and the last record before it. These are the
+            // Takes the first record at or after the cursor and the last record before it. These are the
             // two neighbours only while records are in ascending timestamp order.
-            var undersampleRecord = m_Records.FirstOrDefault(s => s.Timestamp > timestamp);
+            var undersampleRecord = m_Records.FirstOrDefault(s => s.Timestamp >= timestamp);
             var oversampleRecord = m_Records.LastOrDefault(s => s.Timestamp < timestamp);
 
             if (undersampleRecord != null && oversampleRecord != null)
