@@ -27,7 +27,7 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
                 {
                     // The tab is enabled exactly when a project is assigned.
                     IsEnabled = value != null;
-                    if (m_Project != null && value == null)
+                    if (m_Project != null)
                     {
                         GroupDataCollection.Clear();
                         m_Project.Datasets.CollectionChanged -= DatasetsCollectionChanged;
