@@ -100,7 +100,7 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
         {
             get { return m_Project; }
             // Setting or clearing the project always empties the tab list. A loaded project starts
-            // with exactly one datalist tab, which OpenDatalist depends on.
+            // with exactly one datalist tab, which OpenDatalist selects.
             private set
             {
                 // Tabs removed here are not passed through TabClosing; only CloseTab calls it.
@@ -345,9 +345,11 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
 
         private void OpenDatalist(OpenDatalistEventArgs args)
         {
-            // Single() throws unless exactly one datalist tab is open. That holds only while a
-            // project is loaded and its datalist tab has not been closed.
-            var listviewModel = OpenTabs.OfType<DatalistViewModel>().Single();
+            // Nothing happens when no datalist tab is open, for example with no project loaded or
+            // after its datalist tab has been closed.
+            var listviewModel = OpenTabs.OfType<DatalistViewModel>().FirstOrDefault();
+            if (listviewModel == null)
+                return;
             listviewModel.SetSelection(args.Series, args.StartRecordTime);
             SelectedTab = listviewModel;
         }
@@ -430,6 +432,7 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
 
         private void OpenRecentProject(ProjectInfo project)
         {
+            CloseProject();
             OpenProject(project, false);
         }
 
