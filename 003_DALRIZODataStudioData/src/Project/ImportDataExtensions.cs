@@ -168,9 +168,9 @@ namespace DALRIZO.DataStudio.Data.Project
 
 		public static Model.CellParameterSession GetCellParameterSession(this IImporterTarget repos, IImportSessionCache cache, Parameter parameter, ColumnSession columnSession)
 		{
-			// The lookup matches on ParameterId alone, so a cached session made for another column
-			// session is returned as well.
-			var cellParameterSession = cache.CellParameterSessions.FirstOrDefault(cps => cps.ParameterId == parameter.ID);
+			// The lookup matches on ParameterId and column session, so each column session gets
+			// its own cell parameter session.
+			var cellParameterSession = cache.CellParameterSessions.FirstOrDefault(cps => cps.ParameterId == parameter.ID && cps.ColumnSession_id == columnSession.Id);
 
 			if (cellParameterSession != null)
 				return cellParameterSession;
@@ -382,9 +382,9 @@ PropertyId = @3",
 				cc = cache.ConfigurationCategories[key];
 			else
 			{
-				// The database lookup uses CategoryId alone while the cache key also includes the
-				// description, so categories that differ only by description share one row.
-				cc = repos.SingleOrDefault<Model.ConfigurationCategory>("select * from ConfigurationCategory where CategoryId = @0", new object[] { configCategory.ID });
+				// The database lookup uses CategoryId and description, matching the cache key, so
+				// categories that differ only by description get separate rows.
+				cc = repos.SingleOrDefault<Model.ConfigurationCategory>("select * from ConfigurationCategory where CategoryId = @0 and Description = @1", new object[] { configCategory.ID, configCategory.Descr });
 
 				if (cc == null)
 				{
