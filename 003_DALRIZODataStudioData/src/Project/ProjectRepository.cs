@@ -205,19 +205,19 @@ namespace DALRIZO.DataStudio.Data.Project
 
         /// <summary>
         /// The id is assigned synchronously before the insert is queued. The tag joins Tags on the
-        /// UI thread after the insert.
+        /// UI thread once the insert has succeeded.
         /// </summary>
         public Task InsertTag(TagDefinition tag)
         {
-            return InsertAndSetId(tag).ContinueWithEx(t => Tags.Add(tag),
+            return InsertAndSetId(tag).ContinueWithEx(t => { if (!t.IsFaulted) Tags.Add(tag); },
                 m_ExceptionHandler, m_CancelToken, m_ApplicationResources.UiTaskScheduler);
         }
 
         public Task DeleteTag(TagDefinition tag)
         {
             // The deleted tag's links go with it, so both caches are dropped; the next
-            // UpdateTagCache rebuilds them.
-            return Delete(tag).ContinueWithEx(t => { m_DataRecordTags.Clear(); m_SensorOutputTags.Clear(); Tags.Remove(tag); },
+            // UpdateTagCache rebuilds them. The tag leaves Tags only when the delete succeeded.
+            return Delete(tag).ContinueWithEx(t => { m_DataRecordTags.Clear(); m_SensorOutputTags.Clear(); if (!t.IsFaulted) Tags.Remove(tag); },
                 m_ExceptionHandler, m_CancelToken, m_ApplicationResources.UiTaskScheduler);
         }
 
@@ -617,7 +617,8 @@ namespace DALRIZO.DataStudio.Data.Project
             }
             catch (Exception)
             {
-                Debugger.Break();
+                if (Debugger.IsAttached)
+                    Debugger.Break();
                 // A bare throw keeps the original stack, so UseRepos logs the real failure and the
                 // task faults.
                 throw;
@@ -1101,8 +1102,7 @@ WHERE tdpv.ParameterValue_id = @0";
         /// <summary>
         /// Every database call goes through here. Once the repository is cancelled the action is
         /// skipped and the task completes without opening a repository. The continuation logs a
-        /// fault but does not rethrow it, so the returned task completes even when the action
-        /// threw.
+        /// fault and then rethrows it, so the returned task faults when the action threw.
         /// </summary>
         private Task UseRepos(Action<IRepository> action)
         {
@@ -1117,7 +1117,11 @@ WHERE tdpv.ParameterValue_id = @0";
                     action(repository);
                 }
             })
-            .ContinueWith(t => m_ExceptionHandler.LogTaskException(t));
+            .ContinueWith(t =>
+            {
+                m_ExceptionHandler.LogTaskException(t);
+                t.Wait();
+            });
         }
 
         /// <summary>
