@@ -94,8 +94,8 @@ namespace DALRIZO.DataStudio.Model
         }
 
         /// <summary>
-        /// The continuation passes the export task to LogTaskException, and the returned task is
-        /// that continuation.
+        /// The continuation passes the export task to LogTaskException, and the returned task
+        /// ends in the same state as the export task.
         /// </summary>
         public Task ExportDataset(IDataExporter exporter, string filename, IProgress<IDataProgress> progress, System.Threading.CancellationToken token)
         {
@@ -104,7 +104,8 @@ namespace DALRIZO.DataStudio.Model
                         .ContinueWith(t =>
                                       {
                                           m_ExceptionHandler.LogTaskException(t);
-                                      });
+                                          return t;
+                                      }).Unwrap();
         }
 
         public ObservableCollection<SensorReadings> Sensors { get; private set; }
@@ -119,7 +120,14 @@ namespace DALRIZO.DataStudio.Model
             m_DataSession.Alias = newAlias;
             return
                 m_ProjectRepository.UpdateDataSession(m_DataSession)
-                                   .ContinueWith(_ => GetAliasTask());
+                                   .ContinueWith(t =>
+                                                 {
+                                                     if (t.IsFaulted || t.IsCanceled)
+                                                     {
+                                                         return (Task)t;
+                                                     }
+                                                     return GetAliasTask();
+                                                 }).Unwrap();
         }
 
         /// <summary>

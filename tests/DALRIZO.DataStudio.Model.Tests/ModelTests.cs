@@ -143,7 +143,9 @@ namespace DALRIZO.DataStudio.Model.Tests
                 Assert.Contains("Exporting done", p.Progress);
                 Assert.Empty(p.Errors);
 
-                dataset.ExportDataset(exporter, Path.Combine(p.Folder, "no-such-folder", "x.csv"), p, CancellationToken.None).WaitOrTimeOut();
+                var failed = dataset.ExportDataset(exporter, Path.Combine(p.Folder, "no-such-folder", "x.csv"), p, CancellationToken.None);
+
+                Assert.Throws<AggregateException>(() => failed.WaitOrTimeOut());
 
                 Assert.IsAssignableFrom<IOException>(Assert.Single(p.Errors));
             }
