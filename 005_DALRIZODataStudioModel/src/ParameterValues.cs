@@ -161,7 +161,8 @@ namespace DALRIZO.DataStudio.Model
                                       }
                                       catch (Exception)
                                       {
-                                          System.Diagnostics.Debugger.Break();
+                                          if (System.Diagnostics.Debugger.IsAttached)
+                                              System.Diagnostics.Debugger.Break();
                                           throw;
                                       }
                                   },
