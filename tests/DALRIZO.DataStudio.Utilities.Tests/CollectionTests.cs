@@ -67,6 +67,17 @@ namespace DALRIZO.DataStudio.Utilities.Tests
             source.RemoveAt(0);
             Assert.Equal("3", Show(source));
             Assert.Equal("t3", Show(target));
+
+            // A move and a clear are mirrored once; an item added again after the clear is mirrored
+            // again.
+            var four = new Item { Value = 4 };
+            source.Add(four);
+            target.Move(0, 1);
+            Assert.Equal("4,3", Show(source));
+            source.Clear();
+            Assert.Empty(target);
+            source.Add(four);
+            Assert.Equal("t4", Show(target));
         }
 
         [Fact]

@@ -127,7 +127,11 @@ namespace DALRIZO.DataStudio.Utilities.Classes
                     // A single-item move maps directly onto a source Move using the same indices.
                     if (e.OldItems.Count == 1)
                     {
-                        m_SourceCollection.Move(e.OldStartingIndex, e.NewStartingIndex);
+                        if (!(targetToSourceDict.TryGetValue((TTarget)e.OldItems[0], out var pairedSource)
+                              && Equals(m_SourceCollection[e.NewStartingIndex], pairedSource)))
+                        {
+                            m_SourceCollection.Move(e.OldStartingIndex, e.NewStartingIndex);
+                        }
                     }
                     else
                     {
@@ -159,8 +163,13 @@ namespace DALRIZO.DataStudio.Utilities.Classes
                     goto case NotifyCollectionChangedAction.Add;
 
                 case NotifyCollectionChangedAction.Reset: // The collection is clear
-                    // On reset the source is cleared, but the pairing maps are left as they are.
-                    m_SourceCollection.Clear();
+                    // On reset the pairing maps and the source are cleared.
+                    targetToSourceDict.Clear();
+                    sourceToTargetDict.Clear();
+                    if (m_SourceCollection.Count > 0)
+                    {
+                        m_SourceCollection.Clear();
+                    }
                     break;
             }
         }
@@ -203,7 +212,11 @@ namespace DALRIZO.DataStudio.Utilities.Classes
                 case NotifyCollectionChangedAction.Move: // Move item in view collection
                     if (e.OldItems.Count == 1)
                     {
-                        m_TargetCollection.Move(e.OldStartingIndex, e.NewStartingIndex);
+                        if (!(sourceToTargetDict.TryGetValue((TSource)e.OldItems[0], out var pairedTarget)
+                              && Equals(m_TargetCollection[e.NewStartingIndex], pairedTarget)))
+                        {
+                            m_TargetCollection.Move(e.OldStartingIndex, e.NewStartingIndex);
+                        }
                     }
                     else
                     {
@@ -229,7 +242,12 @@ namespace DALRIZO.DataStudio.Utilities.Classes
                     goto case NotifyCollectionChangedAction.Add;
 
                 case NotifyCollectionChangedAction.Reset: // The collection is clear
-                    m_TargetCollection.Clear();
+                    targetToSourceDict.Clear();
+                    sourceToTargetDict.Clear();
+                    if (m_TargetCollection.Count > 0)
+                    {
+                        m_TargetCollection.Clear();
+                    }
                     break;
             }
         }
