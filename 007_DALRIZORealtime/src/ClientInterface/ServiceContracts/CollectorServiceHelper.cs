@@ -172,25 +172,40 @@ namespace DALRIZO.Realtime.ClientInterface.ServiceContracts
 			}
 
             ICollectorService messageInterface;
+            ChannelFactory factory;
             EChannelType channelType = GetChannelType(endpointAddress);
             switch (channelType)
             {
                 case EChannelType.BasicHttp:
-                    messageInterface = CreateChannelFactory(endpointAddress).CreateChannel();
+                    ChannelFactory<ICollectorService> httpFactory = CreateChannelFactory(endpointAddress);
+                    factory = httpFactory;
+                    messageInterface = httpFactory.CreateChannel();
                     break;
                 case EChannelType.TcpDuplex:
                 case EChannelType.Ipc:
                     // A new callback with no handlers is enough here, because only a
                     // request/response call is made.
-                    messageInterface = CreateDuplexChannelFactory(endpointAddress, new DuplexCollectorServiceCallback()).CreateChannel();
+                    DuplexChannelFactory<IDuplexCollectorService> duplexFactory = CreateDuplexChannelFactory(endpointAddress, new DuplexCollectorServiceCallback());
+                    factory = duplexFactory;
+                    messageInterface = duplexFactory.CreateChannel();
                     break;
                 default:
                     throw new InvalidOperationException("The endpoint address " + endpointAddress + " is not supported.");
             }
 
-		    // The channel and its factory are never closed here. The returned list is a copy, so
-		    // changing it does not affect the service result.
-		    return new List<ConnectionInfo>(messageInterface.GetAvailableConnections());
+		    // The factory, and with it the channel, is closed once the call returns. The returned
+		    // list is a copy, so changing it does not affect the service result.
+		    try
+		    {
+		        List<ConnectionInfo> result = new List<ConnectionInfo>(messageInterface.GetAvailableConnections());
+		        factory.Close();
+		        return result;
+		    }
+		    catch
+		    {
+		        factory.Abort();
+		        throw;
+		    }
 		}
 
         /// <summary>
