@@ -690,6 +690,11 @@ namespace DALRIZO.Realtime.RTConfigSchema {
                     clone.DisableDependencyID = DisableDependencyID;
                     clone.ResetRequired = ResetRequired;
                     clone.ResetRequiredSpecified = ResetRequiredSpecified;
+                    clone.SensorLookup = SensorLookup;
+                    clone.SensorLookupSpecified = SensorLookupSpecified;
+                    clone.ParameterLookupSensorRef = ParameterLookupSensorRef;
+                    clone.LookupUnits = LookupUnits;
+                    clone.LookupSensorProdNo = LookupSensorProdNo;
                 }
             }
 
@@ -1041,7 +1046,7 @@ namespace DALRIZO.Realtime.RTConfigSchema {
 
         public override string ToString()
         {
-            return Value.ToString(CultureInfo.InvariantCulture) + " instance(s)";
+            return Value + " instance(s)";
         }
     }
 }
