@@ -120,6 +120,7 @@ namespace DALRIZO.Realtime.RTDeviceLayoutSchema {
                 AvailableChannels = AvailableChannels != null ? AvailableChannels.DeepClone() : null,
                 Sensors = Sensors != null ? Sensors.DeepClone() : null,
                 Channels = Channels != null ? Channels.DeepClone() : null,
+                SensorTypes = SensorTypes != null ? SensorTypes.DeepClone() : null,
                 ChannelTypes = ChannelTypes != null ? ChannelTypes.DeepClone() : null
             };
             return result;
