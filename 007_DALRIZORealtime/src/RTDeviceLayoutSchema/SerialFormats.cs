@@ -844,6 +844,8 @@ namespace DALRIZO.Realtime.RTDeviceLayoutSchema {
         public override int GetNumberOfChannels()
         {
             var numOfChannels = 0;
+            if (MessageLines == null)
+                return numOfChannels;
             foreach (var ml in MessageLines)
             {
                 numOfChannels += ml.Elements.Count(val => val == 1);
