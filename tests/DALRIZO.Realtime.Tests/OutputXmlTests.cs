@@ -49,16 +49,30 @@ namespace DALRIZO.Realtime.Tests
             "<Point ID=\"0\" Type=\"VT_R8\"><Status><Level>2</Level><Code>3</Code><Descr>Bad value</Descr></Status><Value>12.5</Value></Point>", 3)]
         public void UpgraderBringsOldProtocolToCurrentSchema(string protocolVersion, string dataElement, string point, int? statusCode)
         {
-            string xml = "<Device ID=\"X\" ProdName=\"RDCP600\" ProtocolVer=\"" + protocolVersion + "\" xmlns=\"http://www.dalrizo.no/RTOutSchema\">" +
-                         dataElement + "<SensorData ID=\"s\"><Parameters>" + point + "</Parameters></SensorData></Data></Device>";
-
-            var device = Device.Deserialize(OutputSchemaUpgrader.UpgradeXml(xml));
+            var device = Upgrade(protocolVersion, dataElement, point);
 
             Assert.Equal(7, device.Data[0].RecordNumber);
             Assert.Equal(new DateTime(2020, 1, 1, 0, 0, 0, DateTimeKind.Utc), device.Data[0].Time.ToUniversalTime());
             var parameter = device.Data[0].SensorData[0].Parameters.Point.Single();
             Assert.Equal("12.5", parameter.Value);
             Assert.Equal(statusCode, parameter.StatusCodeSpecified ? parameter.StatusCode : (int?)null);
+        }
+
+        [Fact]
+        public void UpgraderWrapsTheValueOfEveryPointOnOneLine()
+        {
+            var device = Upgrade("4", "<Data Time=\"2020-01-01T00:00:00Z\" RecordNumber=\"7\">",
+                "<Point ID=\"0\" Type=\"VT_R8\">12.5<Status>3:Bad value</Status></Point><Point ID=\"1\" Type=\"VT_R8\">13<Status>1:Low</Status></Point>");
+
+            Assert.Equal(new[] { "12.5", "13" }, device.Data[0].SensorData[0].Parameters.Point.Select(x => x.Value));
+        }
+
+        private static Device Upgrade(string protocolVersion, string dataElement, string points)
+        {
+            string xml = "<Device ID=\"X\" ProdName=\"RDCP600\" ProtocolVer=\"" + protocolVersion + "\" xmlns=\"http://www.dalrizo.no/RTOutSchema\">" +
+                         dataElement + "<SensorData ID=\"s\"><Parameters>" + points + "</Parameters></SensorData></Data></Device>";
+
+            return Device.Deserialize(OutputSchemaUpgrader.UpgradeXml(xml));
         }
     }
 }

@@ -27,7 +27,7 @@ namespace DALRIZO.Realtime.RTOutSchema
         /// Matches a Point whose text content sits directly inside it, optionally followed by a
         /// Status element, so the bare value can be wrapped in a Value element.
         /// </summary>
-        private const string PointValueRegexString = "(?<Prefix><Point[^>]*>)(?<Value>[^<]+)(?<Postfix>(<Status>.*</Status>)?</Point>)";
+        private const string PointValueRegexString = "(?<Prefix><Point[^>]*>)(?<Value>[^<]+)(?<Postfix>(<Status>.*?</Status>)?</Point>)";
         private const string StatusCodeGroup = "Code";
         private const string StatusDescrGroup = "Descr";
         /// <summary>
