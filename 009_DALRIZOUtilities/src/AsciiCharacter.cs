@@ -360,6 +360,8 @@ namespace DALRIZO.Utilities
         table.Add(new AsciiCharacter(i, null, null));
       }
 
+      table.Add(new AsciiCharacter(255, null, null));
+
       return table;
     }
   }
