@@ -99,7 +99,13 @@ namespace DALRIZO.Utilities {
         }
 
         private void OnRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) {
-            // Runs once the worker loop has exited. It releases the handle and the worker.
+            // Runs once the worker loop has exited. After a write error the worker starts again
+            // so strings still queued get written; otherwise it releases the handle and the worker.
+            if (e.Error != null && !m_Disposed) {
+                m_TaskWaitHandle.Set();
+                m_BackgroundWorker.RunWorkerAsync();
+                return;
+            }
             m_TaskWaitHandle.Close();
             m_TaskWaitHandle = null;
             m_BackgroundWorker.Dispose();
