@@ -152,8 +152,11 @@ namespace DALRIZO.Utilities.CustomControls
         /// </summary>
         public void Hide(Form formToReceiveFocus)
         {
-            // The form is assigned on the worker thread, so a Hide that runs before then does
-            // nothing.
+            // The form is assigned on the worker thread, so a Hide that runs before then waits
+            // for it to become ready first.
+            if (m_SplashScreenForm == null && SplashReadyForUpdatesHandle != null)
+                SplashReadyForUpdatesHandle.WaitOne(2000);
+
             if (m_SplashScreenForm == null)
                 return;
 
