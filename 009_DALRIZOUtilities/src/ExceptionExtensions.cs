@@ -23,7 +23,7 @@ namespace DALRIZO.Utilities
         public static string FormatAsHtml(this Exception exception)
         {
             string message = Format(exception);
-            return String.Format("<pre>{0}</pre>", message);
+            return String.Format("<pre>{0}</pre>", System.Net.WebUtility.HtmlEncode(message));
         }
 
         /// <summary>
