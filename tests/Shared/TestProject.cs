@@ -124,7 +124,7 @@ namespace DALRIZO.DataStudio.Tests
         public void OnAppDomainUnhandledException(object sender, UnhandledExceptionEventArgs e) { }
         public void Debug(string message, params object[] args) { }
         public void Info(string message, params object[] args) { }
-        public void Warning(string message, params object[] args) { lock (Warnings) Warnings.Add(message); }
+        public void Warning(string message, params object[] args) { lock (Warnings) Warnings.Add(string.Format(message, args)); }
         public void Error(string message, params object[] args) { }
 
         #endregion

@@ -152,7 +152,7 @@ namespace DALRIZO.DataStudio.Data.DataImport
                     {
                         hasErrors = true;
 
-                        m_Logger.Warning(ex.Message);
+                        m_Logger.Warning("{0}", ex.Message);
                         ReportProgress(ex.Message);
                     }
                     catch (Exception ex)
