@@ -12,10 +12,10 @@ namespace DALRIZO.DataStudio.Model
     /// <summary>
     /// Wraps repository tags in Tag view objects and forwards tag edits to the repository.
     /// </summary>
-    public class TagController1 
+    public class TagController 
     {
         readonly IProjectRepository m_ProjectRepository;
-        public TagController1(IProjectRepository projectRepository, IApplicationResources applicationResources)
+        public TagController(IProjectRepository projectRepository, IApplicationResources applicationResources)
         {
             m_ProjectRepository = projectRepository;
             Tags = new ObservableViewModelCollection<Tag, TagDefinition>(projectRepository.Tags, d => new Tag(d));
