@@ -113,9 +113,9 @@ namespace DALRIZO.DataStudio.Data.Project
         /// </summary>
         void UpdateStatusElements()
         {
-            var Result = Fetch<StatusElement>(m_CancelToken).Result;
-            var element_Test = Result.Where(element => !m_StatusElements.Contains(element.Id));
-            foreach (var element in element_Test)
+            var elements = Fetch<StatusElement>(m_CancelToken).Result;
+            var newElements = elements.Where(element => !m_StatusElements.Contains(element.Id));
+            foreach (var element in newElements)
             {
                 m_StatusElements.Add(element);
             }
