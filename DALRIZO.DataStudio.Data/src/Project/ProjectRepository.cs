@@ -385,9 +385,7 @@ namespace DALRIZO.DataStudio.Data.Project
 
                     // Fetch opens its own repository through UseRepos, and this call blocks until
                     // it finishes.
-                    var result = Fetch<ConfigurationPropertyQueryResult>(ProjectQueries.GetConfigurationByConfigurationId, conf.Id).Result;
-
-                    return result;
+                    return Fetch<ConfigurationPropertyQueryResult>(ProjectQueries.GetConfigurationByConfigurationId, conf.Id).Result;
                 });
         }
 
@@ -399,10 +397,10 @@ namespace DALRIZO.DataStudio.Data.Project
         {
             return UseRepos(repos =>
                 {
-                    var dataRecordTags = repos.Single<long>(string.Format("select count(*) from {0} where TagDefinition_id = @0", "TagDefinitionDataRecord"), tag.Id);
-                    dataRecordTags += repos.Single<long>(string.Format("select count(*) from {0} where TagDefinition_id = @0", "TagDefinitionParameterValue"), tag.Id);
-                    dataRecordTags += repos.Single<long>(string.Format("select count(*) from {0} where TagDefinition_id = @0", "TagDefinitionSensorOutput"), tag.Id);
-                    return dataRecordTags;
+                    var useCount = repos.Single<long>(string.Format("select count(*) from {0} where TagDefinition_id = @0", "TagDefinitionDataRecord"), tag.Id);
+                    useCount += repos.Single<long>(string.Format("select count(*) from {0} where TagDefinition_id = @0", "TagDefinitionParameterValue"), tag.Id);
+                    useCount += repos.Single<long>(string.Format("select count(*) from {0} where TagDefinition_id = @0", "TagDefinitionSensorOutput"), tag.Id);
+                    return useCount;
                 });
         }
 
@@ -518,8 +516,8 @@ namespace DALRIZO.DataStudio.Data.Project
         {
             return UseRepos(repos =>
             {
-                var getDataRecordIds = ProjectQueries.GetSensorOutputIdsByRecordNumberQuery();
-                var tagSubjectIds = GetTagSubjectIds(repos, getDataRecordIds, GetRecordNumberByTimestampAndSensorSession, id, fromTimestamp, toTimestamp);
+                var getSensorOutputIds = ProjectQueries.GetSensorOutputIdsByRecordNumberQuery();
+                var tagSubjectIds = GetTagSubjectIds(repos, getSensorOutputIds, GetRecordNumberByTimestampAndSensorSession, id, fromTimestamp, toTimestamp);
 
                 AddSensorTag(repos, tag, tagSubjectIds);
             });
@@ -528,8 +526,8 @@ namespace DALRIZO.DataStudio.Data.Project
         {
             return UseRepos(repos =>
                 {
-                    var getDataRecordIds = ProjectQueries.GetSensorOutputIdsByRecordNumberQuery();
-                    var tagSubjectIds = ConvertRecordNumbersToIds(repos, getDataRecordIds, id, recordNumbers);
+                    var getSensorOutputIds = ProjectQueries.GetSensorOutputIdsByRecordNumberQuery();
+                    var tagSubjectIds = ConvertRecordNumbersToIds(repos, getSensorOutputIds, id, recordNumbers);
 
                     AddSensorTag(repos, tag, tagSubjectIds);
                 });
@@ -542,11 +540,11 @@ namespace DALRIZO.DataStudio.Data.Project
         /// </summary>
         private static IEnumerable<long> ConvertRecordNumbersToIds(IRepository repos, string query, long id, IEnumerable<long> recordNumbers)
         {
-            var fromTimestampAndToTimestampRanges = recordNumbers.OrderBy(t => t).GetContinuousSegments(t => t);
+            var recordNumberRanges = recordNumbers.OrderBy(t => t).GetContinuousSegments(t => t);
             var allIds = new List<long>();
-            foreach (var fromTimestampAndToTimestampRange in fromTimestampAndToTimestampRanges)
+            foreach (var recordNumberRange in recordNumberRanges)
             {
-                var tagSubjectIds = repos.Query<long>(query, id, fromTimestampAndToTimestampRange.Item1, fromTimestampAndToTimestampRange.Item2);
+                var tagSubjectIds = repos.Query<long>(query, id, recordNumberRange.Item1, recordNumberRange.Item2);
                 allIds.AddRange(tagSubjectIds);
             }
             return allIds;
@@ -556,8 +554,8 @@ namespace DALRIZO.DataStudio.Data.Project
         {
             return UseRepos(repos =>
             {
-                var getDataRecordIds = ProjectQueries.GetParameterIdsByRecordNumberQuery();
-                var tagSubjectIds = GetTagSubjectIds(repos, getDataRecordIds, GetRecordNumberByTimestampAndParameterSession, id, fromTimestamp, toTimestamp);
+                var getParameterValueIds = ProjectQueries.GetParameterIdsByRecordNumberQuery();
+                var tagSubjectIds = GetTagSubjectIds(repos, getParameterValueIds, GetRecordNumberByTimestampAndParameterSession, id, fromTimestamp, toTimestamp);
 
                 AddParameterTag(repos, tag, tagSubjectIds);
             });
@@ -567,8 +565,8 @@ namespace DALRIZO.DataStudio.Data.Project
         {
             return UseRepos(repos =>
                 {
-                    var getDataRecordIds = ProjectQueries.GetParameterIdsByRecordNumberQuery();
-                    var tagSubjectIds = ConvertRecordNumbersToIds(repos, getDataRecordIds, id, recordNumbers);
+                    var getParameterValueIds = ProjectQueries.GetParameterIdsByRecordNumberQuery();
+                    var tagSubjectIds = ConvertRecordNumbersToIds(repos, getParameterValueIds, id, recordNumbers);
 
                     AddParameterTag(repos, tag, tagSubjectIds);
                 });
@@ -638,8 +636,7 @@ namespace DALRIZO.DataStudio.Data.Project
             var fromRecordNumber = getRecordNumber(repos, id, fromTimestamp) + 1;
             var toRecordNumber = getRecordNumber(repos, id, toTimestamp);
 
-            var tagSubjectIds = repos.Query<long>(query, id, fromRecordNumber, toRecordNumber);
-            return tagSubjectIds;
+            return repos.Query<long>(query, id, fromRecordNumber, toRecordNumber);
         }
 
         private void RemoveTagAllBindings(IRepository repos, long sessionId,
@@ -661,10 +658,10 @@ namespace DALRIZO.DataStudio.Data.Project
                                 TagDefinition tag, string query,
                                 IEnumerable<long> recordNumbers)
         {
-            var fromTimestampAndToTimestampRanges = recordNumbers.OrderBy(t => t).GetContinuousSegments(t => t);
-            foreach (var fromTimestampAndToTimestampRange in fromTimestampAndToTimestampRanges)
+            var recordNumberRanges = recordNumbers.OrderBy(t => t).GetContinuousSegments(t => t);
+            foreach (var recordNumberRange in recordNumberRanges)
             {
-                RemoveTagBinding(repos, sessionId, tag, query, fromTimestampAndToTimestampRange.Item1, fromTimestampAndToTimestampRange.Item2);
+                RemoveTagBinding(repos, sessionId, tag, query, recordNumberRange.Item1, recordNumberRange.Item2);
             }
         }
 
@@ -704,13 +701,13 @@ namespace DALRIZO.DataStudio.Data.Project
 
         public Task RemoveTagsBySensorSession(TagDefinition tag, long sensorSessionId, DateTime fromTimestamp, DateTime toTimestamp)
         {
-            var deleteSensorTagsByDataSessionQuery = ProjectQueries.GetDeleteSensorTagsBySensorSessionQuery();
+            var deleteSensorTagsBySensorSessionQuery = ProjectQueries.GetDeleteSensorTagsBySensorSessionQuery();
 
             return UseRepos(repos =>
                 {
                     var fromRecordNumber = GetRecordNumberByTimestampAndSensorSession(repos, sensorSessionId, fromTimestamp) + 1;
                     var toRecordNumber = GetRecordNumberByTimestampAndSensorSession(repos, sensorSessionId, toTimestamp);
-                    RemoveTagBinding(repos, sensorSessionId, tag, deleteSensorTagsByDataSessionQuery, fromRecordNumber, toRecordNumber);
+                    RemoveTagBinding(repos, sensorSessionId, tag, deleteSensorTagsBySensorSessionQuery, fromRecordNumber, toRecordNumber);
                     // The deleted output ids are not known here, so the whole sensor-output cache
                     // is dropped.
                     m_SensorOutputTags.Clear();
@@ -719,14 +716,14 @@ namespace DALRIZO.DataStudio.Data.Project
 
         public Task RemoveTagsBySensorSession(TagDefinition tag, long sensorSessionId, IEnumerable<long> recordNumbers)
         {
-            var deleteSensorTagsByDataSessionQuery = ProjectQueries.GetDeleteSensorTagsBySensorSessionQuery();
+            var deleteSensorTagsBySensorSessionQuery = ProjectQueries.GetDeleteSensorTagsBySensorSessionQuery();
 
             return UseRepos(repos =>
             {
                 RemoveTagBinding(repos, 
                     sensorSessionId,
                     tag,
-                    deleteSensorTagsByDataSessionQuery,
+                    deleteSensorTagsBySensorSessionQuery,
                     recordNumbers);
                 m_SensorOutputTags.Clear();
             });
@@ -774,17 +771,17 @@ namespace DALRIZO.DataStudio.Data.Project
         public long GetRecordNumberByTimestampAndParameterSession(IRepository repos, long parameterSessionId,
                                                                      DateTime timestamp)
         {
-            return GetRecordNumberByTimespan(repos, ProjectQueries.GetRecordNumberByTimestampAndParameterSessionQuery, parameterSessionId, timestamp);
+            return GetRecordNumberByTimestamp(repos, ProjectQueries.GetRecordNumberByTimestampAndParameterSessionQuery, parameterSessionId, timestamp);
         }
 
         public long GetRecordNumberByTimestampAndSensorSession(IRepository repos, long sensorSessionId, DateTime timestamp)
         {
-            return GetRecordNumberByTimespan(repos, ProjectQueries.GetRecordNumberByTimestampAndSensorSessionQuery, sensorSessionId, timestamp);
+            return GetRecordNumberByTimestamp(repos, ProjectQueries.GetRecordNumberByTimestampAndSensorSessionQuery, sensorSessionId, timestamp);
         }
 
         public long GetRecordNumberByTimestampAndDataSession(IRepository repos, long dataSessionId, DateTime timestamp)
         {
-            return GetRecordNumberByTimespan(repos, ProjectQueries.GetRecordNumberByTimestampAndDataSessionQuery, dataSessionId, timestamp);
+            return GetRecordNumberByTimestamp(repos, ProjectQueries.GetRecordNumberByTimestampAndDataSessionQuery, dataSessionId, timestamp);
         }
 
         /// <summary>
@@ -792,10 +789,10 @@ namespace DALRIZO.DataStudio.Data.Project
         /// Unspecified value, as the chart gives, is taken as UTC. The first matching record
         /// number is returned, or -1 when none matches.
         /// </summary>
-        private static long GetRecordNumberByTimespan(IRepository repos, string sql, long dataSessionId, DateTime timestamp)
+        private static long GetRecordNumberByTimestamp(IRepository repos, string sql, long sessionId, DateTime timestamp)
         {
             var utc = timestamp.Kind == DateTimeKind.Local ? timestamp.ToUniversalTime() : DateTime.SpecifyKind(timestamp, DateTimeKind.Utc);
-            var result = repos.Query<long>(sql, dataSessionId, utc);
+            var result = repos.Query<long>(sql, sessionId, utc);
             return result.Any() ? result.First() : -1;
         }
 
@@ -820,8 +817,7 @@ namespace DALRIZO.DataStudio.Data.Project
 FROM TagDefinition AS td
 INNER JOIN TagDefinitionParameterValue AS tdpv ON tdpv.TagDefinition_id = td.Id
 WHERE tdpv.ParameterValue_id = @0";
-            var tags = Fetch<TagDefinition>(sqlString, id).Result;
-            return tags;
+            return Fetch<TagDefinition>(sqlString, id).Result;
         }
 
         public Task<bool> IsAnyParameterValuesTagedWithTag(TagDefinition tag, IEnumerable<long> parameterValueIds)
@@ -918,8 +914,7 @@ WHERE tdpv.ParameterValue_id = @0";
                 {
                     m_CancelAllSource.Token.ThrowIfCancellationRequested();
 
-                    var count = repos.Single<int>("select count(*) from DataRecord where DataSession_id = @0", dataSessionId);
-                    return count;
+                    return repos.Single<int>("select count(*) from DataRecord where DataSession_id = @0", dataSessionId);
                 });
         }
 
@@ -1031,8 +1026,8 @@ WHERE tdpv.ParameterValue_id = @0";
         private void SetIdProperty<T>(T item)
         {
             var property = item.GetType().GetProperty("Id", BindingFlags.Instance | BindingFlags.Public);
-            var nextSessionId = m_NextIdController.GetNextId<T>();
-            property.SetValue(item, nextSessionId, null);
+            var nextId = m_NextIdController.GetNextId<T>();
+            property.SetValue(item, nextId, null);
         }
 
         Task Insert<T>(CancellationToken token, T item)
