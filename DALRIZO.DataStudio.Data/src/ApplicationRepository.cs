@@ -83,9 +83,7 @@ namespace DALRIZO.DataStudio.Data
             get
             {
                 // Reads the table on every access; the result is not cached.
-                var settings = m_Repos.Query<Setting>("select * from Setting ORDER BY Name");
-
-                return settings;
+                return m_Repos.Query<Setting>("select * from Setting ORDER BY Name");
             }
         }
 

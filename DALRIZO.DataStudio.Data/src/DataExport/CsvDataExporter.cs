@@ -226,7 +226,7 @@ namespace DALRIZO.DataStudio.Data.DataExport
                         // e.g. 0, 100, 200.
                         if ((recordNumber % 100) == 0)
                             ReportProgress(progressReporter, string.Format("Exporting record {0} of {1}", recordNumber, recordCount), recordNumber, recordCount);
-                        GetRecordHead(sensorRecord, builder, repos);
+                        WriteRecordHead(sensorRecord, builder, repos);
                     }
                     if (sensorSessionId != sensorRecord.SensorSession_id)
                     {
@@ -265,7 +265,7 @@ namespace DALRIZO.DataStudio.Data.DataExport
             return sensorRecord.SensorSession_id;
         }
 
-        private void GetRecordHead(ParameterValueSummaryView sensorRecord, StringBuilder stringBuilder, IExportSource repos)
+        private void WriteRecordHead(ParameterValueSummaryView sensorRecord, StringBuilder stringBuilder, IExportSource repos)
         {
             stringBuilder.AppendFormat("{1}{0}{2}{0}", m_Delimiter, sensorRecord.Timestamp.ToString(m_Culture), GetStatusCode(sensorRecord.DataRecordStatusElementId, repos));
         }
@@ -321,13 +321,13 @@ namespace DALRIZO.DataStudio.Data.DataExport
         private string GetValueSpacing(ParameterSession parameterSession)
         {
             string str = m_Delimiter;
-            if (parameterSession.ParameterType == 0L)
+            if (parameterSession.ParameterType == (long)EParameterType.Point)
                 str = m_Delimiter;
-            else if (parameterSession.ParameterType == 2L)
+            else if (parameterSession.ParameterType == (long)EParameterType.TimeSeries)
                 str = Enumerable.Range(0, (int)parameterSession.TimeSeriesNumberOfSamples.GetValueOrDefault()).Aggregate(string.Empty, (s, i) => s + m_Delimiter);
-            else if (parameterSession.ParameterType == 3L)
+            else if (parameterSession.ParameterType == (long)EParameterType.Spectrum)
                 str = Enumerable.Range(0, (int)parameterSession.SpectrumSize.GetValueOrDefault()).Aggregate(string.Empty, (s, i) => s + m_Delimiter);
-            else if (parameterSession.ParameterType == 1L)
+            else if (parameterSession.ParameterType == (long)EParameterType.Vector)
                 str = Enumerable.Range(0, (int)parameterSession.VectorDimension.GetValueOrDefault()).Aggregate(string.Empty, (s, i) => s + m_Delimiter);
             return str;
         }

@@ -85,7 +85,7 @@ namespace DALRIZO.DataStudio.Data.Project
 
         public T SingleOrDefault<T>(string sql, params object[] args)
         {
-            return (T)m_Repository.SingleOrDefault<T>(sql, args);
+            return m_Repository.SingleOrDefault<T>(sql, args);
         }
 
         public void Insert<T>(T value) where T : class

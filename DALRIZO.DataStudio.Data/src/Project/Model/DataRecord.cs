@@ -41,9 +41,9 @@ namespace DALRIZO.DataStudio.Data.Project.Model
                 Id = repos.GetNextId<DataRecord>();
                 // The device time is taken as UTC as it stands; only the kind is set and the ticks
                 // are unchanged, e.g. 10:00 stays 10:00 UTC.
-                var now = new DateTime(data.Time.Ticks, DateTimeKind.Utc);
-                DeviceMessageTimestamp = now;
-                Timestamp = now;
+                var messageTime = new DateTime(data.Time.Ticks, DateTimeKind.Utc);
+                DeviceMessageTimestamp = messageTime;
+                Timestamp = messageTime;
                 RecordNumber = data.RecordNumber;
                 DataSession_id = session.Id;
                 StatusElement_id = cache.GetStatusId(device.StatusCode);
