@@ -124,7 +124,7 @@ namespace DALRIZO.DataStudio.Model
                                                  {
                                                      if (t.IsFaulted || t.IsCanceled)
                                                      {
-                                                         return (Task)t;
+                                                         return t;
                                                      }
                                                      return GetAliasTask();
                                                  }).Unwrap();
@@ -168,9 +168,9 @@ namespace DALRIZO.DataStudio.Model
                                         // load's sensors.
                                         Sensors.Clear();
 
-                                        foreach (var sensorReadingse in t.Result)
+                                        foreach (var sensorReadings in t.Result)
                                         {
-                                            Sensors.Add(sensorReadingse);
+                                            Sensors.Add(sensorReadings);
                                         }
                                     }, m_ApplicationResources.UiTaskScheduler);
 

@@ -35,9 +35,7 @@ namespace DALRIZO.DataStudio.Model
                                                     into group_of_values
                                                     select CreateArrayValue(group_of_values);
 
-                              var convertedValues = groupValues.ToList();
-
-                              return convertedValues;
+                              return groupValues.ToList();
                           })
                       .ContinueWith(t =>
                       {

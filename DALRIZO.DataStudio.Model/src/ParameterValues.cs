@@ -53,10 +53,9 @@ namespace DALRIZO.DataStudio.Model
             // Invariant culture keeps '.' as the separator, so the count does not depend on the
             // user's locale.
             string str = p.Value.ToFloatingPointString(System.Globalization.NumberFormatInfo.InvariantInfo);
-            string str2 = str.TrimEnd(new[] { '0' });
-            var str3 = str2.SkipWhile(c => c!='.').Skip(1);
-            int i = str3.Count();
-            return i;
+            string trimmed = str.TrimEnd(new[] { '0' });
+            var decimals = trimmed.SkipWhile(c => c!='.').Skip(1);
+            return decimals.Count();
         }
 
         /// <summary>
@@ -142,18 +141,18 @@ namespace DALRIZO.DataStudio.Model
                                               // The average of the decimal counts is rounded and
                                               // then clamped to 0..15. For example, counts
                                               // averaging 3.6 give MaxDigits 4.
-                                              double avgLen = Math.Round(avgLength, 0);
-                                              if (avgLen > 15)
+                                              double roundedAvgLength = Math.Round(avgLength, 0);
+                                              if (roundedAvgLength > 15)
                                               {
                                                   MaxDigits = 15;
                                               }
-                                              else if (avgLen < 0)
+                                              else if (roundedAvgLength < 0)
                                               {
                                                   MaxDigits = 0;
                                               }
                                               else
                                               {
-                                                  MaxDigits = (int)avgLen;
+                                                  MaxDigits = (int)roundedAvgLength;
                                               }
                                           }
                                           return (ParameterValues)this;
