@@ -42,8 +42,7 @@ namespace DALRIZO.DataStudio.DataAccess.Repository
                 connection.Open();
                 var cmd = connection.CreateCommand();
                 cmd.CommandText = sql;
-                var val = cmd.ExecuteScalar();
-                return val;
+                return cmd.ExecuteScalar();
             }
         }
 
@@ -61,8 +60,7 @@ namespace DALRIZO.DataStudio.DataAccess.Repository
                 connection.Open();
                 var cmd = connection.CreateCommand();
                 cmd.CommandText = sql;
-                var val = cmd.ExecuteNonQuery();
-                return val;
+                return cmd.ExecuteNonQuery();
             }
         }
 

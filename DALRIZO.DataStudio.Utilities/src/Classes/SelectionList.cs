@@ -24,11 +24,7 @@ namespace DALRIZO.DataStudio.Utilities.Classes
 
         static IEnumerable<SelectionItem<T>> ToSelectionList(IEnumerable<T> list)
         {
-            return list.Select(x =>
-                                   {
-                                       var item = new SelectionItem<T>(x);
-                                       return item;
-                                   }).ToList();
+            return list.Select(x => new SelectionItem<T>(x)).ToList();
         }
 
         /// <summary>

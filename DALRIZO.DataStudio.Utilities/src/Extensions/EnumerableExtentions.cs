@@ -164,7 +164,7 @@ namespace DALRIZO.DataStudio.Utilities.Extensions
         /// </summary>
         public static IEnumerable<Tuple<long, long>> GetContinuousSegments<T>(this IOrderedEnumerable<T> v, Func<T, long> getIndex)
         {
-            var q = new List<Tuple<long, long>>();
+            var segments = new List<Tuple<long, long>>();
             var isStart = true;
             var lastItemIndex = -1L;
 
@@ -177,7 +177,7 @@ namespace DALRIZO.DataStudio.Utilities.Extensions
                     lastItemIndex = index;
                     // An end of -1 marks the segment still open until a gap or the end of input
                     // closes it.
-                    q.Add(new Tuple<long, long>(index, -1L));
+                    segments.Add(new Tuple<long, long>(index, -1L));
                 }
                 else
                 {
@@ -185,20 +185,20 @@ namespace DALRIZO.DataStudio.Utilities.Extensions
                     {
                         // The open segment is always the last entry, so closing it in place and
                         // adding the next one keeps segments in ascending order.
-                        q[q.Count - 1] = new Tuple<long, long>(q[q.Count - 1].Item1, lastItemIndex);
-                        q.Add(new Tuple<long, long>(index, -1L));
+                        segments[segments.Count - 1] = new Tuple<long, long>(segments[segments.Count - 1].Item1, lastItemIndex);
+                        segments.Add(new Tuple<long, long>(index, -1L));
                     }
                     lastItemIndex = index;
                 }
             }
 
             // Closes the last open segment; only the final segment can still carry -1 here.
-            if (q.Count > 0 && q[q.Count - 1].Item2 == -1)
+            if (segments.Count > 0 && segments[segments.Count - 1].Item2 == -1)
             {
-                q[q.Count - 1] = new Tuple<long, long>(q[q.Count - 1].Item1, lastItemIndex);
+                segments[segments.Count - 1] = new Tuple<long, long>(segments[segments.Count - 1].Item1, lastItemIndex);
             }
 
-            return q;
+            return segments;
         }
     }
 }
