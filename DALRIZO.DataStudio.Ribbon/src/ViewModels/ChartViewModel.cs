@@ -54,15 +54,15 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
       NPointF point = new NPointF((float) e.X, (float) e.Y);
       if (!chart.PlotArea.Contains(point))
         return;
-      double num = 0.0;
+      double xValue = 0.0;
       // Turns the pixel position into a value on the primary X axis, that is an OA date.
-      new NViewToScale1DTransformation(this.m_ChartControl.View.Context, chart, (int) StandardAxis.PrimaryX, (int) StandardAxis.PrimaryY).Transform(point, ref num);
+      new NViewToScale1DTransformation(this.m_ChartControl.View.Context, chart, (int) StandardAxis.PrimaryX, (int) StandardAxis.PrimaryY).Transform(point, ref xValue);
       NAxis axis = chart.Axis(StandardAxis.PrimaryX);
       NAxisCursor cursor1;
       if (this.TryGetAxisCursor(out cursor1))
       {
         this.m_Dragging = true;
-        cursor1.Value = num;
+        cursor1.Value = xValue;
         cursor1.StrokeStyle.Width = new NLength(1f);
         cursor1.BeginEndAxis = 0;
         cursor1.SynchronizeOnMouseAction = MouseAction.Drag;
@@ -74,7 +74,7 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
       {
         this.m_AxisCursor1.SynchronizeOnMouseAction = MouseAction.None;
         this.m_AxisCursor2.SynchronizeOnMouseAction = MouseAction.None;
-        NAxisCursor closesedCursor = this.GetClosesedCursor(num);
+        NAxisCursor closesedCursor = this.GetClosesedCursor(xValue);
         closesedCursor.SynchronizeOnMouseAction = MouseAction.Drag;
         this.m_Dragging = true;
         // Capturing the mouse makes the matching MouseUp arrive even if the button is released
@@ -142,8 +142,7 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
       // With one unit or none there is a single Y axis, so the selection snaps to its minor ticks.
       // With several axes it snaps to the ruler min/max.
       nrangeSelection.VerticalValueSnapper = this.ParameterSeries.Select(p => p.Item.Unit).Distinct().Count() <= 1 ? (NValueSnapper) new NAxisMinorTickSnapper() : (NValueSnapper) new NAxisRulerMinMaxSnapper();
-      NRangeSelection element = nrangeSelection;
-      chart.RangeSelections.Add((object) element);
+      chart.RangeSelections.Add((object) nrangeSelection);
       chartControl.Controller.Tools.Add((object) new NAxisScrollTool());
       chartControl.Controller.Tools.Add((object) new NSelectorTool());
       chartControl.Controller.Tools.Add((object) new NDataPanTool());
@@ -151,10 +150,10 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
 
     protected override void SetSeriesVisibility(NChartControl chartControl)
     {
-      foreach (IList<Tuple<string, NSeriesBase>> list1 in (IEnumerable<IList<Tuple<string, NSeriesBase>>>) this.m_TagSeries)
+      foreach (IList<Tuple<string, NSeriesBase>> segments in (IEnumerable<IList<Tuple<string, NSeriesBase>>>) this.m_TagSeries)
       {
-        bool flag = true;
-        foreach (Tuple<string, NSeriesBase> tuple in (IEnumerable<Tuple<string, NSeriesBase>>) list1)
+        bool needsLegendEntry = true;
+        foreach (Tuple<string, NSeriesBase> tuple in (IEnumerable<Tuple<string, NSeriesBase>>) segments)
         {
           // A segment is shown if it carries any included tag, or if it carries no excluded tag.
           // Its key is the tag names joined with ", ", so it is split on ',' and trimmed.
@@ -164,12 +163,12 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
           // Only the first visible segment of each parameter goes on the series legend
           // (Legends[1]). The other segments go on Legends[0], which AddData disables, so each
           // parameter is listed once.
-          if (nseriesBase.Visible && flag)
+          if (nseriesBase.Visible && needsLegendEntry)
           {
             NSeriesLegend nseriesLegend = new NSeriesLegend();
             nseriesLegend.DisplayOnLegend = (NLegend) chartControl.Legends[1];
             nseriesBase.Legend = nseriesLegend;
-            flag = false;
+            needsLegendEntry = false;
           }
           else
             nseriesBase.Legend.DisplayOnLegend = (NLegend) chartControl.Legends[0];
@@ -197,7 +196,7 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
       // Stripes are computed before the series are rebuilt. Visibility is set only once all series
       // exist.
       if (this.ParameterSeries.Any<ParameterSeriesStrongReferenceWrapper>())
-        this.InitializeTagBackground((IEnumerable<IEnumerable<ParameterValueModel>>) this.ParameterSeries.Select<ParameterSeriesStrongReferenceWrapper, ParameterSeries>((Func<ParameterSeriesStrongReferenceWrapper, ParameterSeries>) (p => p.Item)).Select<ParameterSeries, IEnumerable<ParameterValueModel>>((Func<ParameterSeries, IEnumerable<ParameterValueModel>>) (p => p.Values.Values.OfType<ParameterValueModel>())));
+        this.InitializeTagBackground(this.ParameterSeries.Select<ParameterSeriesStrongReferenceWrapper, ParameterSeries>((Func<ParameterSeriesStrongReferenceWrapper, ParameterSeries>) (p => p.Item)).Select<ParameterSeries, IEnumerable<ParameterValueModel>>((Func<ParameterSeries, IEnumerable<ParameterValueModel>>) (p => p.Values.Values.OfType<ParameterValueModel>())));
       int index = 0;
       foreach (ParameterSeriesStrongReferenceWrapper parameter in (IEnumerable<ParameterSeriesStrongReferenceWrapper>) this.ParameterSeries)
       {
@@ -246,8 +245,7 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
     {
       // The first call creates cursor 1 and the second creates cursor 2. Once both exist it
       // returns false, and clicks then drag the nearer cursor.
-      NAxisCursor nAxisCursor = this.m_AxisCursor1 != null ? (this.m_AxisCursor2 != null ? (NAxisCursor) null : (this.m_AxisCursor2 = new NAxisCursor())) : (this.m_AxisCursor1 = new NAxisCursor());
-      cursor = nAxisCursor;
+      cursor = this.m_AxisCursor1 != null ? (this.m_AxisCursor2 != null ? (NAxisCursor) null : (this.m_AxisCursor2 = new NAxisCursor())) : (this.m_AxisCursor1 = new NAxisCursor());
       return cursor != null;
     }
 
@@ -261,20 +259,20 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
         NAxis nAxis = chart.Axis(StandardAxis.PrimaryX);
         // The values are stored as min and max, so m_CursorValue1 <= m_CursorValue2 whichever
         // cursor was moved.
-        double num1 = Math.Min(this.m_AxisCursor1.Value, this.m_AxisCursor2.Value);
-        double num2 = Math.Max(this.m_AxisCursor1.Value, this.m_AxisCursor2.Value);
+        double selectionFrom = Math.Min(this.m_AxisCursor1.Value, this.m_AxisCursor2.Value);
+        double selectionTo = Math.Max(this.m_AxisCursor1.Value, this.m_AxisCursor2.Value);
         if (this.m_SelectionStripe == null)
         {
-          this.m_SelectionStripe = nAxis.Stripes.Add(num1, num2);
+          this.m_SelectionStripe = nAxis.Stripes.Add(selectionFrom, selectionTo);
           this.m_SelectionStripe.FillStyle = (NFillStyle) new NColorFillStyle(Color.FromArgb(125, Color.Gray));
         }
         else
         {
-          this.m_SelectionStripe.From = num1;
-          this.m_SelectionStripe.To = num2;
+          this.m_SelectionStripe.From = selectionFrom;
+          this.m_SelectionStripe.To = selectionTo;
         }
-        this.m_CursorValue1 = num1;
-        this.m_CursorValue2 = num2;
+        this.m_CursorValue1 = selectionFrom;
+        this.m_CursorValue2 = selectionTo;
       }
       // Nothing is redrawn before the first cursor exists.
       if (this.m_AxisCursor1 == null && this.m_AxisCursor2 == null)
@@ -446,51 +444,47 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
       this.PublishTagValuesBetweenTimestampsEvent(tag, fromDate, toDate, ETagAction.Remove, level);
     }
 
-    private MenuItem GetTagListMenuItem(string text, Action<TagDefinition> addTag)
+    private MenuItem GetTagListMenuItem(string text, Action<TagDefinition> tagAction)
     {
-      MenuItem menuItem1 = new MenuItem(text);
+      MenuItem listMenuItem = new MenuItem(text);
       // Read-only tags are never offered for adding or removing.
       foreach (TagDefinition tagDefinition in this.m_AllTags.Where<TagDefinition>((Func<TagDefinition, bool>) (t => t.ReadOnly == 0L)))
       {
         // A copy is needed because, under the C# version used with .NET 4.0, every click handler
         // would otherwise capture the same loop variable and get the last tag.
         TagDefinition tag = tagDefinition;
-        MenuItem menuItem2 = new MenuItem(tag.TagName);
-        menuItem2.Click += (EventHandler) ((s, e) => addTag(tag));
-        menuItem1.MenuItems.Add(menuItem2);
+        MenuItem tagMenuItem = new MenuItem(tag.TagName);
+        tagMenuItem.Click += (EventHandler) ((s, e) => tagAction(tag));
+        listMenuItem.MenuItems.Add(tagMenuItem);
       }
-      return menuItem1;
+      return listMenuItem;
     }
 
     private MenuItem CreateShowDatalistMenuItem()
     {
       return new MenuItem("Show datalist", (EventHandler) ((s, e) =>
       {
-        double? nullable1;
+        double? fromValue;
         // Outside Select mode both bounds are null. In Select mode the last stored range is
         // passed.
         if (this.m_ActiveTool != ChartViewModel.EInteractiveTool.Select)
         {
-          nullable1 = new double?();
+          fromValue = new double?();
         }
         else
         {
-          double? nullable2 = new double?(this.m_CursorValue1);
-          nullable1 = nullable2;
+          fromValue = new double?(this.m_CursorValue1);
         }
-        double? nullable3 = nullable1;
-        double? nullable4;
+        double? toValue;
         if (this.m_ActiveTool != ChartViewModel.EInteractiveTool.Select)
         {
-          nullable4 = new double?();
+          toValue = new double?();
         }
         else
         {
-          double? nullable2 = new double?(this.m_CursorValue2);
-          nullable4 = nullable2;
+          toValue = new double?(this.m_CursorValue2);
         }
-        double? nullable5 = nullable4;
-        this.JumpToDatalist(nullable3, nullable5);
+        this.JumpToDatalist(fromValue, toValue);
       }));
     }
 
@@ -510,10 +504,10 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
       // active.
       tagMenuItem.Popup += (EventHandler) ((s, e) =>
       {
-        bool flag = this.m_ActiveTool == ChartViewModel.EInteractiveTool.Select;
-        datasetTagLevel.Enabled = flag;
-        sensorTagLevel.Enabled = flag;
-        parameterTagLevel.Enabled = flag;
+        bool isSelectTool = this.m_ActiveTool == ChartViewModel.EInteractiveTool.Select;
+        datasetTagLevel.Enabled = isSelectTool;
+        sensorTagLevel.Enabled = isSelectTool;
+        parameterTagLevel.Enabled = isSelectTool;
       });
       return tagMenuItem;
     }
@@ -599,7 +593,7 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
     {
       this.m_TagStripes.Clear();
       this.m_TagLegend.Data.Items.Clear();
-      int num1 = 0;
+      int tagIndex = 0;
       // No hash function is given, so this comparer serves only the linear Contains check below.
       DelegateEqualityComparer<ChartViewModel.ColorTagStripe> equalityComparer = new DelegateEqualityComparer<ChartViewModel.ColorTagStripe>((Func<ChartViewModel.ColorTagStripe, ChartViewModel.ColorTagStripe, bool>) ((c1, c2) => c1.From == c2.From && c1.To == c2.To && c1.Name == c2.Name), (Func<ChartViewModel.ColorTagStripe, int>) null);
       foreach (TagDefinition tagDefinition in this.m_AllTags)
@@ -607,9 +601,9 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
         TagDefinition tag = tagDefinition;
         bool addTagStrip = false;
         // A tag's own colour is used when it is non-zero. Otherwise the palette is picked by the
-        // tag's position in m_AllTags. num1 counts every tag, shown or not, so a tag keeps the
+        // tag's position in m_AllTags. tagIndex counts every tag, shown or not, so a tag keeps the
         // same fallback colour between rebuilds.
-        Color color = tagDefinition.Color != 0L ? ChartViewModel.GetFromArgb((int) tagDefinition.Color) : ChartViewModelBase.GetColor(num1);
+        Color color = tagDefinition.Color != 0L ? ChartViewModel.GetFromArgb((int) tagDefinition.Color) : ChartViewModelBase.GetColor(tagIndex);
         string name = tagDefinition.TagName;
         // Splits every parameter into runs of equal tag-id sets, with the ids joined by ",". The
         // list is flattened across parameters, so the neighbours used below are simply the
@@ -619,18 +613,18 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
         {
           // Splits the key into ids and stops at the first empty token. An untagged run yields no
           // ids and so never matches.
-          IEnumerable<long> source = list[index].Key.Split(new char[2]
+          IEnumerable<long> tagIds = list[index].Key.Split(new char[2]
           {
             ',',
             ' '
           }).TakeWhile<string>((Func<string, bool>) (s => !string.IsNullOrEmpty(s))).Select<string, long>((Func<string, long>) (s => Convert.ToInt64(s.Trim())));
-          if (source.Any<long>((Func<long, bool>) (s => s == tag.Id)))
+          if (tagIds.Any<long>((Func<long, bool>) (s => s == tag.Id)))
           {
-            IEnumerable<ParameterValueModel> values1 = list[index].Value;
+            IEnumerable<ParameterValueModel> taggedValues = list[index].Value;
             addTagStrip = true;
-            ParameterValueModel model1 = index > 0 ? list[index - 1].Value.LastOrDefault<ParameterValueModel>() : (ParameterValueModel) null;
-            ParameterValueModel model2 = index + 1 < list.Count ? list[index + 1].Value.FirstOrDefault<ParameterValueModel>() : (ParameterValueModel) null;
-            Tuple<double, double> tagInterval = ChartViewModel.GetTagInterval(values1, model1, model2);
+            ParameterValueModel valueBefore = index > 0 ? list[index - 1].Value.LastOrDefault<ParameterValueModel>() : (ParameterValueModel) null;
+            ParameterValueModel valueAfter = index + 1 < list.Count ? list[index + 1].Value.FirstOrDefault<ParameterValueModel>() : (ParameterValueModel) null;
+            Tuple<double, double> tagInterval = ChartViewModel.GetTagInterval(taggedValues, valueBefore, valueAfter);
             ChartViewModel.ColorTagStripe colorTagStripe = new ChartViewModel.ColorTagStripe() { Name = name, Color = color, From = tagInterval.Item1, To = tagInterval.Item2 };
             // Stripes equal in From, To and Name are added once, so a span tagged on several
             // parameters draws a single stripe.
@@ -641,13 +635,13 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
         // The legend lists only tags that produced at least one stripe.
         if (addTagStrip)
         {
-          this.m_TagLegend.Data.Items.Add((NLegendItemCellData) new NLegendItemCellData()
+          this.m_TagLegend.Data.Items.Add(new NLegendItemCellData()
           {
             Text = name,
             MarkFillStyle = (NFillStyle) new NColorFillStyle(color)
           });
         }
-        ++num1;
+        ++tagIndex;
       }
     }
 
@@ -680,18 +674,18 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
 
     private static NLineSeries GetLineSeries(string title, INChartControl chartControl)
     {
-      NLineSeries nlineSeries1 = (NLineSeries) chartControl.Charts[0].Series.Add(SeriesType.Line);
-      nlineSeries1.Name = title;
-      nlineSeries1.Values.Name = "values";
-      nlineSeries1.MultiLineMode = MultiLineMode.Series;
-      nlineSeries1.UseXValues = true;
-      nlineSeries1.DataLabelStyle.Visible = false;
-      nlineSeries1.MarkerStyle.Visible = false;
-      nlineSeries1.InflateMargins = false;
-      nlineSeries1.Values.ValueFormatter = (NValueFormatter) new NNumericValueFormatter("0.0");
-      nlineSeries1.BorderStyle.Width = new NLength(2f, NGraphicsUnit.Pixel);
-      nlineSeries1.SamplingMode = SeriesSamplingMode.Enabled;
-      return nlineSeries1;
+      NLineSeries lineSeries = (NLineSeries) chartControl.Charts[0].Series.Add(SeriesType.Line);
+      lineSeries.Name = title;
+      lineSeries.Values.Name = "values";
+      lineSeries.MultiLineMode = MultiLineMode.Series;
+      lineSeries.UseXValues = true;
+      lineSeries.DataLabelStyle.Visible = false;
+      lineSeries.MarkerStyle.Visible = false;
+      lineSeries.InflateMargins = false;
+      lineSeries.Values.ValueFormatter = (NValueFormatter) new NNumericValueFormatter("0.0");
+      lineSeries.BorderStyle.Width = new NLength(2f, NGraphicsUnit.Pixel);
+      lineSeries.SamplingMode = SeriesSamplingMode.Enabled;
+      return lineSeries;
     }
 
     private class ColorTagStripe
