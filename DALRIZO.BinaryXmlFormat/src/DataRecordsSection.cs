@@ -239,8 +239,7 @@ namespace DALRIZO.BinaryXmlFormat
 			string rootNodeName = rootNodeType.Name;
 			var values = new List<ParameterValue>();
 			PopulateValueList(rootNode, values, 0, 0, false, rootNodeName);
-			var dataRecord = new DataRecord(values);
-			return dataRecord;
+			return new DataRecord(values);
 		}
 
 		private void PopulateValueList(Object node, List<ParameterValue> values, ushort parentNodeId, ushort index, bool isAttribute, String nodeName)
