@@ -71,12 +71,12 @@ namespace DALRIZO.DataStudio.Ribbon
             builder.RegisterType<ChartViewModel>().AsSelf();
             builder.RegisterType<ArrayValueChartViewModel>().AsSelf();
 
-            var dataAss = System.Reflection.Assembly.GetAssembly(typeof (DataModule));
+            var dataAssembly = System.Reflection.Assembly.GetAssembly(typeof (DataModule));
 
             // Every IDataImporter and IDataExporter in the data assembly is registered as a
             // singleton, so a new class there needs no entry here.
-            builder.RegisterAssemblyTypes(dataAss).AssignableTo<Data.DataImport.IDataImporter>().As<Data.DataImport.IDataImporter>().SingleInstance();
-            builder.RegisterAssemblyTypes(dataAss).AssignableTo<Data.DataExport.IDataExporter>().As<Data.DataExport.IDataExporter>().SingleInstance();
+            builder.RegisterAssemblyTypes(dataAssembly).AssignableTo<Data.DataImport.IDataImporter>().As<Data.DataImport.IDataImporter>().SingleInstance();
+            builder.RegisterAssemblyTypes(dataAssembly).AssignableTo<Data.DataExport.IDataExporter>().As<Data.DataExport.IDataExporter>().SingleInstance();
 
             var modelAssembly = System.Reflection.Assembly.GetAssembly(typeof (Dataset));
 

@@ -83,7 +83,7 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
             LoadedAssemblies = new ObservableCollection<AssemblyInfoViewModel>();
             var assemblies = AppDomain.CurrentDomain.GetAssemblies();
             // Sorting by full name keeps the listed order stable between openings.
-            foreach (var assemblyInfoViewModel in assemblies.OrderBy(val => val.FullName))
+            foreach (var assembly in assemblies.OrderBy(val => val.FullName))
             {
                 // Dynamic assemblies throw NotSupportedException on CodeBase. They are still
                 // listed rather than skipped.
@@ -91,7 +91,7 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
                 {
                     // Assemblies whose code base ends in System.dll are left out, compared
                     // case-insensitively.
-                    if (assemblyInfoViewModel.CodeBase.EndsWith("System.dll", System.StringComparison.OrdinalIgnoreCase)) //excluded
+                    if (assembly.CodeBase.EndsWith("System.dll", System.StringComparison.OrdinalIgnoreCase)) //excluded
                     {
                         continue;
                     }
@@ -101,8 +101,8 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
                 }
                 LoadedAssemblies.Add(new AssemblyInfoViewModel
                 {
-                    Name = assemblyInfoViewModel.GetName().Name, 
-                    Version = assemblyInfoViewModel.GetName().Version.ToString()
+                    Name = assembly.GetName().Name, 
+                    Version = assembly.GetName().Version.ToString()
                 });
             }
         }

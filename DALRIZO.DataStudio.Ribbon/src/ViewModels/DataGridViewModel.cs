@@ -89,24 +89,24 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
         {
             // Takes the first record at or after the cursor and the last record before it. These are the
             // two neighbours only while records are in ascending timestamp order.
-            var undersampleRecord = m_Records.FirstOrDefault(s => s.Timestamp >= timestamp);
-            var oversampleRecord = m_Records.LastOrDefault(s => s.Timestamp < timestamp);
+            var nextRecord = m_Records.FirstOrDefault(s => s.Timestamp >= timestamp);
+            var previousRecord = m_Records.LastOrDefault(s => s.Timestamp < timestamp);
 
-            if (undersampleRecord != null && oversampleRecord != null)
+            if (nextRecord != null && previousRecord != null)
             {
-                var deltaDown = (undersampleRecord.Timestamp - timestamp);
-                var deltaUp = (timestamp - oversampleRecord.Timestamp);
+                var deltaToNext = (nextRecord.Timestamp - timestamp);
+                var deltaToPrevious = (timestamp - previousRecord.Timestamp);
 
                 // Equal distances pick the later record. For example, with a cursor at 10:00:05
                 // and neighbours at 10:00:00 and 10:00:10, the 10:00:10 record wins.
-                if (deltaDown > deltaUp)
-                    return oversampleRecord;
+                if (deltaToNext > deltaToPrevious)
+                    return previousRecord;
                 else
-                    return undersampleRecord;
+                    return nextRecord;
             }
 
             // With only one neighbour, that one is returned. With no records, the result is null.
-            return undersampleRecord ?? oversampleRecord;
+            return nextRecord ?? previousRecord;
         }
 
         public void SetSelectedValues(IEnumerable<ISelectable> values)

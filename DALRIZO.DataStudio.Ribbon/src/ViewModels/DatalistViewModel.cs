@@ -67,7 +67,7 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
     {
       // The selection is copied into a list once, so Any() and the factory below see the same
       // items.
-      var toSessionWrap = parameterSessions.Select(p => new ParameterSeriesStrongReferenceWrapper(p)).ToList();
+      var wrappedSeries = parameterSessions.Select(p => new ParameterSeriesStrongReferenceWrapper(p)).ToList();
 
       if (token.IsCancellationRequested)
         return;
@@ -76,7 +76,7 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
       // The old grid is cleared before the new one loads, so a grid from the previous selection is
       // never shown; with an empty selection it stays null.
       Selection = null;
-      if (toSessionWrap.Any())
+      if (wrappedSeries.Any())
       {
         // NotLoading is kept as the inverse of Loading and raised by hand, because its setter is
         // private and raises nothing.
@@ -85,7 +85,7 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
         RaisePropertyChanged(() => NotLoading);
 
         // Only tags whose ReadOnly is 0 are passed to the grid.
-        var data = m_DataGridFactory.Invoke(toSessionWrap.ToList(), token, Project.Tags.Where(t => t.ReadOnly == 0));
+        var data = m_DataGridFactory.Invoke(wrappedSeries.ToList(), token, Project.Tags.Where(t => t.ReadOnly == 0));
 
         // The continuation runs on the UI scheduler, so Selection and the jump are set on the UI
         // thread; it runs however Completed ends.

@@ -286,8 +286,8 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
                 // Only the dataset that raised the change keeps its sensors checked.
                 Action action = () =>
                 {
-                    var pluck = Dataset.Where(d => !d.Equals(eventArg.Dataset));
-                    foreach (CheckableSensorViewModel s in pluck.SelectMany(ds => ds.Sensors))
+                    var otherDatasets = Dataset.Where(d => !d.Equals(eventArg.Dataset));
+                    foreach (CheckableSensorViewModel s in otherDatasets.SelectMany(ds => ds.Sensors))
                     {
                         s.IsChecked = false;
                     }

@@ -59,9 +59,9 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
             // The information group added when the project was set stays first. Only the dataset
             // groups after it are replaced.
             RemoveAllButInformationTab();
-            foreach (var datasetViewModel in m_Project.Datasets.Select(d => new DatasetGroup(m_ShellViewModel, m_Project, d)))
+            foreach (var datasetGroup in m_Project.Datasets.Select(d => new DatasetGroup(m_ShellViewModel, m_Project, d)))
             {
-                GroupDataCollection.Add(datasetViewModel);
+                GroupDataCollection.Add(datasetGroup);
             }
         }
 

@@ -36,17 +36,17 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
             ParameterTags = values.Where(v => v != null).SelectMany(v => v.ParameterTags).Distinct(s_TagDefEqualityComparer).ToList();
             if (values != null)
             {
-                IEnumerable<ParameterValueModelBase> temp = values.Where(p => p != null);
+                IEnumerable<ParameterValueModelBase> nonNullValues = values.Where(p => p != null);
                 // This is a deferred query. Each enumeration scans the values again and creates
                 // new StatusViewModel objects, one for each distinct SensorDescription, using the
                 // status of the first value with that description.
                 SensorStatus =
-                    temp.Select(p => p.SensorDescription).Distinct().Select(
+                    nonNullValues.Select(p => p.SensorDescription).Distinct().Select(
                         p =>
                         {
-                            ParameterValueModelBase item = temp.FirstOrDefault(e => e.SensorDescription == p);
-                            IStatusElement items = item != null ? item.SensorOutputStatus : null;
-                            return new StatusViewModel { Source = p, Status = items };
+                            ParameterValueModelBase item = nonNullValues.FirstOrDefault(e => e.SensorDescription == p);
+                            IStatusElement outputStatus = item != null ? item.SensorOutputStatus : null;
+                            return new StatusViewModel { Source = p, Status = outputStatus };
                         });
             }
             Values = values;

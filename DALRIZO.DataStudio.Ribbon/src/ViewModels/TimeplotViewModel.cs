@@ -162,8 +162,8 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
             var parameters = parameterSessions.Select(p => new ParameterSeriesStrongReferenceWrapper(p)).ToList();
             // If any selected series is still loading, plotting waits for all of them. Otherwise,
             // including an empty selection, the plot is drawn at once.
-            var notNCompletedYet = parameters.Any(p => !p.Item.Completed.IsCompleted);
-            if(notNCompletedYet && parameters.Count>0)
+            var anyNotCompletedYet = parameters.Any(p => !p.Item.Completed.IsCompleted);
+            if(anyNotCompletedYet && parameters.Count>0)
             {
                 // While Selection is null, tag changes update only the headings and are not
                 // applied to the previous chart.
@@ -206,17 +206,17 @@ namespace DALRIZO.DataStudio.Ribbon.ViewModels
                 var parameter = parameter2;
                 // The predicate assigns sensor as a side effect. Afterwards sensor belongs to the
                 // matched dataset, or is null if none matched.
-                var pldvm = Dataset.FirstOrDefault(pldvm1 =>
+                var datasetItem = Dataset.FirstOrDefault(candidate =>
                                                        {
-                                                           sensor = pldvm1.Sensors.FirstOrDefault(s => s.Parameters.Any(p => p.Item.Equals(parameter)));
+                                                           sensor = candidate.Sensors.FirstOrDefault(s => s.Parameters.Any(p => p.Item.Equals(parameter)));
                                                            return sensor != null;
                                                        });
                 // Parameters that are not found under any dataset are left out of the header.
-                if (pldvm != null && sensor != null && parameter != null)
+                if (datasetItem != null && sensor != null && parameter != null)
                 {
                     yield return new SelectedParameterInfo
                                      {
-                                         Dataset = pldvm.Item.DisplayName,
+                                         Dataset = datasetItem.Item.DisplayName,
                                          Sensor = sensor.Item.Description,
                                          Parameter = parameter.Header
                                      };

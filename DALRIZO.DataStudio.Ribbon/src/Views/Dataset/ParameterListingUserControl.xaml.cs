@@ -17,16 +17,16 @@ namespace DALRIZO.DataStudio.Ribbon.Views.Dataset
         private void TreeViewMouseDoubleClick(object sender, System.Windows.Input.MouseButtonEventArgs e)
         {
             var paramSeries = this.treeView.SelectedItem as CheckableParameterSeriesViewModel;
-            var inputDataset = this.DataContext as ParameterListingViewModelBase;
+            var listingViewModel = this.DataContext as ParameterListingViewModelBase;
 
             // Both casts must succeed; double-clicking a sensor node, or an unexpected
             // DataContext, does nothing.
-            if (paramSeries != null && inputDataset != null)
+            if (paramSeries != null && listingViewModel != null)
             {
                 // Clear every sensor first and check the clicked parameter last, so only it stays
                 // checked.
-                foreach (var param in inputDataset.Dataset.SelectMany(d => d.Sensors))
-                    param.IsChecked = false;
+                foreach (var sensor in listingViewModel.Dataset.SelectMany(d => d.Sensors))
+                    sensor.IsChecked = false;
 
                 paramSeries.IsChecked = true;
             }

@@ -51,8 +51,7 @@ namespace DALRIZO.DataStudio.Infrastructure
             get
             {
                 var currentProgramDir = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
-                var helpFile = System.IO.Path.Combine(currentProgramDir, @"DALRIZO Data Studio Basic Getting Started.pdf");
-                return helpFile;
+                return System.IO.Path.Combine(currentProgramDir, @"DALRIZO Data Studio Basic Getting Started.pdf");
             }
         }
 

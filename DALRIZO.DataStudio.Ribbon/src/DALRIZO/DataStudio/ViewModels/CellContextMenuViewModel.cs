@@ -45,20 +45,20 @@ namespace DALRIZO.DataStudio.ViewModels
 
             // The selection is read once into a list, so the count, the queries and the check
             // actions all see the same records.
-            var visibleMenuItems = values.ToList();
-            if (visibleMenuItems.Count == 0)
+            var selectedItems = values.ToList();
+            if (selectedItems.Count == 0)
             {
                 return;
             }
 
-            if (visibleMenuItems.Count > 1)
+            if (selectedItems.Count > 1)
             {
-                MenuItems.Add(new InfoMenuItemViewModel(string.Format("{0} records selected", visibleMenuItems.Count)));
+                MenuItems.Add(new InfoMenuItemViewModel(string.Format("{0} records selected", selectedItems.Count)));
             }
 
-            MenuItems.Add(new ListMenuItemViewModel("Dataset", GetTagMenuItems(visibleMenuItems, ETagLevel.Record)));
-            MenuItems.Add(new ListMenuItemViewModel("Sensor", GetTagMenuItems(visibleMenuItems, ETagLevel.Sensor)));
-            MenuItems.Add(new ListMenuItemViewModel("Parameter", GetTagMenuItems(visibleMenuItems, ETagLevel.Parameter)));
+            MenuItems.Add(new ListMenuItemViewModel("Dataset", GetTagMenuItems(selectedItems, ETagLevel.Record)));
+            MenuItems.Add(new ListMenuItemViewModel("Sensor", GetTagMenuItems(selectedItems, ETagLevel.Sensor)));
+            MenuItems.Add(new ListMenuItemViewModel("Parameter", GetTagMenuItems(selectedItems, ETagLevel.Parameter)));
         }
 
         private CheckMenuItemViewModel[] GetTagMenuItems(IEnumerable<ISelectable> selectedItems, ETagLevel level)
@@ -110,32 +110,32 @@ namespace DALRIZO.DataStudio.ViewModels
             }
         }
 
-        private void TagChecked(IEnumerable<ISelectable> v, TagDefinition tag, ETagLevel level)
+        private void TagChecked(IEnumerable<ISelectable> selectedItems, TagDefinition tag, ETagLevel level)
         {
             // Subscribers are notified before the tag is added to each selected item.
-            PublishTagValueEvent(tag, v, level, ETagAction.Add);
+            PublishTagValueEvent(tag, selectedItems, level, ETagAction.Add);
 
-            foreach (var p in v)
+            foreach (var p in selectedItems)
             {
                 p.AddTag(tag, level);
             }
         }
 
-        private void TagUnchecked(IEnumerable<ISelectable> v, TagDefinition tag, ETagLevel level)
+        private void TagUnchecked(IEnumerable<ISelectable> selectedItems, TagDefinition tag, ETagLevel level)
         {
-            PublishTagValueEvent(tag, v, level, ETagAction.Remove);
+            PublishTagValueEvent(tag, selectedItems, level, ETagAction.Remove);
 
-            foreach (var p in v)
+            foreach (var p in selectedItems)
             {
                 p.RemoveTag(tag, level);
             }
         }
 
-        private void PublishTagValueEvent(TagDefinition tag, IEnumerable<ISelectable> v, ETagLevel level, ETagAction action)
+        private void PublishTagValueEvent(TagDefinition tag, IEnumerable<ISelectable> selectedItems, ETagLevel level, ETagAction action)
         {
             // RecordNumbers is a deferred Select over the selection list and is evaluated when a
             // subscriber enumerates it.
-            m_TagEvent.Publish(new TagValuesBetweenRecordsByRecordNumberEventArgs {Series = m_Parameters, Tag = tag, Action = action, TagLevel = level, RecordNumbers = v.Select(s => s.RecordNumber)});
+            m_TagEvent.Publish(new TagValuesBetweenRecordsByRecordNumberEventArgs {Series = m_Parameters, Tag = tag, Action = action, TagLevel = level, RecordNumbers = selectedItems.Select(s => s.RecordNumber)});
         }
     }
 }
