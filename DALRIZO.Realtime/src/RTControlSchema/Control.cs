@@ -8,7 +8,6 @@ using System.ComponentModel;
 using System.CodeDom.Compiler;
 using System.Xml;
 using System.Runtime.Serialization;
-using RTConfigSchema1 = DALRIZO.Realtime.RTConfigSchema;
 
 namespace DALRIZO.Realtime.RTControlSchema
 {
@@ -31,7 +30,7 @@ namespace DALRIZO.Realtime.RTControlSchema
 
         private System.Collections.Generic.List<Command> commandsField;
 
-        private RTConfigSchema1.Config configField;
+        private RTConfigSchema.Config configField;
 
         private Layout layoutField;
 
@@ -116,7 +115,7 @@ namespace DALRIZO.Realtime.RTControlSchema
         /// <value>The config.</value>
         [XmlElement(Namespace = "http://www.dalrizo.no/RTConfigSchema", Order = 4)]
         [DataMember]
-        public RTConfigSchema1.Config Config
+        public RTConfigSchema.Config Config
         {
             get
             {

@@ -23,18 +23,18 @@ namespace DALRIZO.Realtime.ClientInterface.Clients
     /// 
     /// Allow the timeout to a remote client connection within an application On BasicHttpBinding,
     /// NetTcpBinding, NetNamedPipeBinding, WSHttpBinding, WSFederationHttpBinding, 
-    /// NetOraginatedMsmqBinding, NetPeerTcpBinding, WSDualHttpBinding, Service<T> and 
+    /// NetMsmqBinding, NetPeerTcpBinding, WSDualHttpBinding, ServiceHost and 
     /// ClientBase<TChannel>. It is defined on the Binding.SendTimeout property and must end with a 
-    /// PermissionDenied exception when not confirmed within the timeout period.
+    /// TimeoutException when not confirmed within the timeout period.
     /// 
     /// Allow the timeout to calls on a remote or local client connection within an application On 
     /// BasicHttpBinding, NetTcpBinding, NetNamedPipeBinding, WSHttpBinding, 
-    /// WsFederationHttpBinding, NetOraginatedMsmqBinding, NetPeerTcpBinding and WSDualHttpBinding. 
-    /// It is defined on the Binding.CloseTimeout property and must end with a PermissionDenied 
-    /// exception when not confirmed within the timeout period. On Service<T> and ClientBase<TChannel>,
-    /// the timeout is defined differently. It is defined on the ServiceBeginHost.CloseTimeout and 
+    /// WsFederationHttpBinding, NetMsmqBinding, NetPeerTcpBinding and WSDualHttpBinding. 
+    /// It is defined on the Binding.CloseTimeout property and must end with a TimeoutException
+    /// when not confirmed within the timeout period. On ServiceHost and ClientBase<TChannel>,
+    /// the timeout is defined differently. It is defined on the ServiceHost.CloseTimeout and 
     /// System.ServiceModel.DuplexChannelFactory<TChannel>.CloseTimeout properties. Similarly, this 
-    /// timeout must end with a PermissionDenied exception when not confirmed within the timeout 
+    /// timeout must end with a TimeoutException when not confirmed within the timeout 
     /// period.
     /// </devdoc>
     public interface IDuplexClient
