@@ -54,7 +54,7 @@ namespace DALRIZO.Realtime.ClientInterface
         public static NodeResource FindResource(int id, string productNumber, string productName, bool isSensor)
         {
             // Find by typeid first
-            var node = AvailableNodeResources.FirstOrDefault(var => var.NodeTypeId == id);
+            var node = AvailableNodeResources.FirstOrDefault(resource => resource.NodeTypeId == id);
             if (node != null) return node;
 
             // Find by regex
@@ -96,9 +96,9 @@ namespace DALRIZO.Realtime.ClientInterface
             // With no match, falls back to a generic entry; First throws if the resource list has
             // no such entry.
             if(isSensor)
-                return AvailableNodeResources.First(var => var.NodeType == ENodeType.WaterGeneric);
+                return AvailableNodeResources.First(resource => resource.NodeType == ENodeType.WaterGeneric);
             
-            return AvailableNodeResources.First(var => var.NodeType == ENodeType.GenericDeviceNode);
+            return AvailableNodeResources.First(resource => resource.NodeType == ENodeType.GenericDeviceNode);
         }
 
 

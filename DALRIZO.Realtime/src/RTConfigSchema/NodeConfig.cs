@@ -292,13 +292,13 @@ namespace DALRIZO.Realtime.RTConfigSchema
 
         public void UpdateNodeDescription()
         {
-            ConfigCategory uniformedConfigurationCategory = this.GetConfigCategory(EConfigType.UserMaintenance);
-            if (uniformedConfigurationCategory == null)
+            ConfigCategory userMaintenanceCategory = this.GetConfigCategory(EConfigType.UserMaintenance);
+            if (userMaintenanceCategory == null)
             {
                 return;
             }
 
-            PropertyCategory mandatoryPropCat = uniformedConfigurationCategory.GetPropertyCategoryByDescr("Mandatory");
+            PropertyCategory mandatoryPropCat = userMaintenanceCategory.GetPropertyCategoryByDescr("Mandatory");
             if (mandatoryPropCat != null)
             {
                 Property descriptionProperty = mandatoryPropCat.GetPropertyByDescr("Node Description");

@@ -71,9 +71,9 @@ namespace DALRIZO.Realtime.ClientInterface.DataContracts.DeviceControl
 		{
 			var result = new Dictionary<int, ResponseReturnValue>(m_ReturnValues.Count);
 
-			foreach (var m_ReturnValue in m_ReturnValues)
+			foreach (var returnValue in m_ReturnValues)
 			{
-				result.Add(m_ReturnValue.Id, m_ReturnValue);
+				result.Add(returnValue.Id, returnValue);
 			}
 
 			return result;
@@ -189,14 +189,14 @@ namespace DALRIZO.Realtime.ClientInterface.DataContracts.DeviceControl
 
 			foreach (var currentReturnValue in device.Response.Return[0].ReturnValues)
 			{
-				var m = new ResponseReturnValue(currentReturnValue.ID,
+				var returnValue = new ResponseReturnValue(currentReturnValue.ID,
 				                     currentReturnValue.Descr,
 				                     currentReturnValue.Type,
 				                     currentReturnValue.Value);
 
-				m_ReturnValues.Add(m);
+				m_ReturnValues.Add(returnValue);
 				// Duplicate return value ids make Dictionary.Add throw, which aborts construction.
-				m_ReturnValuesDictionary.Add(currentReturnValue.ID, m);
+				m_ReturnValuesDictionary.Add(currentReturnValue.ID, returnValue);
 			}
 		}
 

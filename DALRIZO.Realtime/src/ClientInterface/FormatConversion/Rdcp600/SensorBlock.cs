@@ -47,9 +47,9 @@ namespace DALRIZO.Realtime.ClientInterface.FormatConversion.Rdcp600
             // stream.
             for (var i = 0; i < ParameterCount; ++i)
             {
-                var match = new ParameterBlock();
-                match.Read(reader);
-                ParameterBlocks.Add(match);
+                var parameterBlock = new ParameterBlock();
+                parameterBlock.Read(reader);
+                ParameterBlocks.Add(parameterBlock);
             }
         }
     }

@@ -92,9 +92,9 @@ namespace DALRIZO.Realtime.ClientInterface.FormatConversion.Seaguard
 				{
 					// Without stored indices, parameters are numbered in order, scalars first and
 					// then arrays, which is why the two loops are separate.
-					var index2 = !hostHasStatusField ? nextMissingParameterId++ : int.Parse(paramInfo.Index);
+					var parameterIndex = !hostHasStatusField ? nextMissingParameterId++ : int.Parse(paramInfo.Index);
 					// For example index 40 gives 40 / 16 = 2, and group 2 % 17 = 2.
-					var paramterId = index2 / 16;
+					var paramterId = parameterIndex / 16;
 					var byteGroup = paramterId % 17;
 
 					var p = new Parameter(paramInfo);
@@ -113,8 +113,8 @@ namespace DALRIZO.Realtime.ClientInterface.FormatConversion.Seaguard
 			{
 				if (paramInfo.IsArray)
 				{
-					var index2 = !hostHasStatusField ? nextMissingParameterId++ : int.Parse(paramInfo.Index);
-					var paramterId = index2 / 16;
+					var parameterIndex = !hostHasStatusField ? nextMissingParameterId++ : int.Parse(paramInfo.Index);
+					var paramterId = parameterIndex / 16;
 					var byteGroup = paramterId % 17;
 
 					var p = new Parameter(paramInfo);
