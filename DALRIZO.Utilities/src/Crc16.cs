@@ -63,7 +63,7 @@ namespace DALRIZO.Utilities
                 int s = (buffer[i] ^ crc) & 0xFF;
                 // crc >> 8 drops the byte just consumed. Table entries fit in 16 bits, so the
                 // register never exceeds 0xFFFF.
-                crc = (int)s_CcittL[s & 0xF] ^ (int)s_CcittH[(s >> 4) & 0xF] ^ (crc >> 8);
+                crc = s_CcittL[s & 0xF] ^ s_CcittH[(s >> 4) & 0xF] ^ (crc >> 8);
             }
 
             return crc;
@@ -100,7 +100,7 @@ namespace DALRIZO.Utilities
             for (int i = offset; i < offset + count; i++)
             {
                 int s = (buffer[i] ^ crc) & 0xFF;
-                crc = (int)s_CcittL[s & 0xF] ^ (int)s_CcittH[(s >> 4) & 0xF] ^ (crc >> 8);
+                crc = s_CcittL[s & 0xF] ^ s_CcittH[(s >> 4) & 0xF] ^ (crc >> 8);
             }
 
             return crc;

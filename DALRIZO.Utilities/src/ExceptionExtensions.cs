@@ -179,9 +179,9 @@ namespace DALRIZO.Utilities
                 {
                     Type[] gens = mi.GetGenericArguments();
                     sb.Append("[");
-                    for (int j = 0, fin = 0; j < gens.Length; j++)
+                    for (int j = 0; j < gens.Length; j++)
                     {
-                        if (fin++ > 0)
+                        if (j > 0)
                         {
                             sb.Append(",");
                         }

@@ -165,8 +165,7 @@ namespace DALRIZO.Realtime.ClientInterface.FormatConversion.Rdcp600
             }
 
             // Temperature sensor node
-            var temperatureAvailable = Sr10Config.TemperatureAvailable;
-            if (temperatureAvailable)
+            if (Sr10Config.TemperatureAvailable)
             {
                 // Only added when the SR10 section reports temperature. Otherwise no Temperature
                 // entry exists in ConfigLookupTable.

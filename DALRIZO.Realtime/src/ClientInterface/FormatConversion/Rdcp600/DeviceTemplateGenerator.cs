@@ -727,9 +727,7 @@ namespace DALRIZO.Realtime.ClientInterface.FormatConversion.Rdcp600
                     RangeMax = "200"
                 };
 
-                // This cast has no effect on the key, which is the same ushort counter used by the
-                // three Adds above.
-                ParameterLookupTable.Add((ushort)id, beamSpeed4);
+                ParameterLookupTable.Add(id, beamSpeed4);
                 
                 sensorData.Parameters.Point.AddRange(new List<RTOutSchema.Parameter>() { beamSpeed1, beamSpeed2, beamSpeed3, beamSpeed4 });
             }

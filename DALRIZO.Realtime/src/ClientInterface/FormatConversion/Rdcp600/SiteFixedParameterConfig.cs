@@ -25,14 +25,14 @@ namespace DALRIZO.Realtime.ClientInterface.FormatConversion.Rdcp600 {
 		/// double, speed of sound is a 4-byte unsigned value, and each flag takes one byte.
 		/// </summary>
 		internal void Read(BinaryReader reader) {
-			Heading = (double)reader.Read_DOUBLE(EDecimalFormat.Float);
-			Pitch = (double)reader.Read_DOUBLE(EDecimalFormat.Float);
-			Roll = (double)reader.Read_DOUBLE(EDecimalFormat.Float);
-			AirPressure = (double)reader.Read_DOUBLE(EDecimalFormat.Float);
-			Pressure = (double)reader.Read_DOUBLE(EDecimalFormat.Float);
-			Temperature = (double)reader.Read_DOUBLE(EDecimalFormat.Float);
-			Conductivity = (double)reader.Read_DOUBLE(EDecimalFormat.Float);
-			SpeedOfSound = (uint)reader.Read_DWORD();
+			Heading = reader.Read_DOUBLE(EDecimalFormat.Float);
+			Pitch = reader.Read_DOUBLE(EDecimalFormat.Float);
+			Roll = reader.Read_DOUBLE(EDecimalFormat.Float);
+			AirPressure = reader.Read_DOUBLE(EDecimalFormat.Float);
+			Pressure = reader.Read_DOUBLE(EDecimalFormat.Float);
+			Temperature = reader.Read_DOUBLE(EDecimalFormat.Float);
+			Conductivity = reader.Read_DOUBLE(EDecimalFormat.Float);
+			SpeedOfSound = reader.Read_DWORD();
 			// A flag is set only when its byte is exactly 1, so 0, 2 or 255 all read as false.
 			UseFixedCompass = (reader.Read_BYTE() == 1);
 			UseAirPressure = (reader.Read_BYTE() == 1);
