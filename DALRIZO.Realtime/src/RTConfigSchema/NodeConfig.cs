@@ -481,7 +481,7 @@ namespace DALRIZO.Realtime.RTConfigSchema
                 Descr = this.Descr,
                 NodeTypeID = this.NodeTypeID,
                 NodeTypeIDSpecified = this.NodeTypeIDSpecified,
-                ProtocolVer = 6.0,
+                ProtocolVer = RTOutSchema.Device.CurrentProtocolVersion,
                 ProtocolVerSpecified = true,
                 Parameters = new Parameters()
             };

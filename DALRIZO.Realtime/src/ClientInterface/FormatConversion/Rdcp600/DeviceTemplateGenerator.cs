@@ -42,7 +42,7 @@ namespace DALRIZO.Realtime.ClientInterface.FormatConversion.Rdcp600
                 DeviceTypeSpecified = true,
                 DeviceType = RTOutSchema.DeviceType.Instrument,
                 ProtocolVerSpecified = true,
-                ProtocolVer = 6.0
+                ProtocolVer = RTOutSchema.Device.CurrentProtocolVersion
             };
 
             // This must run before the session ID is built; otherwise device.ID is still unset and

@@ -341,7 +341,7 @@ namespace DALRIZO.Realtime.ClientInterface.FormatConversion.Seaguard
                 DeviceTypeSpecified = true,
                 DeviceType = DeviceType.Instrument,
                 ProtocolVerSpecified = true,
-                ProtocolVer = 6.0,                
+                ProtocolVer = RTOutSchema.Device.CurrentProtocolVersion,                
             };
 
             // Extract Platform Info from Config

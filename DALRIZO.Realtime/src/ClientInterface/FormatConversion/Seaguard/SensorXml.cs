@@ -108,7 +108,7 @@ namespace DALRIZO.Realtime.ClientInterface.FormatConversion.Seaguard
             SensorData = dataXml.SensorData[0];
             // The version is set before the serialized copy is cached, so every clone carries 6.0.
             SensorData.ProtocolVerSpecified = true;
-            SensorData.ProtocolVer = 6.0;
+            SensorData.ProtocolVer = RTOutSchema.Device.CurrentProtocolVersion;
             SerializedSensorData = SensorData.Serialize();
 
             // Point parameters are added before time-series ones. A repeated index throws, because
