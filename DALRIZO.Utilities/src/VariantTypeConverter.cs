@@ -113,98 +113,98 @@ namespace DALRIZO.Utilities
         /// </summary>
         public static string TypeToVariant(Type type)
         {
-            string szPsiType = null;
+            string variantType = null;
 
             if (type == typeof(bool))
             {
-                szPsiType = "VT_BOOL";
+                variantType = "VT_BOOL";
             }
             else if (type == typeof(bool[]))
             {
-                szPsiType = "VT_ARRAY | VT_BOOL";
+                variantType = "VT_ARRAY | VT_BOOL";
             }
             else if (type == typeof(byte))
             {
-                szPsiType = "VT_UI1";
+                variantType = "VT_UI1";
             }
             else if (type == typeof(byte[]))
             {
-                szPsiType = "VT_ARRAY | VT_UI1";
+                variantType = "VT_ARRAY | VT_UI1";
             }
             else if (type == typeof(sbyte))
             {
-                szPsiType = "VT_I1";
+                variantType = "VT_I1";
             }
             else if (type == typeof(sbyte[]))
             {
-                szPsiType = "VT_ARRAY | VT_I1";
+                variantType = "VT_ARRAY | VT_I1";
             }
             else if (type == typeof(ushort))
             {
-                szPsiType = "VT_UI2";
+                variantType = "VT_UI2";
             }
             else if (type == typeof(ushort[]))
             {
-                szPsiType = "VT_ARRAY | VT_UI2";
+                variantType = "VT_ARRAY | VT_UI2";
             }
             else if (type == typeof(short))
             {
-                szPsiType = "VT_I2";
+                variantType = "VT_I2";
             }
             else if (type == typeof(short[]))
             {
-                szPsiType = "VT_ARRAY | VT_I2";
+                variantType = "VT_ARRAY | VT_I2";
             }
             else if (type == typeof(uint))
             {
-                szPsiType = "VT_UI4";
+                variantType = "VT_UI4";
             }
             else if (type == typeof(uint[]))
             {
-                szPsiType = "VT_ARRAY | VT_UI4";
+                variantType = "VT_ARRAY | VT_UI4";
             }
             else if (type == typeof(int))
             {
-                szPsiType = "VT_I4";
+                variantType = "VT_I4";
             }
             else if (type == typeof(int[]))
             {
-                szPsiType = "VT_ARRAY | VT_I4";
+                variantType = "VT_ARRAY | VT_I4";
             }
             else if (type == typeof(float))
             {
-                szPsiType = "VT_R4";
+                variantType = "VT_R4";
             }
             else if (type == typeof(float[]))
             {
-                szPsiType = "VT_ARRAY | VT_R4";
+                variantType = "VT_ARRAY | VT_R4";
             }
             else if (type == typeof(double))
             {
-                szPsiType = "VT_R8";
+                variantType = "VT_R8";
             }
             else if (type == typeof(double[]))
             {
-                szPsiType = "VT_ARRAY | VT_R8";
+                variantType = "VT_ARRAY | VT_R8";
             }
             else if (type == typeof(string))
             {
-                szPsiType = "VT_BSTR";
+                variantType = "VT_BSTR";
             }
             else if (type == typeof(string[]))
             {
-                szPsiType = "VT_ARRAY | VT_BSTR";
+                variantType = "VT_ARRAY | VT_BSTR";
             }
             else if (type == typeof(DateTime))
             {
-                szPsiType = "VT_DATE";
+                variantType = "VT_DATE";
             }
             else if (type == typeof(DateTime[]))
             {
-                szPsiType = "VT_ARRAY | VT_DATE";
+                variantType = "VT_ARRAY | VT_DATE";
             }
 
-            return szPsiType;
+            return variantType;
         }
     }
 }
