@@ -66,7 +66,7 @@ namespace DALRIZO.DataStudio.Ribbon
     {
       string logText = title + ": " + message + Environment.NewLine + ex.Format();
       
-      m_Logger.Error(logText.Replace("{", "{{").Replace("}", "}}"));
+      m_Logger.Error("{0}", logText);
 
       if (popup)
         MessageBox.Show(message, title, MessageBoxButton.OK, MessageBoxImage.Hand);
