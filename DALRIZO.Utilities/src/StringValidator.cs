@@ -362,17 +362,17 @@ namespace DALRIZO.Utilities
             if (text != null)
             {
                 // Ampersand references are decoded after the others, so "&#38;#60;" yields "&#60;"
-                // and not "<". The named forms are accepted too, although ConvertToXmlSafe emits
-                // only numeric ones.
+                // and "&#38;lt;" yields "&lt;", not "<". The named forms are accepted too, although
+                // ConvertToXmlSafe emits only numeric ones.
                 text = text.Replace("&#60;", "<");
                 text = text.Replace("&#62;", ">");
                 text = text.Replace("&#39;", "'");
                 text = text.Replace("&#34;", "\"");
-                text = text.Replace("&#38;", "&");
                 text = text.Replace("&lt;", "<");
                 text = text.Replace("&gt;", ">");
                 text = text.Replace("&quot;", "\"");
                 text = text.Replace("&amp;", "&");
+                text = text.Replace("&#38;", "&");
             }
             return text;
         }

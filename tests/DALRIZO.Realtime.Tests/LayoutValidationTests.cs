@@ -1,4 +1,3 @@
-using System;
 using DALRIZO.Realtime.RTDeviceLayoutSchema;
 using Xunit;
 
@@ -23,9 +22,9 @@ namespace DALRIZO.Realtime.Tests
         }
 
         [Fact]
-        public void UnknownPropertyIsNotValidated()
+        public void PropertyWithoutRulesPasses()
         {
-            Assert.Throws<InvalidOperationException>(() => new SerialSensor().Validate("Nothing", "x"));
+            Assert.True(new MessageLine().Validate("Index", 1).Success);
         }
     }
 }

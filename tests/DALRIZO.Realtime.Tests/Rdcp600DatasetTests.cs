@@ -54,6 +54,8 @@ namespace DALRIZO.Realtime.Tests
                 Assert.Equal("0600-1234-2020-05-01T12:00:00Z", config.ID);
                 Assert.Equal("555", config.GetNodeConfigByProdNumber("3621").SerialNo);
                 Assert.Equal(Rdcp600TestDataset.Altitude, config.GetPropertyValue(ENodeType.RdcpPlatform, EConfigType.DeploymentSettings, "Site Info", "Altitude"));
+                Assert.Equal("Use Speed Of Sound", config.GetNodeConfigByNodeType(ENodeType.RdcpPlatform).GetConfigCategory(EConfigType.DeploymentSettings)
+                    .GetPropertyCategoryByDescr("Site Info").GetPropertyById(22).Descr);
                 Assert.Equal("Compass", config.GetNodeConfigByProdNumber(ConfigFile.CompassTiltProdNo)
                     .GetPropertyValue(EConfigType.FactoryMaintenance, "Mandatory", "Sensor Type"));
                 Assert.Equal(config.ID, Config.Deserialize(config.Serialize()).ID);

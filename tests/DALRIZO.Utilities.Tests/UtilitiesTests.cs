@@ -86,6 +86,13 @@ namespace DALRIZO.Utilities.Tests
         }
 
         [Fact]
+        public void XmlSafeTextConvertsBackToTheOriginal()
+        {
+            const string text = "a<b & \"c\" &lt; &amp; &#60;";
+            Assert.Equal(text, StringValidator.ConvertFromXmlSafe(StringValidator.ConvertToXmlSafe(text)));
+        }
+
+        [Fact]
         public void ExceptionExtensionsFormatReportsEnvironmentNestedExceptionsAndStack()
         {
             Exception caught;

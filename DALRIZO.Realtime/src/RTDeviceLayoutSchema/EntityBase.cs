@@ -96,9 +96,9 @@ namespace DALRIZO.Realtime.RTDeviceLayoutSchema
         /// <returns></returns>
         public virtual ValidationResult Validate(string propertyName, object value)
         {
-            // Subclasses handle their own properties and fall back here; any name they do not
-            // handle throws instead of passing validation.
-            throw new System.InvalidOperationException("Validation for property '" + propertyName + "' on type '" + GetType().FullName + "' is not supported.");
+            // Subclasses handle their own properties and fall back here; a property without rules
+            // passes.
+            return new ValidationResult(true);
         }
     }
 }

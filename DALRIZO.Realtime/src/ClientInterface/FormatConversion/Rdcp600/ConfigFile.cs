@@ -373,11 +373,11 @@ namespace DALRIZO.Realtime.ClientInterface.FormatConversion.Rdcp600
                                                    new Property(15, "Conductivity", "VT_R8", "R1W1", SiteFixedParameterConfig.Conductivity.ToString("F2", CultureInfo.InvariantCulture)),
                                                    new Property(16, "Speed Of Sound", "VT_UI4", "R1W1", SiteFixedParameterConfig.SpeedOfSound.ToString(CultureInfo.InvariantCulture)),
                                                    new Property(17, "Use Fixed Compass", "VT_BOOL", "R1W1", SiteFixedParameterConfig.UseFixedCompass.ToString().ToLowerInvariant()),
-                                                   new Property(17, "Use Air Pressure", "VT_BOOL", "R1W1", SiteFixedParameterConfig.UseAirPressure.ToString().ToLowerInvariant()),
-                                                   new Property(17, "Use Pressure", "VT_BOOL", "R1W1", SiteFixedParameterConfig.UsePressure.ToString().ToLowerInvariant()),
-                                                   new Property(17, "Use Temperature", "VT_BOOL", "R1W1", SiteFixedParameterConfig.UseTemperature.ToString().ToLowerInvariant()),
-                                                   new Property(17, "Use Conductivity", "VT_BOOL", "R1W1", SiteFixedParameterConfig.UseConductivity.ToString().ToLowerInvariant()),
-                                                   new Property(17, "Use Speed Of Sound", "VT_BOOL", "R1W1", SiteFixedParameterConfig.UseSpeedOfSound.ToString().ToLowerInvariant())
+                                                   new Property(18, "Use Air Pressure", "VT_BOOL", "R1W1", SiteFixedParameterConfig.UseAirPressure.ToString().ToLowerInvariant()),
+                                                   new Property(19, "Use Pressure", "VT_BOOL", "R1W1", SiteFixedParameterConfig.UsePressure.ToString().ToLowerInvariant()),
+                                                   new Property(20, "Use Temperature", "VT_BOOL", "R1W1", SiteFixedParameterConfig.UseTemperature.ToString().ToLowerInvariant()),
+                                                   new Property(21, "Use Conductivity", "VT_BOOL", "R1W1", SiteFixedParameterConfig.UseConductivity.ToString().ToLowerInvariant()),
+                                                   new Property(22, "Use Speed Of Sound", "VT_BOOL", "R1W1", SiteFixedParameterConfig.UseSpeedOfSound.ToString().ToLowerInvariant())
                                                }
                 };
             // The deployment settings categories are replaced by this single list rather than
